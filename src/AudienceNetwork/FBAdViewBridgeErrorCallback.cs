@@ -1,0 +1,9 @@
+using AOT;
+
+namespace AudienceNetwork
+{
+  /// <summary>
+  /// The error text is passed through as a string.
+  /// </summary>
+  public delegate void FBAdViewBridgeErrorCallback(string error);
+}

@@ -1,0 +1,9 @@
+using AOT;
+
+namespace AudienceNetwork
+{
+  /// <summary>
+  /// Takes no arguments and carries no ad id.
+  /// </summary>
+  public delegate void FBInterstitialAdBridgeCallback();
+}

@@ -1,0 +1,9 @@
+using AOT;
+
+namespace AudienceNetwork
+{
+  /// <summary>
+  /// Internal form of the error callback, with a uniqueId added.
+  /// </summary>
+  internal delegate void FBInterstitialAdBridgeErrorExternalCallback(int uniqueId, string error);
+}

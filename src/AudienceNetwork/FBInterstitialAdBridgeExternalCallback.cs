@@ -1,0 +1,9 @@
+using AOT;
+
+namespace AudienceNetwork
+{
+  /// <summary>
+  /// Internal form of FBInterstitialAdBridgeCallback that also carries a uniqueId.
+  /// </summary>
+  internal delegate void FBInterstitialAdBridgeExternalCallback(int uniqueId);
+}

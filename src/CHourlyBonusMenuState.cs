@@ -1,0 +1,45 @@
+using UnityEngine;
+
+public class CHourlyBonusMenuState : CGameState
+{
+	private bool doonce = true;
+	public CHourlyBonusMenuState()
+	{
+
+	}
+	
+	public override void Initialize()
+	{
+		base.Initialize ();
+		m_stateEvent = StateEvents.HOURLYBONUSMENU;
+	}
+	
+	public override void OnEnter()
+	{
+		base.OnEnter ();
+		UIManager.ShowPage (RI_UIPage.EUIPageId.HOURLYBONUSMENU_PAGE);
+	}
+	
+	public override void OnExit()
+	{		
+		base.OnExit ();
+		UIManager.HidePage (RI_UIPage.EUIPageId.HOURLYBONUSMENU_PAGE);
+	}
+	
+	public override void GameUpdate(float a_fDeltaTime)
+	{
+		base.GameUpdate (a_fDeltaTime);
+		
+		// Back returns to the main menu 1 second after the press. doonce ignores further presses
+		// until then.
+		if (Input.GetKeyUp (KeyCode.Escape) && doonce) {
+			doonce = false;
+			LeanTween.delayedCall (1f, () => {
+				doonce = true;
+			GameFSM.ChangeToMainMenu ();
+
+				
+			});
+		} 
+	}
+}

@@ -1,0 +1,21 @@
+using System;
+using UnityEngine;
+using com.shephertz.app42.paas.sdk.csharp;
+using SimpleJSON;
+
+/// <summary>
+/// Both results go straight to the base class and from there to the data manager.
+/// </summary>
+public class CPendingRedemptionCallBack:CShephertzCallBack {
+	
+	public CPendingRedemptionCallBack(){}
+
+	public override void OnException(Exception ex) {
+		base.OnException(ex);
+	}
+
+	public override void OnSuccess (object response)
+	{
+		base.OnSuccess(response);
+	}
+}

@@ -1,0 +1,25 @@
+using UnityEngine;
+using SIS;
+
+public class CRedemptionPerviousPendingPage : RI_UIPage
+{
+
+    #region PAGE // METHODS
+
+    public override void Init()
+    {
+
+        base.Init();
+    }
+    #endregion
+
+
+    #region PAGE //Buttons
+    public void OnOkClick()
+    {
+
+        RI_UIManager.Instance.HidePage(RI_UIPage.EUIPageId.REDEMPTION_PENDING_MESSAGE_PAGE);
+    }
+    #endregion
+
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+/// <summary>
+/// Empty menu page; Start and Update do nothing, so all behaviour comes from RI_UIPage.
+/// </summary>
+public class MainMenu:RI_UIPage
+{
+	void Start()
+	{
+	}
+	void Update()
+	{
+	}
+	
+}

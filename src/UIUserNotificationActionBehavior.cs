@@ -1,0 +1,8 @@
+/// <summary>
+/// Default is 0, the value of an unset field.
+/// </summary>
+public enum UIUserNotificationActionBehavior
+{
+	UIUserNotificationActionBehaviorDefault,
+	UIUserNotificationActionBehaviorTextInput
+}
