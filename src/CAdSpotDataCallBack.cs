@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using com.shephertz.app42.paas.sdk.csharp;
-using SimpleJSON;
 
 /// <summary>
 /// Forwards both results to the base class, which passes them to the central data manager.

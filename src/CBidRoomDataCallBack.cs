@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using com.shephertz.app42.paas.sdk.csharp;
 using com.shephertz.app42.paas.sdk.csharp.user;
-using SimpleJSON;
 using CodeStage.AntiCheat.ObscuredTypes;
 
 /// <summary>

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using com.shephertz.app42.paas.sdk.csharp;
-using SimpleJSON;
 
 /// <summary>
 /// Both results go straight to the base class and from there to the data manager.

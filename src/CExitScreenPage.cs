@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine.UI;
-using GpUserProfile;
 
 /// <summary>
 /// Confirmation page shown when the player asks to leave; "yes" tears down the match, logs

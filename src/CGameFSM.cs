@@ -4,7 +4,6 @@ using CodeStage.AntiCheat.ObscuredTypes;
 using I2.Loc;
 using UnityEngine.UI;
 using System.IO;
-using NativeNewPushAlert;
 
 public class CGameFSM : CFSM
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-using GpUserProfile;
 
 /// <summary>
 /// Scene entry point driving the UI manager's start and per-frame update.

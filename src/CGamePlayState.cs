@@ -3,8 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using CodeStage.AntiCheat.ObscuredTypes;
-using CodeStage.AntiCheat.Examples;
-using RuntimeInspectorNamespace;
 
 public class CGamePlayState : CGameState
 {

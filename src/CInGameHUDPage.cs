@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using DG.Tweening;
 
 /// <summary>
 /// In-match overlay: editor-only sync control, replay controls for loaded matches, pause, and

@@ -1,6 +1,4 @@
 using System;
-using App42CS;
-using App42Community;
 using UnityEngine;
 using UnityEngine.UI;
 using CodeStage.AntiCheat.ObscuredTypes;

@@ -1,7 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Com.ralnevo.rollmealudo;
-using UnityEngine.SocialPlatforms;
 using I2.Loc;
 
 public class CLevelUpPage : RI_UIPage

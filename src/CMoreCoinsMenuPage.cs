@@ -1,9 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using UnityEngine.UI;
-using UnityEngine.EventSystems;
 using UnityEngine.Events;
-using UnityEngine.SceneManagement;
 using System;
 using UnityEngine.Purchasing;
 using CodeStage.AntiCheat.ObscuredTypes;
@@ -60,7 +58,7 @@ public class CMoreCoinsMenuPage : RI_UIPage
         m_CoinListShopItemGameObject = new List<GameObject> ();
 		m_ReRollListShopItemGameObject = new List<GameObject> ();
 
-        foreach (CStoreItemAsPlatform item in CGameFSM.Instance.DataManager.m_lstOfStoreItem)
+        foreach (CBoardItemAsPlatform item in CGameFSM.Instance.DataManager.m_lstOfStoreItem)
         {
             if (item != null)
             {
@@ -110,7 +108,7 @@ public class CMoreCoinsMenuPage : RI_UIPage
             }
 			}
 		
-		foreach (CStoreItemAsPlatform item in CGameFSM.Instance.DataManager.m_lstOfReRollItem)
+		foreach (CBoardItemAsPlatform item in CGameFSM.Instance.DataManager.m_lstOfReRollItem)
 		{
 			if (item != null)
 			{
@@ -205,7 +203,7 @@ public class CMoreCoinsMenuPage : RI_UIPage
 		{
 			// cnt counts every item, null ones included, while Init skipped nulls; the position
 			// pairing of rows and items assumes both lists hold no nulls.
-			foreach (CStoreItemAsPlatform item in CGameFSM.Instance.DataManager.m_lstOfStoreItem)
+			foreach (CBoardItemAsPlatform item in CGameFSM.Instance.DataManager.m_lstOfStoreItem)
 			{
 				for (int j = 0; j < products; j++)
 				{
@@ -225,7 +223,7 @@ public class CMoreCoinsMenuPage : RI_UIPage
 		cnt = 0;
 		if(m_ReRollListShopItemGameObject != null)
 		{
-			foreach (CStoreItemAsPlatform item in CGameFSM.Instance.DataManager.m_lstOfReRollItem)
+			foreach (CBoardItemAsPlatform item in CGameFSM.Instance.DataManager.m_lstOfReRollItem)
 			{
 				for (int j = 0; j < products; j++)
 				{

@@ -128,7 +128,7 @@ public class CPawnMove : CInGameState {
                         // m_NumberToMoveFromCage. A pawn on the board may move only if it does not
                         // pass step 56. For example, index 53 with a roll of 4 gives 57, so that
                         // pawn stays Idle.
-                        if (pawn.CurrentTile.m_TileType == CTile.TileType.HOME)
+                        if (pawn.CurrentTile.m_TileType == CTile.TileType.HomeTile)
                         {
                             if (diceNo >= InGameFSM.m_NumberToMoveFromCage)
                                 pawn.m_PawnStatus = CPawn.PawnStatus.Select;                            
@@ -201,7 +201,7 @@ public class CPawnMove : CInGameState {
                 foreach (CPawn pawn in InGameFSM.CurrentPlayer.m_lstOfPawn)
                 {
 
-                    if (pawn.CurrentTile.m_TileType == CTile.TileType.HOME)
+                    if (pawn.CurrentTile.m_TileType == CTile.TileType.HomeTile)
                     {
                         if (diceNo >= InGameFSM.m_NumberToMoveFromCage)
                             pawn.m_PawnStatus = CPawn.PawnStatus.Select;
@@ -527,7 +527,7 @@ public class CPawnMove : CInGameState {
 
                         foreach (CPawn pawn in InGameFSM.CurrentPlayer.m_lstOfPawn)
                         {
-                            if (pawn.CurrentTile.m_TileType == CTile.TileType.HOME)
+                            if (pawn.CurrentTile.m_TileType == CTile.TileType.HomeTile)
                             {
                                 homeCounter++;
                                 homePawn = pawn;
@@ -643,7 +643,7 @@ public class CPawnMove : CInGameState {
             foreach (CPawn pawn in InGameFSM.CurrentPlayer.m_lstOfPawn)
             {
                 
-                if (pawn.CurrentTile.m_TileType == CTile.TileType.HOME)
+                if (pawn.CurrentTile.m_TileType == CTile.TileType.HomeTile)
                 {
                     if (diceNo >= InGameFSM.m_NumberToMoveFromCage)
                     {                        

@@ -1,5 +1,4 @@
 using UnityEngine;
-using SIS;
 using UnityEngine.UI;
 
 public class CQuitPage : RI_UIPage

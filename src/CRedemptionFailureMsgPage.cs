@@ -1,5 +1,4 @@
 using UnityEngine;
-using SIS;
 
 public class CRedemptionFailureMsgPage : RI_UIPage
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using SIS;
 using CodeStage.AntiCheat.ObscuredTypes;
 
 public class CRedemptionTermsConditionPage : RI_UIPage

@@ -102,7 +102,7 @@ public class CResultScreenPage : RI_UIPage
         CGameFSM.Instance.DataManager.displayAd("ludo_gameend_interstitial");
         GameSettings.fromLoadData = false;
         GameSettings.CurrentMove = 0;
-        GameSettings.LoadedMatchData = (object) null;
+        GameSettings.LoadedMatchData = null;
         RI_UIManager.Instance.HidePage(RI_UIPage.EUIPageId.RESULT_PAGE);
         CGameFSM.Instance.m_SoundManager.PlaySound(SoundType.ButtonPressed, 1f, 1f);
         Dictionary<string, object> dictionary = new Dictionary<string, object>();

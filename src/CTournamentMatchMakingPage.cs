@@ -4,7 +4,6 @@ using CodeStage.AntiCheat.ObscuredTypes;
 using I2.Loc;
 using Prime31;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 public class CTournamentMatchMakingPage : RI_UIPage

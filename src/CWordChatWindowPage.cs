@@ -17,7 +17,7 @@ public class CWordChatWindowPage : RI_UIPage {
         int idx=0;
         foreach(LudoChatItem a_item in LudoChatManager.Instance.m_LudoChat.lstofChatItem)
         {
-            if (a_item != null && a_item.ChatType == ChatType.WORDCHAT)
+            if (a_item != null && a_item.ChatType == LudoChatItem.eChatType.word)
             {
                 GameObject a_GameObject = (GameObject)GameObject.Instantiate(m_WordPerfab);
                 a_GameObject.transform.parent = m_Content.transform;

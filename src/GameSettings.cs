@@ -26,6 +26,13 @@ public class GameSettings : MonoBehaviour
         RIGHT_BOTTOM,
     }
 
+    // Tournament variation: 0 is classic, anything else speed ludo.
+    public enum Mode
+    {
+        Classic,
+        SpeedLudo
+    }
+
 	public class MoveDataAllPlayers{
 
 		public int diceNO;

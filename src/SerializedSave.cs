@@ -3,7 +3,6 @@ using System;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.IO;
 
-using SimpleJSON;
 
 /// <summary>
 /// Description:

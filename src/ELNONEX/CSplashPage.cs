@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using SwrveUnity.Helpers;
 
 namespace ELNONEX{
 	/// <summary>

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Play button animation of the main menu, set in the inspector.
+/// </summary>
+public class VelsarioPlayAnimation : MonoBehaviour {
+}

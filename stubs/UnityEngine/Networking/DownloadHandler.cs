@@ -1,0 +1,26 @@
+// Stand-in for Unity's UnityEngine.Networking.DownloadHandler (headless): holds the body of the
+// answer an in-process web server gave to a UnityWebRequest.
+using System.Text;
+
+namespace UnityEngine.Networking
+{
+    public class DownloadHandler
+    {
+        private byte[] m_Data;
+
+        public DownloadHandler()
+        {
+        }
+
+        internal void SetData(byte[] body)
+        {
+            m_Data = body;
+        }
+
+        public bool isDone { get { return m_Data != null; } }
+
+        public byte[] data { get { return m_Data; } }
+
+        public string text { get { return m_Data == null ? string.Empty : Encoding.UTF8.GetString(m_Data); } }
+    }
+}
