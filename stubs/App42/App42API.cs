@@ -42,7 +42,7 @@ namespace com.shephertz.app42.paas.sdk.csharp
 			fault["details"] = details;
 			JsonObject root = new JsonObject();
 			root["app42Fault"] = fault;
-			return new App42Exception(root.ToJsonString(), httpErrorCode, appErrorCode);
+			return new App42Exception(root.ToJsonString(App42Server.JsonText), httpErrorCode, appErrorCode);
 		}
 	}
 
@@ -68,7 +68,7 @@ namespace com.shephertz.app42.paas.sdk.csharp
 			app42["response"] = response;
 			JsonObject root = new JsonObject();
 			root["app42"] = app42;
-			return root.ToJsonString();
+			return root.ToJsonString(App42Server.JsonText);
 		}
 	}
 

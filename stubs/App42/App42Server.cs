@@ -23,7 +23,6 @@ namespace com.shephertz.app42.paas.sdk.csharp
 		public string UserName;
 		public double Value;
 		public long Order;   // save order, breaks ties between equal values (earlier first)
-		public DateTime CreatedOn;
 	}
 
 	internal class StoredUser
@@ -37,6 +36,10 @@ namespace com.shephertz.app42.paas.sdk.csharp
 	{
 		public const string ConfigDatabase = "LudoDB";
 
+		/// <summary>How the answers' JSON text is written (quotes and non-ASCII kept readable).</summary>
+		public static readonly JsonSerializerOptions JsonText =
+			new JsonSerializerOptions { Encoder = System.Text.Encodings.Web.JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
+
 		class Answer
 		{
 			public App42CallBack Callback;
@@ -46,10 +49,10 @@ namespace com.shephertz.app42.paas.sdk.csharp
 		}
 
 		static readonly List<Answer> queue = new List<Answer>();
-		static int frames;          // Frame events raised so far
 		static bool hooked;
 		static bool loaded;
 		static long counter;        // ids and save order
+		static int resets;
 
 		// db -> collection -> documents in insertion order
 		public static readonly Dictionary<string, Dictionary<string, List<StoredDocument>>> Databases =
@@ -88,33 +91,40 @@ namespace com.shephertz.app42.paas.sdk.csharp
 		public static void Succeed(App42CallBack callback, object response)
 		{
 			if (callback != null)
-				queue.Add(new Answer { Callback = callback, Response = response, Stamp = frames });
+				queue.Add(new Answer { Callback = callback, Response = response, Stamp = Stamp() });
 		}
 
 		public static void Fail(App42CallBack callback, App42Exception error)
 		{
 			if (callback != null)
-				queue.Add(new Answer { Callback = callback, Error = error, Stamp = frames });
+				queue.Add(new Answer { Callback = callback, Error = error, Stamp = Stamp() });
 		}
 
-		/// <summary>Delivers the answers queued before the previous Frame event ended, so a request
-		/// made during a frame is answered on a later one (the next frame for a request made in
-		/// Update). Answers queued by the callbacks themselves wait for a later frame.</summary>
+		/// <summary>Answers are stamped with the engine's frame number when the request is made.</summary>
+		static int Stamp()
+		{
+			return Time.frameCount;
+		}
+
+		/// <summary>Delivers the answers of requests made on an earlier frame than this one (a request
+		/// made in Update, a coroutine, LateUpdate, a callback or between frames is answered on the
+		/// next frame's Frame event). Requests made by the callbacks wait for the next frame.</summary>
 		static void OnFrame()
 		{
-			frames++;
+			int now = Time.frameCount;
 			List<Answer> due = new List<Answer>();
 			for (int i = 0; i < queue.Count; i++) {
-				if (queue[i].Stamp <= frames - 2)
+				if (queue[i].Stamp < now)
 					due.Add(queue[i]);
 			}
 			if (due.Count == 0)
 				return;
 			foreach (Answer a in due)
 				queue.Remove(a);
+			int generation = resets;
 			foreach (Answer a in due) {
-				if (!queue.Contains(a) && a.Stamp > frames)
-					continue;   // dropped by a reset raised from an earlier callback
+				if (resets != generation)
+					break;   // a callback reset the engine: the rest is dropped with the queue
 				try {
 					if (a.Error != null)
 						a.Callback.OnException(a.Error);
@@ -122,18 +132,20 @@ namespace com.shephertz.app42.paas.sdk.csharp
 						a.Callback.OnSuccess(a.Response);
 				} catch (Exception e) {
 					// As in the engine, an exception in a callback is logged and the frame goes on.
-					Debug.Log("App42 callback " + a.Callback.GetType().Name + " threw: " + e);
+					Debug.LogException(e);
 				}
 			}
 		}
 
 		static void OnResetting()
 		{
+			resets++;
 			queue.Clear();
 			Databases.Clear();
 			Scores.Clear();
 			Games.Clear();
 			Users.Clear();
+			counter = 0;
 			loaded = false;
 		}
 

@@ -1,0 +1,50 @@
+// Stand-in for Photon PUN classic (in-process server for one client): a player. The local player
+// (PhotonNetwork.player) is one object for the whole session; its ID is its actor number in the
+// room it is in (1, 2, ... in join order) and -1 outside a room.
+using ExitGames.Client.Photon;
+
+public class PhotonPlayer
+{
+    readonly bool isLocal;
+    readonly Hashtable customProperties = new Hashtable();
+
+    internal PhotonPlayer(bool local, int id)
+    {
+        isLocal = local;
+        ID = id;
+        NickName = "";
+    }
+
+    public int ID { get; internal set; }
+    public string NickName { get; internal set; }
+    public string UserId { get; internal set; }
+    public bool IsLocal { get { return isLocal; } }
+    public bool IsInactive { get; internal set; }
+    public Hashtable CustomProperties { get { return customProperties; } }
+
+    // Server-side: when an inactive player's seat is given up (Time.realtimeSinceStartup).
+    internal float inactiveUntil;
+
+    /// <summary>Merged into the player's properties at once, also before joining a room; a null value removes its key.</summary>
+    public void SetCustomProperties(Hashtable propertiesToSet)
+    {
+        PhotonServer.Merge(customProperties, propertiesToSet);
+    }
+
+    // A copy left in a room by a local player who dropped out: the seat it may rejoin.
+    internal PhotonPlayer InactiveCopy(float until)
+    {
+        PhotonPlayer copy = new PhotonPlayer(false, ID);
+        copy.NickName = NickName;
+        copy.UserId = UserId;
+        copy.IsInactive = true;
+        copy.inactiveUntil = until;
+        PhotonServer.Merge(copy.customProperties, customProperties);
+        return copy;
+    }
+
+    public override string ToString()
+    {
+        return string.Format("#{0:00} '{1}'{2}", ID, NickName, IsInactive ? " (inactive)" : "");
+    }
+}

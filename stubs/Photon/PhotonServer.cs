@@ -1,0 +1,686 @@
+// Stand-in for Photon PUN classic (in-process server for one client): the server and the client's
+// connection in one. It holds the rooms by name, each in its lobby, answers the client's
+// operations on a later frame (queued here, run from Engine.Frame) and calls PUN's callbacks by
+// name on the live Photon.PunBehaviour objects. Nobody else ever connects.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Reflection;
+using System.Text.RegularExpressions;
+using ExitGames.Client.Photon;
+using UnityEngine;
+
+internal enum PhotonClientState
+{
+    Disconnected,
+    Connecting,
+    ConnectedToMaster,
+    Joining,
+    Joined,
+    Leaving,
+}
+
+internal static class PhotonServer
+{
+    // Photon's error codes, sent as codeAndMsg[0] of the failure callbacks.
+    const short InvalidOperation = -2;
+    const short GameIdAlreadyExists = 32766;
+    const short GameFull = 32765;
+    const short GameClosed = 32764;
+    const short NoRandomMatchFound = 32760;
+    const short GameDoesNotExist = 32758;
+    const short JoinFailedFoundInactiveJoiner = 32749;
+    const short JoinFailedWithRejoinerNotFound = 32748;
+
+    class Pending
+    {
+        public int frame;
+        public Action action;
+    }
+
+    internal static PhotonClientState state;
+    internal static PhotonPlayer localPlayer = new PhotonPlayer(true, -1);
+    internal static Room currentRoom;
+    internal static readonly List<Room> rooms = new List<Room>();
+
+    static readonly List<Pending> queue = new List<Pending>();
+    // Bumped whenever the connection drops, so answers to operations of an older connection are dropped.
+    static int session;
+    static readonly Dictionary<string, MethodInfo> methodCache = new Dictionary<string, MethodInfo>();
+
+    // ---------------------------------------------------------------- frames and reset
+
+    internal static void Hook()
+    {
+        // Removing first keeps exactly one subscription, also if the engine dropped its handlers.
+        Engine.Frame -= OnFrame;
+        Engine.Frame += OnFrame;
+        Engine.Resetting -= OnResetting;
+        Engine.Resetting += OnResetting;
+    }
+
+    /// <summary>Runs the action on a later frame (from Engine.Frame), never inside the current call.</summary>
+    internal static void Enqueue(Action action)
+    {
+        Hook();
+        Pending p = new Pending();
+        p.frame = Time.frameCount;
+        p.action = action;
+        queue.Add(p);
+    }
+
+    static void OnFrame()
+    {
+        DropExpiredSeats();
+
+        // Due: what was queued on an earlier frame (or between frames); never what this frame queued.
+        int frame = Time.frameCount;
+        List<Pending> due = new List<Pending>();
+        foreach (Pending p in queue)
+        {
+            if (p.frame < frame)
+            {
+                due.Add(p);
+            }
+        }
+        foreach (Pending p in due)
+        {
+            queue.Remove(p);
+        }
+
+        foreach (Pending p in due)
+        {
+            p.action();
+        }
+    }
+
+    static void OnResetting()
+    {
+        queue.Clear();
+        rooms.Clear();
+        currentRoom = null;
+        state = PhotonClientState.Disconnected;
+        session++;
+        localPlayer = new PhotonPlayer(true, -1);
+        PhotonNetwork.RefuseConnections = false;
+        PhotonNetwork.BackgroundTimeout = 60f;
+        PhotonNetwork.EnableLobbyStatistics = false;
+    }
+
+    // ---------------------------------------------------------------- callbacks
+
+    /// <summary>Calls the named PUN callback (no argument) on every live PunBehaviour.</summary>
+    internal static void Raise(string callback)
+    {
+        RaiseOn(callback, false, null);
+    }
+
+    /// <summary>Calls the named PUN callback with one argument (an object[] stays one argument).</summary>
+    internal static void Raise(string callback, object arg)
+    {
+        RaiseOn(callback, true, arg);
+    }
+
+    static void RaiseOn(string callback, bool hasArg, object arg)
+    {
+        Photon.PunBehaviour[] targets = UnityEngine.Object.FindObjectsOfType<Photon.PunBehaviour>();
+        foreach (Photon.PunBehaviour target in targets)
+        {
+            if (target == null)
+            {
+                continue;
+            }
+            MethodInfo method = FindCallback(target.GetType(), callback, hasArg);
+            if (method == null)
+            {
+                continue;
+            }
+            ParameterInfo[] parameters = method.GetParameters();
+            if (parameters.Length == 1 && arg != null && !parameters[0].ParameterType.IsInstanceOfType(arg))
+            {
+                continue;
+            }
+            object[] args = parameters.Length == 1 ? new object[] { arg } : null;
+            try
+            {
+                method.Invoke(target, args);
+            }
+            catch (TargetInvocationException e)
+            {
+                Debug.Log("Exception in " + target.GetType().Name + "." + callback + ": " + e.InnerException);
+            }
+        }
+    }
+
+    // The most-derived method of that name, private ones included; one with the argument if one is sent.
+    static MethodInfo FindCallback(Type type, string callback, bool hasArg)
+    {
+        string key = type.FullName + ":" + callback + ":" + hasArg;
+        MethodInfo found;
+        if (methodCache.TryGetValue(key, out found))
+        {
+            return found;
+        }
+        for (Type t = type; t != null && found == null; t = t.BaseType)
+        {
+            foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+            {
+                int count = m.GetParameters().Length;
+                if (m.Name == callback && (count == 0 || (count == 1 && hasArg)))
+                {
+                    found = m;
+                    if (count == (hasArg ? 1 : 0))
+                    {
+                        break;
+                    }
+                }
+            }
+        }
+        methodCache[key] = found;
+        return found;
+    }
+
+    // ---------------------------------------------------------------- connection
+
+    internal static bool Connect()
+    {
+        if (state != PhotonClientState.Disconnected)
+        {
+            return false;
+        }
+        state = PhotonClientState.Connecting;
+        int s = session;
+        Enqueue(() =>
+        {
+            if (s != session || state != PhotonClientState.Connecting)
+            {
+                return;
+            }
+            if (PhotonNetwork.RefuseConnections)
+            {
+                state = PhotonClientState.Disconnected;
+                session++;
+                Raise("OnFailedToConnectToPhoton", DisconnectCause.ExceptionOnConnect);
+                return;
+            }
+            if (localPlayer.UserId == null)
+            {
+                localPlayer.UserId = Guid.NewGuid().ToString();
+            }
+            state = PhotonClientState.ConnectedToMaster;
+            Raise("OnConnectedToMaster");
+        });
+        return true;
+    }
+
+    internal static void Disconnect()
+    {
+        if (state == PhotonClientState.Disconnected)
+        {
+            return;
+        }
+        DropConnection();
+        Enqueue(() => Raise("OnDisconnectedFromPhoton"));
+    }
+
+    internal static void LoseConnection(DisconnectCause cause)
+    {
+        if (state == PhotonClientState.Disconnected)
+        {
+            return;
+        }
+        bool wasConnecting = state == PhotonClientState.Connecting;
+        DropConnection();
+        Enqueue(() =>
+        {
+            if (wasConnecting)
+            {
+                Raise("OnFailedToConnectToPhoton", cause);
+                return;
+            }
+            Raise("OnConnectionFail", cause);
+            Raise("OnDisconnectedFromPhoton");
+        });
+    }
+
+    // The client is gone at once: a player in a room stays there as inactive if the room keeps seats (PlayerTtl).
+    static void DropConnection()
+    {
+        LeaveCurrentRoom(state != PhotonClientState.Leaving);
+        state = PhotonClientState.Disconnected;
+        session++;
+    }
+
+    // ---------------------------------------------------------------- rooms
+
+    internal static bool CreateRoom(string roomName, RoomOptions options, TypedLobby lobby)
+    {
+        if (!StartOperation())
+        {
+            return false;
+        }
+        int s = session;
+        Enqueue(() =>
+        {
+            if (!OperationStillValid(s))
+            {
+                return;
+            }
+            string name = roomName ?? Guid.NewGuid().ToString();
+            if (FindRoom(name) != null)
+            {
+                Fail("OnPhotonCreateRoomFailed", GameIdAlreadyExists, "A game with the specified id already exist.");
+                return;
+            }
+            Room room = new Room(name, options, IsDefault(lobby) ? null : lobby);
+            rooms.Add(room);
+            Enter(room, room.nextActorNumber++);
+            Raise("OnCreatedRoom");
+            Raise("OnJoinedRoom");
+        });
+        return true;
+    }
+
+    internal static bool JoinRoom(string roomName)
+    {
+        if (!StartOperation())
+        {
+            return false;
+        }
+        int s = session;
+        Enqueue(() =>
+        {
+            if (!OperationStillValid(s))
+            {
+                return;
+            }
+            Room room = FindRoom(roomName);
+            if (room == null)
+            {
+                Fail("OnPhotonJoinRoomFailed", GameDoesNotExist, "Game does not exist");
+                return;
+            }
+            if (room.FindInactive(localPlayer.UserId) != null)
+            {
+                Fail("OnPhotonJoinRoomFailed", JoinFailedFoundInactiveJoiner, "Found inactive UserId in the room; rejoin instead.");
+                return;
+            }
+            if (!room.IsOpen)
+            {
+                Fail("OnPhotonJoinRoomFailed", GameClosed, "Game closed");
+                return;
+            }
+            if (IsFull(room))
+            {
+                Fail("OnPhotonJoinRoomFailed", GameFull, "Game full");
+                return;
+            }
+            Enter(room, room.nextActorNumber++);
+            Raise("OnJoinedRoom");
+        });
+        return true;
+    }
+
+    internal static bool ReJoinRoom(string roomName)
+    {
+        if (!StartOperation())
+        {
+            return false;
+        }
+        int s = session;
+        Enqueue(() =>
+        {
+            if (!OperationStillValid(s))
+            {
+                return;
+            }
+            Room room = FindRoom(roomName);
+            if (room == null)
+            {
+                Fail("OnPhotonJoinRoomFailed", GameDoesNotExist, "Game does not exist");
+                return;
+            }
+            PhotonPlayer seat = room.FindInactive(localPlayer.UserId);
+            if (seat == null)
+            {
+                Fail("OnPhotonJoinRoomFailed", JoinFailedWithRejoinerNotFound, "Found no inactive UserId in the room to rejoin.");
+                return;
+            }
+            room.actors.Remove(seat);
+            Enter(room, seat.ID);
+            Raise("OnJoinedRoom");
+        });
+        return true;
+    }
+
+    internal static bool JoinRandomRoom(Hashtable expectedProperties, byte expectedMaxPlayers, TypedLobby lobby, string sqlLobbyFilter)
+    {
+        if (!StartOperation())
+        {
+            return false;
+        }
+        int s = session;
+        Enqueue(() =>
+        {
+            if (!OperationStillValid(s))
+            {
+                return;
+            }
+            List<KeyValuePair<string, object>> filter = null;
+            bool sql = lobby != null && lobby.Type == LobbyType.SqlLobby && !string.IsNullOrEmpty(sqlLobbyFilter);
+            if (sql)
+            {
+                filter = ParseSqlFilter(sqlLobbyFilter);
+                if (filter == null)
+                {
+                    Fail("OnPhotonRandomJoinFailed", InvalidOperation, "SQL filter not understood: " + sqlLobbyFilter);
+                    return;
+                }
+            }
+            foreach (Room room in rooms)
+            {
+                if (!SameLobby(room.lobby, lobby) || !room.IsOpen || !room.IsVisible || IsFull(room))
+                {
+                    continue;
+                }
+                // A room whose players have all dropped out has nobody to play with; one that
+                // keeps this user's own seat is for rejoining.
+                if (room.ActivePlayerCount == 0 || room.FindInactive(localPlayer.UserId) != null)
+                {
+                    continue;
+                }
+                if (expectedMaxPlayers != 0 && room.MaxPlayers != 0 && room.MaxPlayers != expectedMaxPlayers)
+                {
+                    continue;
+                }
+                if (!MatchesExpected(room, expectedProperties) || (sql && !MatchesFilter(room, filter)))
+                {
+                    continue;
+                }
+                Enter(room, room.nextActorNumber++);
+                Raise("OnJoinedRoom");
+                return;
+            }
+            Fail("OnPhotonRandomJoinFailed", NoRandomMatchFound, "No match found");
+        });
+        return true;
+    }
+
+    internal static bool LeaveRoom()
+    {
+        if (currentRoom == null || state != PhotonClientState.Joined)
+        {
+            return false;
+        }
+        state = PhotonClientState.Leaving;
+        int s = session;
+        Enqueue(() =>
+        {
+            if (s != session || state != PhotonClientState.Leaving)
+            {
+                return;
+            }
+            LeaveCurrentRoom(false);
+            state = PhotonClientState.ConnectedToMaster;
+            Raise("OnLeftRoom");
+            // PUN goes back to the master server after leaving (no lobby: autoJoinLobby is off).
+            Raise("OnConnectedToMaster");
+        });
+        return true;
+    }
+
+    internal static RoomInfo[] GetRoomList()
+    {
+        List<RoomInfo> list = new List<RoomInfo>();
+        foreach (Room room in rooms)
+        {
+            if (room.IsVisible && room.ActivePlayerCount > 0)
+            {
+                list.Add(room.ToRoomInfo());
+            }
+        }
+        return list.ToArray();
+    }
+
+    internal static bool IsMasterClient
+    {
+        get { return currentRoom != null && currentRoom.masterClientId == localPlayer.ID; }
+    }
+
+    // Operations are sent from the master server only, one at a time.
+    static bool StartOperation()
+    {
+        if (state != PhotonClientState.ConnectedToMaster)
+        {
+            return false;
+        }
+        state = PhotonClientState.Joining;
+        return true;
+    }
+
+    static bool OperationStillValid(int s)
+    {
+        return s == session && state == PhotonClientState.Joining;
+    }
+
+    static void Fail(string callback, short code, string message)
+    {
+        state = PhotonClientState.ConnectedToMaster;
+        Raise(callback, new object[] { code, message });
+    }
+
+    static void Enter(Room room, int actorNumber)
+    {
+        localPlayer.ID = actorNumber;
+        localPlayer.IsInactive = false;
+        room.actors.Add(localPlayer);
+        room.actors.Sort((a, b) => a.ID.CompareTo(b.ID));
+        if (room.masterClientId == 0 || FindActive(room, room.masterClientId) == null)
+        {
+            room.masterClientId = actorNumber;
+        }
+        currentRoom = room;
+        state = PhotonClientState.Joined;
+    }
+
+    static void LeaveCurrentRoom(bool becomeInactive)
+    {
+        Room room = currentRoom;
+        if (room == null)
+        {
+            return;
+        }
+        room.actors.Remove(localPlayer);
+        if (becomeInactive && room.PlayerTtl != 0)
+        {
+            float until = room.PlayerTtl < 0 ? float.MaxValue : Time.realtimeSinceStartup + room.PlayerTtl / 1000f;
+            room.actors.Add(localPlayer.InactiveCopy(until));
+            room.actors.Sort((a, b) => a.ID.CompareTo(b.ID));
+        }
+        localPlayer.ID = -1;
+        currentRoom = null;
+        AfterPlayerLeft(room);
+    }
+
+    // The master role passes to the lowest active actor; a room with nobody left in it is removed.
+    static void AfterPlayerLeft(Room room)
+    {
+        if (FindActive(room, room.masterClientId) == null)
+        {
+            room.masterClientId = 0;
+            foreach (PhotonPlayer p in room.actors)
+            {
+                if (!p.IsInactive)
+                {
+                    room.masterClientId = p.ID;
+                    break;
+                }
+            }
+        }
+        if (room.actors.Count == 0)
+        {
+            rooms.Remove(room);
+        }
+    }
+
+    static void DropExpiredSeats()
+    {
+        float now = Time.realtimeSinceStartup;
+        foreach (Room room in rooms.ToArray())
+        {
+            int removed = room.actors.RemoveAll(p => p.IsInactive && p.inactiveUntil <= now);
+            if (removed > 0)
+            {
+                AfterPlayerLeft(room);
+            }
+        }
+    }
+
+    static PhotonPlayer FindActive(Room room, int id)
+    {
+        foreach (PhotonPlayer p in room.actors)
+        {
+            if (p.ID == id && !p.IsInactive)
+            {
+                return p;
+            }
+        }
+        return null;
+    }
+
+    internal static Room FindRoom(string roomName)
+    {
+        foreach (Room room in rooms)
+        {
+            if (room.Name == roomName)
+            {
+                return room;
+            }
+        }
+        return null;
+    }
+
+    static bool IsFull(Room room)
+    {
+        return room.MaxPlayers != 0 && room.PlayerCount >= room.MaxPlayers;
+    }
+
+    static bool IsDefault(TypedLobby lobby)
+    {
+        return lobby == null || (string.IsNullOrEmpty(lobby.Name) && lobby.Type == LobbyType.Default);
+    }
+
+    static bool SameLobby(TypedLobby a, TypedLobby b)
+    {
+        if (IsDefault(a) || IsDefault(b))
+        {
+            return IsDefault(a) && IsDefault(b);
+        }
+        return a.Name == b.Name && a.Type == b.Type;
+    }
+
+    // ---------------------------------------------------------------- matchmaking
+
+    static bool MatchesExpected(Room room, Hashtable expected)
+    {
+        if (expected == null)
+        {
+            return true;
+        }
+        foreach (KeyValuePair<object, object> pair in expected)
+        {
+            object value;
+            if (!room.CustomProperties.TryGetValue(pair.Key, out value) || !ValuesEqual(value, pair.Value))
+            {
+                return false;
+            }
+        }
+        return true;
+    }
+
+    static readonly Regex andSplit = new Regex(@"\s+AND\s+", RegexOptions.IgnoreCase);
+    static readonly Regex term = new Regex(@"^\s*([A-Za-z_][A-Za-z0-9_]*)\s*=\s*(""[^""]*""|'[^']*'|[-+]?[0-9]+(\.[0-9]+)?)\s*$");
+
+    /// <summary>Parses `key = value` terms joined by AND; values are numbers or quoted strings. Null if not understood.</summary>
+    internal static List<KeyValuePair<string, object>> ParseSqlFilter(string filter)
+    {
+        List<KeyValuePair<string, object>> terms = new List<KeyValuePair<string, object>>();
+        foreach (string part in andSplit.Split(filter.Trim()))
+        {
+            Match m = term.Match(part);
+            if (!m.Success)
+            {
+                return null;
+            }
+            string text = m.Groups[2].Value;
+            object value;
+            if (text[0] == '"' || text[0] == '\'')
+            {
+                value = text.Substring(1, text.Length - 2);
+            }
+            else
+            {
+                value = double.Parse(text, NumberStyles.Float, CultureInfo.InvariantCulture);
+            }
+            terms.Add(new KeyValuePair<string, object>(m.Groups[1].Value, value));
+        }
+        return terms;
+    }
+
+    // Only the properties the room lists in the lobby are known to the lobby's SQL.
+    static bool MatchesFilter(Room room, List<KeyValuePair<string, object>> filter)
+    {
+        foreach (KeyValuePair<string, object> t in filter)
+        {
+            object value;
+            if (Array.IndexOf(room.propertiesListedInLobby, t.Key) < 0
+                || !room.CustomProperties.TryGetValue(t.Key, out value)
+                || !ValuesEqual(value, t.Value))
+            {
+                return false;
+            }
+        }
+        return true;
+    }
+
+    static bool ValuesEqual(object a, object b)
+    {
+        if (a == null || b == null)
+        {
+            return false;
+        }
+        if (IsNumber(a) && IsNumber(b))
+        {
+            return Convert.ToDouble(a, CultureInfo.InvariantCulture) == Convert.ToDouble(b, CultureInfo.InvariantCulture);
+        }
+        return a.Equals(b);
+    }
+
+    static bool IsNumber(object o)
+    {
+        return o is byte || o is sbyte || o is short || o is ushort || o is int || o is uint
+            || o is long || o is ulong || o is float || o is double || o is decimal;
+    }
+
+    // ---------------------------------------------------------------- helpers
+
+    /// <summary>Photon's property update: values are set, a null value removes its key.</summary>
+    internal static void Merge(Hashtable target, Hashtable source)
+    {
+        if (source == null)
+        {
+            return;
+        }
+        foreach (KeyValuePair<object, object> pair in source)
+        {
+            if (pair.Value == null)
+            {
+                target.Remove(pair.Key);
+            }
+            else
+            {
+                target[pair.Key] = pair.Value;
+            }
+        }
+    }
+}

@@ -1,0 +1,13 @@
+// Stand-in for Photon PUN classic (in-process server for one client): a lobby, named and typed.
+// Rooms live in one lobby; a null lobby, or one with no name, is the default lobby.
+public class TypedLobby
+{
+    public string Name;
+    public LobbyType Type;
+
+    public TypedLobby(string name, LobbyType type)
+    {
+        Name = name;
+        Type = type;
+    }
+}
