@@ -90,7 +90,14 @@ internal static class PhotonServer
 
         foreach (Pending p in due)
         {
-            p.action();
+            try
+            {
+                p.action();
+            }
+            catch (Exception e)
+            {
+                Debug.LogException(e);
+            }
         }
     }
 
@@ -102,6 +109,7 @@ internal static class PhotonServer
         state = PhotonClientState.Disconnected;
         session++;
         localPlayer = new PhotonPlayer(true, -1);
+        idCounter = 0;
         PhotonNetwork.RefuseConnections = false;
         PhotonNetwork.BackgroundTimeout = 60f;
         PhotonNetwork.EnableLobbyStatistics = false;
@@ -147,7 +155,8 @@ internal static class PhotonServer
             }
             catch (TargetInvocationException e)
             {
-                Debug.Log("Exception in " + target.GetType().Name + "." + callback + ": " + e.InnerException);
+                // As in Unity, a callback's exception is logged and the others still run.
+                Debug.LogException(e.InnerException);
             }
         }
     }
@@ -205,7 +214,7 @@ internal static class PhotonServer
             }
             if (localPlayer.UserId == null)
             {
-                localPlayer.UserId = Guid.NewGuid().ToString();
+                localPlayer.UserId = NewId();
             }
             state = PhotonClientState.ConnectedToMaster;
             Raise("OnConnectedToMaster");
@@ -266,7 +275,7 @@ internal static class PhotonServer
             {
                 return;
             }
-            string name = roomName ?? Guid.NewGuid().ToString();
+            string name = roomName ?? NewId();
             if (FindRoom(name) != null)
             {
                 Fail("OnPhotonCreateRoomFailed", GameIdAlreadyExists, "A game with the specified id already exist.");
@@ -663,6 +672,15 @@ internal static class PhotonServer
     }
 
     // ---------------------------------------------------------------- helpers
+
+    static int idCounter;
+
+    // A GUID-shaped id the server hands out (user ids, names of unnamed rooms); counted, so runs repeat.
+    static string NewId()
+    {
+        idCounter++;
+        return "00000000-0000-4000-8000-" + idCounter.ToString("x12");
+    }
 
     /// <summary>Photon's property update: values are set, a null value removes its key.</summary>
     internal static void Merge(Hashtable target, Hashtable source)

@@ -64,7 +64,7 @@ public class PunTurnManager : MonoBehaviour
         PhotonPlayer sender = PhotonNetwork.player;
         if (finishedPlayers.Contains(sender.ID))
         {
-            Debug.Log("Can't SendMove. Turn is finished by this player.");
+            Debug.LogWarning("Can't SendMove. Turn is finished by this player.");
             return;
         }
 

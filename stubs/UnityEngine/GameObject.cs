@@ -134,7 +134,7 @@ namespace UnityEngine
             GameObject prev = s_PendingOwner;
             s_PendingOwner = this;
             try { c = (Component)Activator.CreateInstance(t, true); }
-            catch (System.Reflection.TargetInvocationException e) { throw e.InnerException ?? e; }
+            catch (System.Reflection.TargetInvocationException e) when (e.InnerException != null) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); throw; }
             finally { s_PendingOwner = prev; }
             c.m_GameObject = this;
             m_Components.Add(c);

@@ -23,6 +23,7 @@ namespace UnityEngine
         Color m_Color = Color.white;
         Texture m_MainTexture;
         readonly Dictionary<string, object> m_Properties = new Dictionary<string, object>();
+        internal Renderer m_Owner;   // the renderer this instance was made for (Renderer.material)
 
         public Material(Shader shader) { m_Shader = shader; }
         public Material(Material source)
@@ -106,7 +107,11 @@ namespace UnityEngine
         Canvas() { scaleFactor = 1f; }
     }
 
-    /// <summary>A renderer's materials array always holds at least one material (made on first use).</summary>
+    /// <summary>
+    /// A renderer's materials array always holds at least one material (made on first use). As in Unity,
+    /// the material/materials getters give this renderer its own copies of shared materials (so a colour
+    /// set through them changes this renderer only); sharedMaterial(s) give the shared ones.
+    /// </summary>
     public class Renderer : Component
     {
         bool m_Enabled = true;
@@ -119,7 +124,7 @@ namespace UnityEngine
         public int sortingOrder { get { return m_SortingOrder; } set { m_SortingOrder = value; } }
         public string sortingLayerName { get { return m_SortingLayerName; } set { m_SortingLayerName = value; } }
 
-        Material[] Mats
+        Material[] Shared
         {
             get
             {
@@ -127,16 +132,35 @@ namespace UnityEngine
                 {
                     Material m = new Material(Shader.Find("Sprites/Default"));
                     m.name = "Default Material";
+                    m.m_Owner = this;
                     m_Materials = new Material[] { m };
                 }
                 return m_Materials;
             }
         }
 
-        public Material material { get { return Mats[0]; } set { Mats[0] = value; } }
-        public Material sharedMaterial { get { return Mats[0]; } set { Mats[0] = value; } }
-        public Material[] materials { get { return Mats; } set { m_Materials = value; } }
-        public Material[] sharedMaterials { get { return Mats; } set { m_Materials = value; } }
+        Material[] Instanced
+        {
+            get
+            {
+                Material[] mats = Shared;
+                for (int i = 0; i < mats.Length; i++)
+                {
+                    Material m = mats[i];
+                    if (m == null || ReferenceEquals(m.m_Owner, this)) continue;
+                    Material copy = new Material(m);
+                    copy.name = m.name + " (Instance)";
+                    copy.m_Owner = this;
+                    mats[i] = copy;
+                }
+                return mats;
+            }
+        }
+
+        public Material material { get { return Instanced[0]; } set { Shared[0] = value; } }
+        public Material sharedMaterial { get { return Shared[0]; } set { Shared[0] = value; } }
+        public Material[] materials { get { return (Material[])Instanced.Clone(); } set { m_Materials = value == null ? null : (Material[])value.Clone(); } }
+        public Material[] sharedMaterials { get { return (Material[])Shared.Clone(); } set { m_Materials = value == null ? null : (Material[])value.Clone(); } }
         public Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
     }
 

@@ -74,6 +74,7 @@ namespace UnityEngine
                 return go.AddComponent(concrete);
             }
             Object asset;
+            if (ft == typeof(Object)) return null;
             if (ft == typeof(Sprite)) asset = Sprite.Create(new Texture2D(1, 1), new Rect(0f, 0f, 1f, 1f), new Vector2(0.5f, 0.5f));
             else if (ft == typeof(Material)) asset = new Material(Shader.Find("Sprites/Default"));
             else if (ft == typeof(Texture) || ft == typeof(Texture2D)) asset = new Texture2D(1, 1);
