@@ -256,7 +256,7 @@ public class CPawn : MonoBehaviour
 	/// </summary>
 	public void OnReachSync()
 	{
-		if(CurrentTile.m_TileType == CTile.TileType.NormalTile)
+		if(CurrentTile.m_TileType == CTile.TileType.HomeTile)
 		{
 			currentTileIndex++;
 
@@ -270,9 +270,7 @@ public class CPawn : MonoBehaviour
 		else
 		{
 			currentTileIndex++;
-			// m_CurrentDiceNumber drops only on non-normal tiles here. So on a run of normal tiles
-			// it stays above 0, and the safe and final sounds depend on what it is when the pawn
-			// reaches them.
+			// m_CurrentDiceNumber drops on every step but the one out of the cage here.
 			m_CurrentDiceNumber--;
 
 
@@ -486,12 +484,12 @@ public class CPawn : MonoBehaviour
 	/// </summary>
 	public void OnReach()
 	{
-		if(CurrentTile.m_TileType == CTile.TileType.NormalTile)
+		if(CurrentTile.m_TileType == CTile.TileType.HomeTile)
 		{
 			currentTileIndex++;
 			if(!sync)
 			{
-				// On a normal tile the local path subtracts m_NumberToMoveFromCage rather than 1.
+				// Leaving the cage the local path subtracts m_NumberToMoveFromCage rather than 1.
 				// A sync move always subtracts 1.
 				m_CurrentDiceNumber -= CGameFSM .Instance.InGameFSM.m_NumberToMoveFromCage;
 			}
