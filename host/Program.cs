@@ -4,7 +4,10 @@
 //   <Component>.<Method> [args]  press a button: call that public handler on the live, active component
 //   tap <object>              click it through input, camera and raycast (`dice`, `pawn <n>`, or a name)
 //   screen                    print the state, the visible pages and their texts
-// Flags: --auto (the game's AI plays every seat).
+//   type <Component>.<field> <text>  type into that input field
+//   key <KeyCode>             press a key (Escape) for one frame
+// `<Component>#<n>` picks the n-th live one (rows, avatars); a Button field's name presses that button.
+// Flags: --auto (the game's AI plays every seat), --url <link> (the link the app was opened with).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -17,6 +20,8 @@ public static class Program
 	public static int Main(string[] args)
 	{
 		bool auto = Array.IndexOf(args, "--auto") >= 0;
+		int url = Array.IndexOf(args, "--url");
+		if (url >= 0 && url + 1 < args.Length) Engine.LaunchUrl = args[url + 1]; // the link the app was opened with
 		GameScene scene = Array.IndexOf(args, "Main") >= 0 ? GameScene.BuildMain()
 			: Array.IndexOf(args, "TestScript") >= 0 ? GameScene.BuildTestScript()
 			: GameScene.Build(auto);
@@ -58,6 +63,8 @@ public class Hand
 			if (w[0] == "wait") Wait(float.Parse(w[1], System.Globalization.CultureInfo.InvariantCulture));
 			else if (w[0] == "screen") ShowScreen();
 			else if (w[0] == "tap") Tap(string.Join(" ", w, 1, w.Length - 1));
+			else if (w[0] == "key") { Engine.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1])); Step(); }
+			else if (w[0] == "type") Press(new[] { w[1], string.Join(" ", w, 2, w.Length - 2) });
 			else if (w[0].Contains(".")) Press(w);
 			else output.WriteLine("unknown command: " + line);
 		}
@@ -120,12 +127,18 @@ public class Hand
 	{
 		int dot = w[0].LastIndexOf('.');
 		string typeName = w[0].Substring(0, dot), methodName = w[0].Substring(dot + 1);
+		int index = 0, hash = typeName.IndexOf('#');
+		if (hash >= 0) { index = int.Parse(typeName.Substring(hash + 1)); typeName = typeName.Substring(0, hash); }
 		Type t = GameScene.FindType(typeName);
 		if (t == null) { output.WriteLine("no component type " + typeName); return; }
 		Component target = null;
 		foreach (Component c in Live(t))
-			if (c.gameObject.activeInHierarchy) { target = c; break; }
+			if (c.gameObject.activeInHierarchy && index-- == 0) { target = c; break; }
 		if (target == null) { output.WriteLine("no live active " + t.Name); return; }
+		FieldInfo field = t.GetField(methodName, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+		object value = field != null ? field.GetValue(target) : null;
+		if (value is Button && w.Length == 1) { ((Button)value).onClick.Invoke(); Report(); return; }
+		if (value is InputField && w.Length == 2) { ((InputField)value).text = w[1]; return; }
 		foreach (MethodInfo m in t.GetMethods(BindingFlags.Public | BindingFlags.Instance))
 		{
 			if (m.Name != methodName || m.GetParameters().Length != w.Length - 1) continue;

@@ -74,6 +74,7 @@ public class COnlinePlayerMenuPage : RI_UIPage {
             // so the page finishes animating out before the matchmaking menu replaces it.
             LeanTween.delayedCall(this.m_DelayExitTime, () => {
                 GameSettings.bidRoomData = CGameFSM.Instance.DataManager.GetRoomData(amount);
+                CGameFSM.Instance.bidAmountForOnline = GameSettings.bidRoomDataCounter = amount;
                 CGameFSM.Instance.ChangeToMatchMakingMenu();
                 Dictionary<string, object> serverAttributes = new Dictionary<string, object>();
                 serverAttributes.Add("level", CGameFSM.Instance.DataManager.m_userProfile.m_Level + 1);

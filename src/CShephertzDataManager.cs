@@ -107,8 +107,6 @@ public class CShephertzDataManager : MonoBehaviour, IStoreListener
 	private bool							m_bReRollStoreLoaded;
 	private IStoreController				m_StoreController;
 
-	private List<CRedemptionData>			m_lstOfRedemption		= new List<CRedemptionData>();
-
 	#region Start
 	/// <summary>
 	/// Called by CGameFSM.Init right after App42Manager.Init: loads or creates the profile, reads an
@@ -823,7 +821,6 @@ public class CShephertzDataManager : MonoBehaviour, IStoreListener
 		data.RedemptionTime		= ServerNow.ToString();
 		data.DeviceID			= SystemInfo.deviceUniqueIdentifier;
 		data.TxnNo				= ServerNow.ToString("yyyyMMddHHmmss", CultureInfo.InvariantCulture) + (m_userProfile.uid.Length > 5 ? m_userProfile.uid.Substring(m_userProfile.uid.Length - 5) : m_userProfile.uid);
-		m_lstOfRedemption.Add(data);
 		DataSyncValue = "AddRedemption";
 		Manager.AddRedemption(JsonUtility.ToJson(data));
 	}

@@ -1,0 +1,423 @@
+using System;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+public class OnlineTests
+{
+	/// <summary>
+	/// Job 3: main menu → FB popup (no thanks) → online menu, stake raised once (the second bid room),
+	/// Next → matchmaking on the in-process server, a bot fills the seat, the game (the human taps dice
+	/// and pawns) → result. The stake is taken at the start, the prize of the bid room paid by rank,
+	/// the counters saved and the score submitted to the leaderboard.
+	/// </summary>
+	[Fact]
+	public void OnlineMatchmakingWithStakePlaysToResult()
+	{
+		Hand hand = Online.ToOnlineMenu(out GameScene scene);
+		CPlayerProfile profile = scene.Fsm.DataManager.m_userProfile;
+		COnlinePlayerMenuPage menu = (COnlinePlayerMenuPage)scene.UI.GetPagebyID(RI_UIPage.EUIPageId.MULTIPLAYERMENU_PAGE);
+		CBidRoomData room = scene.Fsm.DataManager.GetRoomData(1);
+		int matches = profile.m_MultiPlayerMatchs_CL;
+		hand.Do("COnlinePlayerMenuPage.OnPlusClick");
+		Assert.Equal("" + room.RoomBidAmount, menu.amountText.text);
+		hand.Do("COnlinePlayerMenuPage.OnNextClick");
+		Assert.True(Online.WaitFor(hand, () => scene.Fsm.CurrentState is CMatchMakingMenuState, 2f));
+		int coins = profile.m_Coins;
+		Assert.True(Online.WaitFor(hand, () => Online.HumanMayTapDice(), 60f), "no game");
+		Assert.Equal(coins - room.RoomBidAmount, profile.m_Coins);
+		Assert.True(CInGameFSM.InGameFSM.m_lstOfPlayers[1].isBotOn);
+
+		Assert.True(Online.PlayToResult(hand, scene), "no result page");
+		bool won = scene.Fsm.playerWinList[0] == 0;
+		int prize = won ? room.ListOfRewards[0].ListOfRewards[0] : room.ListOfRewards[0].ListOfRewards[1];
+		Assert.Equal(coins - room.RoomBidAmount + prize, profile.m_Coins);
+		CPlayerProfile saved = new CPlayerProfile();
+		SerializedSave.Load("PlayerProfile", ref saved);
+		Assert.Equal(matches + 1, saved.m_MultiPlayerMatchs_CL);
+		Assert.Equal(profile.m_Coins, saved.m_Coins);
+		hand.Wait(3f);
+		Assert.Equal(saved.m_MultiPlayerMatchs_CL_Win, Online.Score("LudoMultiplayerClassic", profile.uid));
+	}
+
+	/// <summary>
+	/// Job 21: in an online game the word chosen in the word window and the emoji chosen in the emoji
+	/// window appear as bubbles on the sender's side (seat 0); the emoji costs its coins. Rule: with
+	/// fewer coins than its price the emoji is refused (no bubble, no coins taken).
+	/// </summary>
+	[Fact]
+	public void ChatWordAndEmojiShowOnSendersSide()
+	{
+		Hand hand = Online.StartMatch(out GameScene scene);
+		CPlayerProfile profile = scene.Fsm.DataManager.m_userProfile;
+		Transform mine = CInGameFSM.InGameFSM.m_lstOfPlayers[0].m_myside.m_MessageParent;
+		int before = mine.childCount;
+		hand.Do("CChatHUD.OpenWordChatWindow");
+		hand.Do("CChatWord.SendWordMessage");
+		Assert.Equal(before + 1, mine.childCount);
+		CWordMessage word = mine.GetChild(mine.childCount - 1).GetComponent<CWordMessage>();
+		Assert.Equal(I2.Loc.ScriptLocalization.Get("ChatText1"), word.m_Message.text);
+
+		int coins = profile.m_Coins;
+		hand.Do("CChatEmoji.OpenEmojiChatWindow");
+		hand.Do("CChatEmoji.SendEmoji");
+		Assert.Equal(coins - 10, profile.m_Coins);
+		Assert.NotNull(mine.GetChild(mine.childCount - 1).GetComponent<CEmojiMessage>());
+		Assert.True(scene.UI.GetPagebyID(RI_UIPage.EUIPageId.CHAT_HUD).Active);
+
+		int bubbles = mine.childCount;
+		profile.m_Coins = 5;
+		hand.Do("CChatEmoji.OpenEmojiChatWindow");
+		hand.Do("CChatEmoji.SendEmoji");
+		Assert.Equal(5, profile.m_Coins);
+		Assert.Equal(bubbles, mine.childCount);
+	}
+
+	/// <summary>
+	/// Jobs 7, 8, 22: weekly tournament. The terms page comes first (agreed once, then remembered), the
+	/// tournament page shows the remote tournament (players, prizes, time left) and the player's row
+	/// from the backend; Play opens tournament matchmaking in the tournament lobby. The tournament has
+	/// no bots: with nobody joining, "no match found" after the 40 s search and back to the tournament
+	/// page, the gem fee not taken (it is taken when a game starts).
+	/// </summary>
+	[Fact]
+	public void WeeklyTournamentSearchesAndReturnsWithoutOpponent()
+	{
+		Hand hand = Flow.ToMainMenu(out GameScene scene);
+		CPlayerProfile profile = scene.Fsm.DataManager.m_userProfile;
+		profile.m_Gems = 3;
+		hand.Do("CMainMenuPage.OnWeekTourClick");
+		hand.Wait(1f);
+		Assert.True(scene.UI.GetPagebyID(RI_UIPage.EUIPageId.REDEMPTION_TERMS_CONDITION_PAGE).Active);
+		hand.Do("CRedemptionTermsConditionPage.OnIagreeClick");
+		hand.Do("CRedemptionTermsConditionPage.OnOkClick");
+		hand.Wait(3f);
+		Assert.IsType<CWeekTourMenuState>(scene.Fsm.CurrentState);
+		CWeekTourMenuPage page = (CWeekTourMenuPage)scene.UI.GetPagebyID(RI_UIPage.EUIPageId.WEEKLYTOURMENU_PAGE);
+		Assert.Equal("2P", page.m_NoOfPlayersText.text);
+		Assert.EndsWith(" 1000", page.m_MoneyReward_Rank1.text);
+		Assert.Contains("ddText", page.m_EndTime.text);
+		Assert.Equal(profile.m_strPlayerName, page.m_Leaderbo_MyRankUser.text);
+		Assert.True(page.PlayButton.activeSelf);
+
+		hand.Do("CWeekTourMenuPage.OnPlayClick");
+		hand.Wait(2f);
+		Assert.IsType<CTournamentMatchMakingState>(scene.Fsm.CurrentState);
+		Assert.Equal("myLobbytour", ((TypedLobby)typeof(Room).GetField("lobby", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(PhotonNetwork.room)).Name);
+		hand.Wait(41f);
+		CTournamentMatchMakingPage search = (CTournamentMatchMakingPage)scene.UI.GetPagebyID(RI_UIPage.EUIPageId.TOURNAMENT_MATCHMAKING_PAGE);
+		Assert.Equal(I2.Loc.ScriptLocalization.NoMatchFoundText, search.noMatchFound2Panel.text);
+		hand.Wait(3f);
+		Assert.IsType<CWeekTourMenuState>(scene.Fsm.CurrentState);
+		Assert.Null(PhotonNetwork.room);
+		Assert.Equal(3, profile.m_Gems);
+
+		hand.Do("CWeekTourMenuPage.OnBackClick");
+		hand.Wait(2f);
+		hand.Do("CMainMenuPage.OnWeekTourClick");
+		hand.Wait(2f);
+		Assert.False(scene.UI.GetPagebyID(RI_UIPage.EUIPageId.REDEMPTION_TERMS_CONDITION_PAGE).Active);
+		Assert.IsType<CWeekTourMenuState>(scene.Fsm.CurrentState);
+	}
+
+	/// <summary>
+	/// Job 27: online, the human's seat stays idle; after the turn timer the master plays its turn, and
+	/// each forced move marks one more life dot; the fifth removes the seat, which in a two-player
+	/// game ends the match as a loss.
+	/// </summary>
+	[Fact]
+	public void IdleSeatIsPlayedByMasterAndRemovedAfterFiveDots()
+	{
+		Hand hand = Online.StartMatch(out GameScene scene);
+		CGameFSM fsm = scene.Fsm;
+		Assert.Equal(0, fsm.numberOfRedDots[0]);
+		Assert.False(Online.WaitFor(hand, () => fsm.numberOfRedDots[0] > 0, 14f));
+		Assert.True(Online.WaitFor(hand, () => fsm.numberOfRedDots[0] == 1, 5f), "no forced move after the timer");
+		Assert.True(fsm.isThisTurnMasterTriggeredTurn);
+		Assert.True(Online.WaitFor(hand, () => fsm.CurrentState is CResultState, 300f), "seat never removed");
+		Assert.Equal(5, fsm.numberOfRedDots[0]);
+		Assert.Equal(0, fsm.numberOfRedDots[1]);
+		Assert.Equal(1, fsm.playerWinList[0]);
+	}
+
+	/// <summary>
+	/// Job 31 online: the HUD's back button opens the exit screen; Yes tells the others ("Dis~"),
+	/// posts the match record (result 3) to the match-data server, goes to the main menu (nobody has
+	/// finished yet) and leaves the room.
+	/// </summary>
+	[Fact]
+	public void QuitOnlineMatchLeavesRoomAndPostsRecord()
+	{
+		Hand hand = Online.StartMatch(out GameScene scene);
+		hand.Do("CInGameHUDPage.OnBackClick");
+		Assert.True(scene.UI.GetPagebyID(RI_UIPage.EUIPageId.EXITSCREENPAGE_PAGE).Active);
+		hand.Do("CExitScreenPage.OnYesClick");
+		hand.Wait(2f);
+		Assert.IsType<CMainMenuState>(scene.Fsm.CurrentState);
+		string record = WebServers.MatchDataStore.Find(SystemInfo.deviceUniqueIdentifier.Substring(0, 8), "" + PlayerPrefs.GetInt("MatchID", 0));
+		Assert.NotNull(record);
+		Assert.Contains("\"matchResult\":3", record);
+		hand.Wait(2f);
+		Assert.Null(PhotonNetwork.room);
+	}
+
+	/// <summary>
+	/// Job 34: the connection drops (the test's call) on the online menu: after 5 s the no-internet
+	/// page shows. With the network back, OK leads to the main menu and the online button connects
+	/// again: the menu is up, connected, the page gone. In a match, leaving the room while still
+	/// playing ends the match as a forced loss (OnLeftRoom, loseByForce) on the result page.
+	/// </summary>
+	[Fact]
+	public void LostConnectionShowsNoInternetAndReconnects()
+	{
+		Hand hand = Online.ToOnlineMenu(out GameScene scene);
+		RI_UIPage noInternet = scene.UI.GetPagebyID(RI_UIPage.EUIPageId.NO_INTERNET_PAGE);
+		PhotonNetwork.RefuseConnections = true;
+		PhotonNetwork.SimulateConnectionLoss();
+		hand.Wait(4f);
+		Assert.False(noInternet.Active);
+		hand.Wait(2f);
+		Assert.True(noInternet.Active);
+
+		PhotonNetwork.RefuseConnections = false;
+		hand.Do("CNoInternetConnectionPage.OnOkClick");
+		hand.Wait(2f);
+		Assert.IsType<CMainMenuState>(scene.Fsm.CurrentState);
+		hand.Do("CMainMenuPage.OnOnlineMultiplayerClick");
+		hand.Wait(2f);
+		Assert.IsType<CMultiPlayerMenuState>(scene.Fsm.CurrentState);
+		Assert.True(PhotonNetwork.connectedAndReady);
+		Assert.False(noInternet.Active);
+
+		hand.Do("COnlinePlayerMenuPage.OnNextClick");
+		Assert.True(Online.WaitFor(hand, Online.HumanMayTapDice, 60f), "no game");
+		PhotonNetwork.LeaveRoom();
+		hand.Wait(2f);
+		Assert.True(scene.Fsm.loseByForce);
+		Assert.IsType<CResultState>(scene.Fsm.CurrentState);
+	}
+
+	/// <summary>
+	/// Rule (job 3): an open room of stake 1 (the second bid room), classic, two players, made by
+	/// PhotonNetworkManager.JoinRoomOnlineMultiplayer → CreatingRoom, stays on the server; then a
+	/// player picks stake, mode and size on the online menu and presses Next: the SQL-lobby filter
+	/// joins that room only for the same stake, mode and size, else a new room is made.
+	/// </summary>
+	[Theory]
+	[InlineData(1, false, false, true)]
+	[InlineData(2, false, false, false)]
+	[InlineData(1, true, false, false)]
+	[InlineData(1, false, true, false)]
+	public void MatchmakingJoinsOnlyRoomOfSameStakeModeAndSize(int bid, bool speed, bool fourPlayers, bool joins)
+	{
+		Hand hand = Online.ToOnlineMenu(out GameScene scene);
+		scene.Fsm.CurrentGameMode = CGameFSM.EGameMode.MULTI_PLAYER;
+		scene.Fsm.bidAmountForOnline = GameSettings.bidRoomDataCounter = 1;
+		GameSettings.bidRoomData = scene.Fsm.DataManager.GetRoomData(1);
+		scene.Fsm.photonNetworkManager.JoinRoomOnlineMultiplayer();
+		hand.Wait(1f);
+		Room first = PhotonNetwork.room;
+		Assert.NotNull(first);
+		// That player stays in the room (its kept seat made active again), and this client comes
+		// back as someone else.
+		PhotonNetwork.SimulateConnectionLoss();
+		hand.Wait(0.5f);
+		foreach (PhotonPlayer p in (System.Collections.IEnumerable)typeof(Room).GetField("actors", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(first))
+			typeof(PhotonPlayer).GetProperty("IsInactive").SetValue(p, false);
+		typeof(PhotonPlayer).GetProperty("UserId").SetValue(PhotonNetwork.player, "second-player");
+		PhotonNetwork.ConnectUsingSettings("v");
+		hand.Wait(0.5f);
+
+		for (int i = 0; i < bid; i++) hand.Do("COnlinePlayerMenuPage.OnPlusClick");
+		if (speed) hand.Do("COnlinePlayerMenuPage.OnSpeedLudoClick");
+		if (fourPlayers) hand.Do("COnlinePlayerMenuPage.OnFourPlayerClick");
+		hand.Do("COnlinePlayerMenuPage.OnNextClick");
+		hand.Wait(2f);
+		Assert.IsType<CMatchMakingMenuState>(scene.Fsm.CurrentState);
+		Assert.NotNull(PhotonNetwork.room);
+		Assert.Equal(joins, ReferenceEquals(first, PhotonNetwork.room));
+		Assert.Equal(joins ? 1 : 2, PhotonNetwork.ServerRooms.Length);
+		ExitGames.Client.Photon.Hashtable props = PhotonNetwork.room.CustomProperties;
+		Assert.Equal(bid, Convert.ToInt32(props["C0"]));
+		Assert.Equal(speed ? "SL" : "CL", props["C1"]);
+		Assert.Equal(fourPlayers ? 4 : 2, Convert.ToInt32(props["C2"]));
+	}
+
+	/// <summary>
+	/// Rule (job 3): Next with fewer coins than the chosen stake shows the not-enough-coins page and
+	/// stays on the online menu, with no room made.
+	/// </summary>
+	[Fact]
+	public void TooFewCoinsForStakeShowsNotSufficientCoinPage()
+	{
+		Hand hand = Online.ToOnlineMenu(out GameScene scene);
+		scene.Fsm.DataManager.m_userProfile.m_Coins = 99;
+		hand.Do("COnlinePlayerMenuPage.OnNextClick");
+		hand.Wait(2f);
+		Assert.True(scene.UI.GetPagebyID(RI_UIPage.EUIPageId.NOT_SUFFICIENT_COIN_Page).Active);
+		Assert.IsType<CMultiPlayerMenuState>(scene.Fsm.CurrentState);
+		Assert.Null(PhotonNetwork.room);
+		Assert.Equal(99, scene.Fsm.DataManager.m_userProfile.m_Coins);
+	}
+
+	/// <summary>
+	/// Job 4: play with friends. Create makes a room on the server whose 4-digit code the create page
+	/// shows and the share button sends; with nobody joined the play button stays off. Back leaves the
+	/// room; joining an unknown code shows "no such room"; joining a friend's room by its code goes
+	/// to the join page and waits there.
+	/// </summary>
+	[Fact]
+	public void PlayWithFriendsCreateShareAndJoinByCode()
+	{
+		Hand hand = Flow.ToMainMenu(out GameScene scene);
+		hand.Do("CMainMenuPage.OnPlayWithFriendsClick");
+		hand.Wait(1f);
+		hand.Do("CFBBonusScreenPage.OnNoThanksClick");
+		hand.Wait(2f);
+		hand.Do("CPlayWithFriend_CreateInfo.OnOKClick");
+		Assert.IsType<CPlayWithFriendMenuState>(scene.Fsm.CurrentState);
+		hand.Do("CPlayWithFriendMenuPage.OnCreateClick");
+		hand.Wait(2f);
+		CCreateMenuPage create = (CCreateMenuPage)scene.UI.GetPagebyID(RI_UIPage.EUIPageId.CREATEROOM_PAGE);
+		Assert.True(create.Active);
+		Assert.NotNull(PhotonNetwork.room);
+		string code = PhotonNetwork.room.Name;
+		Assert.Matches("^[0-9]{4}$", code);
+		Assert.Equal(code, create.shareCodeText.text);
+		TextWriter console = Console.Out;
+		StringWriter shared = new StringWriter();
+		Console.SetOut(shared);
+		try { hand.Do("CCreateMenuPage.OnShareButtonClicked"); } finally { Console.SetOut(console); }
+		Assert.Contains("Share: ", shared.ToString());
+		Assert.Contains("q=" + code, shared.ToString());
+		Assert.False(create.playButtonObj.GetComponent<UnityEngine.UI.Button>().interactable);
+
+		hand.Do("CCreateMenuPage.OnBackClick");
+		hand.Wait(2f);
+		Assert.Empty(PhotonNetwork.ServerRooms);
+		CPlayWithFriendMenuPage menu = (CPlayWithFriendMenuPage)scene.UI.GetPagebyID(RI_UIPage.EUIPageId.PLAYWITHFRIENDMENU_PAGE);
+		menu.inputObj.text = code;
+		hand.Do("CPlayWithFriendMenuPage.OnJoinClick");
+		hand.Wait(0.5f);
+		Assert.Equal(I2.Loc.ScriptLocalization.NosuchroomexistText, menu.joinAndConnectedText.text);
+		Assert.IsType<CPlayWithFriendMenuState>(scene.Fsm.CurrentState);
+
+		hand.Wait(3f);
+		Online.FriendsRoom("4321", 100);
+		menu.inputObj.text = "4321";
+		hand.Do("CPlayWithFriendMenuPage.OnJoinClick");
+		hand.Wait(1f);
+		Assert.Equal("4321", PhotonNetwork.room.Name);
+		Assert.Equal(2, PhotonNetwork.player.ID);
+		Assert.True(scene.UI.GetPagebyID(RI_UIPage.EUIPageId.JOIN_PAGE).Active);
+	}
+}
+
+/// <summary>Small helpers for the online jobs.</summary>
+public static class Online
+{
+	/// <summary>Main menu → online multiplayer (through the FB popup's no-thanks) → connected menu.</summary>
+	public static Hand ToOnlineMenu(out GameScene scene)
+	{
+		Hand hand = Flow.ToMainMenu(out scene);
+		hand.Do("CMainMenuPage.OnOnlineMultiplayerClick");
+		hand.Wait(1f);
+		hand.Do("CFBBonusScreenPage.OnNoThanksClick");
+		hand.Wait(2f);
+		Assert.IsType<CMultiPlayerMenuState>(scene.Fsm.CurrentState);
+		Assert.True(PhotonNetwork.connectedAndReady);
+		return hand;
+	}
+
+	/// <summary>The online menu's first stake, two players, Next: the game with a bot, at seat 0's first roll.</summary>
+	public static Hand StartMatch(out GameScene scene)
+	{
+		Hand hand = ToOnlineMenu(out scene);
+		hand.Do("COnlinePlayerMenuPage.OnNextClick");
+		Assert.True(WaitFor(hand, HumanMayTapDice, 60f), "no game");
+		return hand;
+	}
+
+	static CInGameState.StateEvents Step()
+	{
+		CInGameFSM ig = CInGameFSM.InGameFSM;
+		return !(CGameFSM.Instance.CurrentState is CGamePlayState) || ig.m_currentInGameState == null || ig.CurrentPlayer == null
+			? CInGameState.StateEvents.None : ig.m_currentInGameState.m_stateEvent;
+	}
+
+	public static bool HumanMayTapDice()
+	{
+		CInGameFSM ig = CInGameFSM.InGameFSM;
+		return Step() == CInGameState.StateEvents.RollDice && ig.CurrentPlayer.myId == 0 && CGameFSM.Instance.selectPawn
+			&& ig.CurrentPlayer.m_lstOfdice[0].m_DiceStatus == CDice.DiceStatus.Idle;
+	}
+
+	public static int HumanMayTapPawn()
+	{
+		CInGameFSM ig = CInGameFSM.InGameFSM;
+		CInGameState.StateEvents s = Step();
+		if ((s != CInGameState.StateEvents.MovePawn && s != CInGameState.StateEvents.SkipCurrentRollDice)
+			|| ig.CurrentPlayer.myId != 0 || !CGameFSM.Instance.selectPawn || ig.CurrentPlayer.m_bAnyPawnIsMoveing
+			|| ig.CurrentPlayer.m_lstOfdice[0].m_DiceStatus != CDice.DiceStatus.End) return -1;
+		for (int i = 0; i < ig.CurrentPlayer.m_lstOfPawn.Count; i++)
+			if (ig.CurrentPlayer.m_lstOfPawn[i].m_PawnStatus == CPawn.PawnStatus.Select) return i;
+		return -1;
+	}
+
+	/// <summary>The human taps the dice and a pawn whenever it may, until the result page.</summary>
+	public static bool PlayToResult(Hand hand, GameScene scene)
+	{
+		return WaitFor(hand, () =>
+		{
+			if (HumanMayTapDice()) hand.Tap("dice");
+			int pawn = HumanMayTapPawn();
+			if (pawn >= 0) hand.Tap("pawn " + pawn);
+			return scene.Fsm.CurrentState is CResultState;
+		}, 2000f);
+	}
+
+	public static bool WaitFor(Hand hand, Func<bool> done, float seconds)
+	{
+		for (float t = 0; t < seconds; t += Hand.Dt)
+		{
+			if (done()) return true;
+			hand.Step();
+		}
+		return done();
+	}
+
+	/// <summary>A friend's play-with-friends room on the server (as CreateRoomPlayWithFriends makes it), with the friend in it.</summary>
+	public static void FriendsRoom(string code, int bid)
+	{
+		const BindingFlags any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
+		RoomOptions options = new RoomOptions();
+		options.PlayerTtl = 10000;
+		options.CustomRoomProperties = new ExitGames.Client.Photon.Hashtable { { "bidamount", bid }, { "gamemode", "CLASSIC" } };
+		Room room = (Room)Activator.CreateInstance(typeof(Room), any, null, new object[] { code, options, null }, null);
+		PhotonPlayer friend = (PhotonPlayer)Activator.CreateInstance(typeof(PhotonPlayer), any, null, new object[] { false, 1 }, null);
+		friend.SetCustomProperties(new ExitGames.Client.Photon.Hashtable { { "name", "Friend" }, { "picid", "1" }, { "xp", 0 }, { "coins", 500 } });
+		Type server = typeof(Room).Assembly.GetType("PhotonServer");
+		((System.Collections.IList)typeof(Room).GetField("actors", any).GetValue(room)).Add(friend);
+		typeof(Room).GetField("nextActorNumber", any).SetValue(room, 2);
+		typeof(Room).GetField("masterClientId", any).SetValue(room, 1);
+		((System.Collections.IList)server.GetField("rooms", any).GetValue(null)).Add(room);
+	}
+
+	class Answer : com.shephertz.app42.paas.sdk.csharp.App42CallBack
+	{
+		public object Response;
+		public void OnSuccess(object response) { Response = response; }
+		public void OnException(Exception e) { Response = e; }
+	}
+
+	/// <summary>The user's score on that leaderboard, read back from the App42 stand-in (-1: none).</summary>
+	public static double Score(string game, string user)
+	{
+		Answer a = new Answer();
+		com.shephertz.app42.paas.sdk.csharp.App42API.BuildScoreBoardService().GetScoresByUser(game, user, a);
+		for (int i = 0; i < 5 && a.Response == null; i++) Engine.Step(Hand.Dt);
+		com.shephertz.app42.paas.sdk.csharp.game.Game g = a.Response as com.shephertz.app42.paas.sdk.csharp.game.Game;
+		return g == null || g.GetScoreList().Count == 0 ? -1 : g.GetScoreList()[0].GetValue();
+	}
+}

@@ -1,0 +1,214 @@
+using System;
+using System.IO;
+using CodeStage.AntiCheat.ObscuredTypes;
+using com.shephertz.app42.paas.sdk.csharp;
+using UnityEngine;
+using UnityEngine.Purchasing;
+using Xunit;
+
+/// <summary>Jobs 14-17 and 35: daily and hourly bonus, server rewards, rewarded ads, the shop.</summary>
+public class RewardsShopTests
+{
+	static T Page<T>(GameScene scene, RI_UIPage.EUIPageId id) where T : RI_UIPage
+	{
+		return (T)scene.UI.GetPagebyID(id);
+	}
+
+	/// <summary>A start as Flow.Restart makes it, but leaving the daily bonus page as the game shows it.</summary>
+	static Hand StartKeepingDailyBonus(out GameScene scene)
+	{
+		scene = GameScene.Build();
+		Hand hand = new Hand(scene, TextWriter.Null);
+		hand.Wait(3f);
+		if (scene.Fsm.CurrentState is CLanguageSelectionMenuState)
+		{
+			hand.Do("CLanguageSelectionPage.OnEnglishClick");
+			hand.Do("CLanguageSelectionPage.OnOkClick");
+		}
+		hand.Wait(2f);
+		return hand;
+	}
+
+	/// <summary>The hourly bonus record as if its last claim was that many hours ago.</summary>
+	static void LastHourlyClaim(double hoursAgo)
+	{
+		CHourlyBonusData hourly = null;
+		SerializedSave.Load<CHourlyBonusData>("HourlyBonusData", ref hourly, false);
+		hourly.LastDeviceTime = DateTime.UtcNow.AddHours(-hoursAgo).ToString();
+		SerializedSave.Save<CHourlyBonusData>("HourlyBonusData", hourly);
+	}
+
+	/// <summary>Job 14: the first start of a day shows the daily bonus page; collect credits day 1 (100 coins) and saves it.</summary>
+	[Fact]
+	public void DailyBonusPageOnTheFirstStartCollectsTodaysBonus()
+	{
+		Flow.NewDataPath();
+		Hand hand = StartKeepingDailyBonus(out GameScene scene);
+		CDailyBonusMenuPage page = Page<CDailyBonusMenuPage>(scene, RI_UIPage.EUIPageId.DAILYBONUSMENU_PAGE);
+		Assert.True(page.Active);
+		int coins = scene.Fsm.DataManager.m_userProfile.m_Coins;
+
+		hand.Do("CDailyBonusMenuPage.CollectBonus");
+		Assert.False(page.Active);
+		Assert.Equal(coins + 100, scene.Fsm.DataManager.m_userProfile.m_Coins);
+		Flow.Restart(out scene);
+		Assert.Equal(coins + 100, scene.Fsm.DataManager.m_userProfile.m_Coins);
+	}
+
+	/// <summary>Rule: a second start on the same day shows no daily bonus; a start on the next day shows day 2 (200 coins).</summary>
+	[Fact]
+	public void DailyBonusIsNotGivenTwiceInADayAndComesBackTheNextDay()
+	{
+		Flow.NewDataPath();
+		Hand hand = StartKeepingDailyBonus(out GameScene scene);
+		hand.Do("CDailyBonusMenuPage.CollectBonus");
+
+		StartKeepingDailyBonus(out scene);
+		Assert.False(Page<CDailyBonusMenuPage>(scene, RI_UIPage.EUIPageId.DAILYBONUSMENU_PAGE).Active);
+
+		CDaliyBonusData daily = null;
+		SerializedSave.Load<CDaliyBonusData>("DailyBonusData", ref daily, false);
+		daily.LastBonusGivenTime = DateTime.Parse(daily.LastBonusGivenTime).AddDays(-1).ToString();
+		SerializedSave.Save<CDaliyBonusData>("DailyBonusData", daily);
+		hand = StartKeepingDailyBonus(out scene);
+		Assert.True(Page<CDailyBonusMenuPage>(scene, RI_UIPage.EUIPageId.DAILYBONUSMENU_PAGE).Active);
+		int coins = scene.Fsm.DataManager.m_userProfile.m_Coins;
+		hand.Do("CDailyBonusMenuPage.CollectBonus");
+		Assert.Equal(coins + 200, scene.Fsm.DataManager.m_userProfile.m_Coins);
+	}
+
+	/// <summary>Job 15: the hourly bonus button opens the page; with no claim yet collect credits the first bonus (50) and returns to the menu.</summary>
+	[Fact]
+	public void HourlyBonusIsCollectedFromItsPage()
+	{
+		Hand hand = Flow.ToMainMenu(out GameScene scene);
+		int coins = scene.Fsm.DataManager.m_userProfile.m_Coins;
+		hand.Do("CMainMenuPage.OnHouBonusClick");
+		hand.Wait(1f);
+		Assert.IsType<CHourlyBonusMenuState>(scene.Fsm.CurrentState);
+		CHourlyBonusMenuPage page = Page<CHourlyBonusMenuPage>(scene, RI_UIPage.EUIPageId.HOURLYBONUSMENU_PAGE);
+		Assert.True(page.m_CollectButton.interactable);
+
+		hand.Do("CHourlyBonusMenuPage.collectBonus");
+		hand.Wait(0.5f);
+		Assert.IsType<CMainMenuState>(scene.Fsm.CurrentState);
+		Assert.Equal(coins + 50, scene.Fsm.DataManager.m_userProfile.m_Coins);
+	}
+
+	/// <summary>Rule: within NoOfHours (3) of a claim both claim buttons are off; once it has passed they are on and the next bonus (100) is given.</summary>
+	[Fact]
+	public void HourlyBonusIsNotGivenTwiceWithinItsHours()
+	{
+		Hand hand = Flow.ToMainMenu(out GameScene scene);
+		CHourlyBonusMenuPage page = Page<CHourlyBonusMenuPage>(scene, RI_UIPage.EUIPageId.HOURLYBONUSMENU_PAGE);
+		hand.Do("CMainMenuPage.OnHouBonusClick");
+		hand.Wait(1f);
+		hand.Do("CHourlyBonusMenuPage.collectBonus");
+		hand.Wait(0.5f);
+		Assert.False(scene.Fsm.m_showHourlyBonus);
+
+		hand.Do("CMainMenuPage.OnHouBonusClick");
+		hand.Wait(1f);
+		Assert.False(page.m_CollectButton.interactable);
+		Assert.False(page.m_WatchAdButton.interactable);
+		hand.Do("CHourlyBonusMenuPage.CloseDBPage");
+		hand.Wait(1f);
+
+		LastHourlyClaim(3.1);
+		int coins = scene.Fsm.DataManager.m_userProfile.m_Coins;
+		hand.Do("CMainMenuPage.OnHouBonusClick");
+		hand.Wait(1f);
+		Assert.True(page.m_CollectButton.interactable);
+		hand.Do("CHourlyBonusMenuPage.collectBonus");
+		Assert.Equal(coins + 100, scene.Fsm.DataManager.m_userProfile.m_Coins);
+	}
+
+	/// <summary>
+	/// Job 35: the watch-ad buttons. For a person no ad fills: the daily and hourly bonus are given once,
+	/// the menu and tournament ads give nothing. A test-made ad doubles the bonus, gives the menu's 100
+	/// coins (data/AdSpotData.json) and the tournament's gem.
+	/// </summary>
+	[Theory]
+	[InlineData("daily", false, 100)]
+	[InlineData("daily", true, 200)]
+	[InlineData("hourly", false, 50)]
+	[InlineData("hourly", true, 100)]
+	[InlineData("menu", false, 0)]
+	[InlineData("menu", true, 100)]
+	[InlineData("gems", false, 0)]
+	[InlineData("gems", true, 1)]
+	public void WatchAdButtonsRewardOnlyWhenAnAdIsWatched(string button, bool fill, int gain)
+	{
+		Flow.NewDataPath();
+		Hand hand = StartKeepingDailyBonus(out GameScene scene);
+		CPlayerProfile profile = scene.Fsm.DataManager.m_userProfile;
+		if (button != "daily") hand.Do("CDailyBonusMenuPage.CloseDBPage");
+		if (button == "hourly") { hand.Do("CMainMenuPage.OnHouBonusClick"); hand.Wait(1f); }
+		if (button == "gems") { ObscuredPrefs.SetInt("ShowTermsandCond", 1); hand.Do("CMainMenuPage.OnWeekTourClick"); hand.Wait(1f); }
+		int before = button == "gems" ? profile.m_Gems : profile.m_Coins;
+
+		AudienceNetwork.RewardedVideoAd.FillForTest = fill;
+		hand.Do(button == "daily" ? "CDailyBonusMenuPage.OnClickWatchAd"
+			: button == "hourly" ? "CHourlyBonusMenuPage.OnClickWatchAd"
+			: button == "menu" ? "CMainMenuPage.watchAdEarnCoinsClicked"
+			: "CWeekTourMenuPage.OnWatchAdClick");
+		hand.Wait(1f);
+		Assert.Equal(before + gain, button == "gems" ? profile.m_Gems : profile.m_Coins);
+	}
+
+	/// <summary>Job 16: a server reward for this player (coins, gems) is credited once; another player's is not.</summary>
+	[Fact]
+	public void ServerRewardIsCreditedOnce()
+	{
+		Hand hand = Flow.ToMainMenu(out GameScene scene);
+		CPlayerProfile profile = scene.Fsm.DataManager.m_userProfile;
+		int coins = profile.m_Coins, gems = profile.m_Gems;
+		string rewards = "{\"ListOfRewardMessages\":["
+			+ "{\"uid\":\"" + profile.uid + "\",\"RewardAmount\":300,\"RewardType\":0,\"RewardClaimed\":0},"
+			+ "{\"uid\":\"" + profile.uid + "\",\"RewardAmount\":2,\"RewardType\":2,\"RewardClaimed\":0},"
+			+ "{\"uid\":\"someone-else\",\"RewardAmount\":999,\"RewardType\":0,\"RewardClaimed\":0}]}";
+		App42API.BuildStorageService().UpdateDocumentByKeyValue(App42Manager.DATABASE, App42Manager.COLLECTION_REWARDCOLLECTOR, "ListOfRewardMessages", "[]", rewards, null);
+
+		for (int i = 0; i < 2; i++)
+		{
+			scene.Fsm.m_App42Manager.GetRemoteData(App42Manager.COLLECTION_REWARDCOLLECTOR); // as each start asks
+			hand.Wait(0.2f);
+			Assert.Equal(coins + 300, profile.m_Coins);
+			Assert.Equal(gems + 2, profile.m_Gems);
+		}
+	}
+
+	/// <summary>
+	/// Job 17: the coins button (tab 0) lists the coin packs and the boards button (tab 1) the re-roll packs
+	/// of the remote store data; a buy fails unpaid and a test-made purchase credits the pack.
+	/// </summary>
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void ShopListsTheStoreAndCreditsOnlyAPaidPurchase(bool rerolls)
+	{
+		Hand hand = Flow.ToMainMenu(out GameScene scene);
+		CShephertzDataManager dm = scene.Fsm.DataManager;
+		hand.Do(rerolls ? "CMainMenuPage.OnMboardClick" : "CMainMenuPage.OnMcoinsClick");
+		hand.Wait(1f);
+		CMoreCoinsMenuPage shop = Page<CMoreCoinsMenuPage>(scene, RI_UIPage.EUIPageId.MORECOINMENU_PAGE);
+		Assert.True(shop.Active);
+		Assert.Equal(!rerolls, shop.m_CoinStore.activeSelf);
+		var rows = rerolls ? shop.m_ReRollListShopItemGameObject : shop.m_CoinListShopItemGameObject;
+		var items = rerolls ? dm.m_lstOfReRollItem : dm.m_lstOfStoreItem;
+		Assert.Equal(rerolls ? 3 : 4, rows.Count); // data/ReRollStore.json, data/CoinStore.json
+		Assert.Equal(rerolls ? "10" : "1000", rows[0].GetComponent<CShopItem>().m_CoinPack.text);
+		Func<int> owned = () => rerolls ? dm.m_userProfile.m_noOfReroll : dm.m_userProfile.m_Coins;
+		int before = owned();
+
+		rows[0].GetComponent<CShopItem>().m_BuyButton.onClick.Invoke();
+		hand.Wait(0.2f);
+		Assert.Equal(before, owned());
+
+		UnityPurchasing.SucceedNextPurchaseForTest(items[0].ItemIdentifier);
+		rows[0].GetComponent<CShopItem>().m_BuyButton.onClick.Invoke();
+		hand.Wait(0.2f);
+		Assert.Equal(before + int.Parse(items[0].ItemValue), owned());
+		Assert.Equal(owned().ToString(), (rerolls ? shop.m_RerollAmount : shop.m_CoinAmount).text);
+	}
+}
