@@ -64,7 +64,7 @@ public class CShephertzDataManager : MonoBehaviour, IStoreListener
 	/// <summary>
 	/// Cash won from server rewards (RewardType 1) and not yet asked for through the redemption.
 	/// </summary>
-	public int								m_RedeemableCash;
+	private int								m_RedeemableCash;
 
 	// leaderboard game names, by submitScore's index
 	private static readonly string[]		s_LeaderBoardNames		= new string[] {
@@ -167,7 +167,6 @@ public class CShephertzDataManager : MonoBehaviour, IStoreListener
 		m_userProfile.m_ProfilePictureID = 0;
 		m_profileStatus = profileStatus.Pending;
 		SerializedSave.Save<CPlayerProfile>("PlayerProfile", m_userProfile);
-		LogSwrveAction("action.profile.created");
 	}
 
 	/// <summary>
@@ -201,7 +200,7 @@ public class CShephertzDataManager : MonoBehaviour, IStoreListener
 			if (eq <= 0) continue;
 			string key = pair.Substring(0, eq);
 			string value = Uri.UnescapeDataString(pair.Substring(eq + 1)).Trim();
-			if ((key == "q" || key == "room") && value.Length > 0) {
+			if (key == "q" && value.Length > 0) {
 				calledFromURI = true;
 				ObscuredPrefs.SetString("ROOMCODE", value);
 				Debug.Log("Opened from an invite link, room " + value);
@@ -222,7 +221,7 @@ public class CShephertzDataManager : MonoBehaviour, IStoreListener
 	/// <summary>
 	/// The server's time now (UTC); this machine's clock until the server has answered.
 	/// </summary>
-	public DateTime ServerNow {
+	private DateTime ServerNow {
 		get {
 			if (!m_bServerTimeKnown) return DateTime.UtcNow;
 			return m_ServerTime.AddSeconds(Time.realtimeSinceStartup - m_ServerTimeStamp);
@@ -567,7 +566,6 @@ public class CShephertzDataManager : MonoBehaviour, IStoreListener
 			switch (reward.RewardType) {
 				case 0:
 					m_userProfile.setUserCurrency(reward.RewardAmount);
-					SwrveComponent.Instance.SDK.CurrencyGiven("Coins", reward.RewardAmount);
 					break;
 				case 1:
 					m_RedeemableCash += reward.RewardAmount;
@@ -575,7 +573,6 @@ public class CShephertzDataManager : MonoBehaviour, IStoreListener
 					break;
 				case 2:
 					m_userProfile.setUserGems(reward.RewardAmount);
-					SwrveComponent.Instance.SDK.CurrencyGiven("Gems", reward.RewardAmount);
 					break;
 			}
 			changed = true;
@@ -634,7 +631,7 @@ public class CShephertzDataManager : MonoBehaviour, IStoreListener
 	/// <summary>
 	/// Asks for the tournament rows (with the players' names and pictures) and the player's own rank.
 	/// </summary>
-	public void RefreshLeaderBoard()
+	private void RefreshLeaderBoard()
 	{
 		App42Manager manager = Manager;
 		if (manager == null || GameSettings.tournamentData == null) return;
@@ -841,7 +838,6 @@ public class CShephertzDataManager : MonoBehaviour, IStoreListener
 			m_RedeemableCash = 0;
 			ObscuredPrefs.SetInt("RedeemableCash", 0);
 			ShowPage(RI_UIPage.EUIPageId.REDEMPTION_CONFORMATION_MESSAGE_PAGE);
-			LogSwrveAction("action.redemption.requested");
 		}
 		else {
 			ShowPage(RI_UIPage.EUIPageId.REDEMPTION_FAILURE_MESSAGE_PAGE);
@@ -1041,84 +1037,69 @@ public class CShephertzDataManager : MonoBehaviour, IStoreListener
 		if (a_placement.m_bLoading) return;
 		a_placement.m_bLoading = true;
 		string spot = a_placement.m_strSpotId;
+		Action loaded = () => {
+			a_placement.m_bLoading = false;
+			if (a_placement.m_bWanted) ShowLoaded(a_placement);
+		};
+		Action<string> failed = (error) => {
+			a_placement.m_bLoading = false;
+			if (!IsBannerSpot(spot)) a_placement.m_bWanted = false;
+			Debug.Log("Ad " + spot + " failed: " + error);
+		};
 
 		if (IsBannerSpot(spot)) {
 			if (a_placement.m_Banner != null) a_placement.m_Banner.Dispose();
-			AdView banner = new AdView(spot);
-			a_placement.m_Banner = banner;
-			banner.AdViewDidLoad = () => {
-				a_placement.m_bLoading = false;
-				if (a_placement.m_bWanted && a_placement.m_Banner == banner) banner.Show(0);
-			};
-			banner.AdViewDidFailWithError = (error) => {
-				a_placement.m_bLoading = false;
-				Debug.Log("Ad " + spot + " failed: " + error);
-			};
-			banner.LoadAd();
+			a_placement.m_Banner = new AdView(spot) { AdViewDidLoad = loaded, AdViewDidFailWithError = failed };
+			a_placement.m_Banner.LoadAd();
 		}
 		else if (IsRewardedSpot(spot)) {
 			if (a_placement.m_Rewarded != null) a_placement.m_Rewarded.Dispose();
-			RewardedVideoAd rewarded = new RewardedVideoAd(spot);
-			a_placement.m_Rewarded = rewarded;
-			rewarded.RewardedVideoAdDidLoad = () => {
-				a_placement.m_bLoading = false;
-				if (a_placement.m_bWanted && a_placement.m_Rewarded == rewarded) {
-					a_placement.m_bWanted = false;
-					rewarded.Show();
-				}
-			};
-			rewarded.RewardedVideoAdDidFailWithError = (error) => {
-				a_placement.m_bLoading = false;
-				a_placement.m_bWanted = false;
-				Debug.Log("Ad " + spot + " failed: " + error);
-			};
-			rewarded.RewardedVideoAdComplete = () => {
-				GiveAdReward();
-			};
+			RewardedVideoAd rewarded = new RewardedVideoAd(spot) { RewardedVideoAdDidLoad = loaded, RewardedVideoAdDidFailWithError = failed, RewardedVideoAdComplete = GiveAdReward };
 			rewarded.RewardedVideoAdDidClose = () => {
 				rewarded.Dispose();
 				if (a_placement.m_Rewarded == rewarded) a_placement.m_Rewarded = null;
 			};
+			a_placement.m_Rewarded = rewarded;
 			rewarded.LoadAd();
 		}
 		else {
 			if (a_placement.m_Interstitial != null) a_placement.m_Interstitial.Dispose();
-			InterstitialAd interstitial = new InterstitialAd(spot);
-			a_placement.m_Interstitial = interstitial;
-			interstitial.InterstitialAdDidLoad = () => {
-				a_placement.m_bLoading = false;
-				if (a_placement.m_bWanted && a_placement.m_Interstitial == interstitial) {
-					a_placement.m_bWanted = false;
-					interstitial.Show();
-				}
-			};
-			interstitial.InterstitialAdDidFailWithError = (error) => {
-				a_placement.m_bLoading = false;
-				a_placement.m_bWanted = false;
-				Debug.Log("Ad " + spot + " failed: " + error);
-			};
+			InterstitialAd interstitial = new InterstitialAd(spot) { InterstitialAdDidLoad = loaded, InterstitialAdDidFailWithError = failed };
 			interstitial.InterstitialAdDidClose = () => {
 				interstitial.Dispose();
 				if (a_placement.m_Interstitial == interstitial) a_placement.m_Interstitial = null;
 			};
+			a_placement.m_Interstitial = interstitial;
 			interstitial.LoadAd();
 		}
+	}
+
+	/// <summary>
+	/// Shows the placement's loaded ad; a rewarded or interstitial ad is shown once.
+	/// </summary>
+	private static void ShowLoaded(CAdPlacement a_placement)
+	{
+		if (a_placement.m_Banner != null && a_placement.m_Banner.IsValid()) {
+			a_placement.m_Banner.Show(0);
+			return;
+		}
+		a_placement.m_bWanted = false;
+		if (a_placement.m_Rewarded != null && a_placement.m_Rewarded.IsValid()) a_placement.m_Rewarded.Show();
+		else if (a_placement.m_Interstitial != null && a_placement.m_Interstitial.IsValid()) a_placement.m_Interstitial.Show();
 	}
 
 	private void PreloadAd(string a_spot)
 	{
 		if (!IsSpotEnabled(a_spot)) return;
 		CAdPlacement placement = Placement(a_spot);
-		if (IsLoaded(placement)) return;
-		LoadAd(placement);
+		if (!IsLoaded(placement)) LoadAd(placement);
 	}
 
 	private static bool IsLoaded(CAdPlacement a_placement)
 	{
-		if (a_placement.m_Banner != null && a_placement.m_Banner.IsValid()) return true;
-		if (a_placement.m_Interstitial != null && a_placement.m_Interstitial.IsValid()) return true;
-		if (a_placement.m_Rewarded != null && a_placement.m_Rewarded.IsValid()) return true;
-		return false;
+		return (a_placement.m_Banner != null && a_placement.m_Banner.IsValid())
+			|| (a_placement.m_Interstitial != null && a_placement.m_Interstitial.IsValid())
+			|| (a_placement.m_Rewarded != null && a_placement.m_Rewarded.IsValid());
 	}
 
 	/// <summary>
@@ -1130,25 +1111,8 @@ public class CShephertzDataManager : MonoBehaviour, IStoreListener
 		if (!IsSpotEnabled(a_spot)) return;
 		CAdPlacement placement = Placement(a_spot);
 		placement.m_bWanted = true;
-
-		if (IsBannerSpot(a_spot)) {
-			if (placement.m_Banner != null && placement.m_Banner.IsValid()) placement.m_Banner.Show(0);
-			else LoadAd(placement);
-		}
-		else if (IsRewardedSpot(a_spot)) {
-			if (placement.m_Rewarded != null && placement.m_Rewarded.IsValid()) {
-				placement.m_bWanted = false;
-				placement.m_Rewarded.Show();
-			}
-			else LoadAd(placement);
-		}
-		else {
-			if (placement.m_Interstitial != null && placement.m_Interstitial.IsValid()) {
-				placement.m_bWanted = false;
-				placement.m_Interstitial.Show();
-			}
-			else LoadAd(placement);
-		}
+		if (IsLoaded(placement)) ShowLoaded(placement);
+		else LoadAd(placement);
 	}
 
 	/// <summary>
@@ -1209,7 +1173,6 @@ public class CShephertzDataManager : MonoBehaviour, IStoreListener
 		ObscuredPrefs.SetInt("RewardType", type);
 		ObscuredPrefs.SetInt("RewardAmount", AdspotData != null ? AdspotData.WatchAdRewardAmount : 0);
 		ObscuredPrefs.SetString("LastWatchAdTime", ServerNow.ToString());
-		LogSwrveAction("action.mainmenu.watch_ad_click");
 		displayAd("ludo_double_reward");
 	}
 
@@ -1228,22 +1191,18 @@ public class CShephertzDataManager : MonoBehaviour, IStoreListener
 		switch ((eReward)type) {
 			case eReward.Coins:
 				m_userProfile.setUserCurrency(amount);
-				SwrveComponent.Instance.SDK.CurrencyGiven("Coins", amount);
 				break;
 			case eReward.ReRolls:
 				m_userProfile.setUserRerolls(amount);
-				SwrveComponent.Instance.SDK.CurrencyGiven("ReRolls", amount);
 				break;
 			case eReward.Gems:
 				m_userProfile.setUserGems(amount);
-				SwrveComponent.Instance.SDK.CurrencyGiven("Gems", amount);
 				break;
 			default:
 				return;
 		}
 		SerializedSave.Save<CPlayerProfile>("PlayerProfile", m_userProfile);
 		UploadUserProfile();
-		LogSwrveAction("action.ad.reward_given");
 	}
 	#endregion
 
@@ -1301,7 +1260,6 @@ public class CShephertzDataManager : MonoBehaviour, IStoreListener
 			Debug.Log("BuyProductID " + a_productId + ": not available");
 			return;
 		}
-		LogSwrveAction("action.store.buy_click", new Dictionary<string, object> { { "tier1", a_productId } });
 		m_StoreController.InitiatePurchase(product);
 	}
 
@@ -1330,13 +1288,11 @@ public class CShephertzDataManager : MonoBehaviour, IStoreListener
 		CBoardItemAsPlatform item = m_lstOfStoreItem.Find(x => x.ItemIdentifier == id);
 		if (item != null && int.TryParse(item.ItemValue, out amount)) {
 			m_userProfile.setUserCurrency(amount);
-			SwrveComponent.Instance.SDK.CurrencyGiven("Coins", amount);
 		}
 		else {
 			item = m_lstOfReRollItem.Find(x => x.ItemIdentifier == id);
 			if (item != null && int.TryParse(item.ItemValue, out amount)) {
 				m_userProfile.setUserRerolls(amount);
-				SwrveComponent.Instance.SDK.CurrencyGiven("ReRolls", amount);
 			}
 			else {
 				Debug.Log("Purchase of unknown product " + id);
@@ -1346,14 +1302,12 @@ public class CShephertzDataManager : MonoBehaviour, IStoreListener
 		m_userProfile.numberOfPurchases++;
 		SerializedSave.Save<CPlayerProfile>("PlayerProfile", m_userProfile);
 		UploadUserProfile();
-		LogSwrveAction("action.store.purchase_success", new Dictionary<string, object> { { "tier1", id } });
 		return PurchaseProcessingResult.Complete;
 	}
 
 	public void OnPurchaseFailed(Product i, PurchaseFailureReason p)
 	{
 		Debug.Log("Purchase of " + (i != null ? i.definition.id : "?") + " failed: " + p);
-		LogSwrveAction("action.store.purchase_failed", new Dictionary<string, object> { { "tier1", i != null ? i.definition.id : string.Empty }, { "tier2", p.ToString() } });
 	}
 	#endregion
 
@@ -1367,7 +1321,6 @@ public class CShephertzDataManager : MonoBehaviour, IStoreListener
 		Prime31.Facebook.instance.login((bool success) => {
 			if (!success || string.IsNullOrEmpty(Prime31.Facebook.instance.userId)) {
 				Debug.Log("Facebook login cancelled");
-				LogSwrveAction("action.fb.login_cancelled");
 				return;
 			}
 			string id = Prime31.Facebook.instance.userId;
@@ -1380,12 +1333,10 @@ public class CShephertzDataManager : MonoBehaviour, IStoreListener
 			if (m_userProfile.m_firstTimeBonusReceived == 0) {
 				m_userProfile.m_firstTimeBonusReceived = 1;
 				m_userProfile.setUserCurrency(m_FBLoginBonus);
-				SwrveComponent.Instance.SDK.CurrencyGiven("Coins", m_FBLoginBonus);
 				ShowPage(RI_UIPage.EUIPageId.FB_LOGIN_SUCCESSFUL_PAGE);
 			}
 			m_profileStatus = profileStatus.Pending;
 			SerializedSave.Save<CPlayerProfile>("PlayerProfile", m_userProfile);
-			LogSwrveAction("action.fb.login_success");
 
 			Prime31.Facebook.instance.fetchProfileImageForUserId(id, (Texture2D img) => {
 				if (img == null) return;
@@ -1414,7 +1365,6 @@ public class CShephertzDataManager : MonoBehaviour, IStoreListener
 			ELNONEX.CMainMenuPage menu = RI_UIManager.Instance.GetPagebyID(RI_UIPage.EUIPageId.MAIN_MENU_PAGE) as ELNONEX.CMainMenuPage;
 			if (menu != null && menu.Active) menu.RefreshProfileValue();
 		}
-		LogSwrveAction("action.fb.logout");
 	}
 	#endregion
 

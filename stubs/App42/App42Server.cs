@@ -1,7 +1,7 @@
 // Stand-in for the App42 (Shephertz) backend SDK and server, in-process: the server's memory
-// (JSON documents by database and collection, scores, games, users), the queue of answers that
-// the engine's Frame event delivers on a later frame, and the load of the remote configuration
-// from the data/ folder next to the program.
+// (JSON documents by database and collection, scores, games), the answers delivered on a later
+// frame (Engine.Later), and the load of the remote configuration from the data/ folder next to
+// the program.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -25,13 +25,6 @@ namespace com.shephertz.app42.paas.sdk.csharp
 		public long Order;   // save order, breaks ties between equal values (earlier first)
 	}
 
-	internal class StoredUser
-	{
-		public string Name;
-		public string Password;
-		public string Email;
-	}
-
 	internal static class App42Server
 	{
 		public const string ConfigDatabase = "LudoDB";
@@ -40,26 +33,15 @@ namespace com.shephertz.app42.paas.sdk.csharp
 		public static readonly JsonSerializerOptions JsonText =
 			new JsonSerializerOptions { Encoder = System.Text.Encodings.Web.JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
 
-		class Answer
-		{
-			public App42CallBack Callback;
-			public object Response;
-			public Exception Error;
-			public int Stamp;
-		}
-
-		static readonly List<Answer> queue = new List<Answer>();
 		static bool hooked;
 		static bool loaded;
 		static long counter;        // ids and save order
-		static int resets;
 
 		// db -> collection -> documents in insertion order
 		public static readonly Dictionary<string, Dictionary<string, List<StoredDocument>>> Databases =
 			new Dictionary<string, Dictionary<string, List<StoredDocument>>>();
 		public static readonly List<StoredScore> Scores = new List<StoredScore>();
 		public static readonly Dictionary<string, string> Games = new Dictionary<string, string>();   // name -> description
-		public static readonly Dictionary<string, StoredUser> Users = new Dictionary<string, StoredUser>();
 
 		/// <summary>Called at the start of every request: hooks the engine once and loads the remote
 		/// configuration at first use after start or reset.</summary>
@@ -67,7 +49,6 @@ namespace com.shephertz.app42.paas.sdk.csharp
 		{
 			if (!hooked) {
 				hooked = true;
-				Engine.Frame += OnFrame;
 				Engine.Resetting += OnResetting;
 			}
 			if (!loaded) {
@@ -88,63 +69,24 @@ namespace com.shephertz.app42.paas.sdk.csharp
 			return counter;
 		}
 
+		/// <summary>The answer reaches the callback on a later frame (Engine.Later).</summary>
 		public static void Succeed(App42CallBack callback, object response)
 		{
 			if (callback != null)
-				queue.Add(new Answer { Callback = callback, Response = response, Stamp = Stamp() });
+				Engine.Later(() => callback.OnSuccess(response));
 		}
 
 		public static void Fail(App42CallBack callback, App42Exception error)
 		{
 			if (callback != null)
-				queue.Add(new Answer { Callback = callback, Error = error, Stamp = Stamp() });
-		}
-
-		/// <summary>Answers are stamped with the engine's frame number when the request is made.</summary>
-		static int Stamp()
-		{
-			return Time.frameCount;
-		}
-
-		/// <summary>Delivers the answers of requests made on an earlier frame than this one (a request
-		/// made in Update, a coroutine, LateUpdate, a callback or between frames is answered on the
-		/// next frame's Frame event). Requests made by the callbacks wait for the next frame.</summary>
-		static void OnFrame()
-		{
-			int now = Time.frameCount;
-			List<Answer> due = new List<Answer>();
-			for (int i = 0; i < queue.Count; i++) {
-				if (queue[i].Stamp < now)
-					due.Add(queue[i]);
-			}
-			if (due.Count == 0)
-				return;
-			foreach (Answer a in due)
-				queue.Remove(a);
-			int generation = resets;
-			foreach (Answer a in due) {
-				if (resets != generation)
-					break;   // a callback reset the engine: the rest is dropped with the queue
-				try {
-					if (a.Error != null)
-						a.Callback.OnException(a.Error);
-					else
-						a.Callback.OnSuccess(a.Response);
-				} catch (Exception e) {
-					// As in the engine, an exception in a callback is logged and the frame goes on.
-					Debug.LogException(e);
-				}
-			}
+				Engine.Later(() => callback.OnException(error));
 		}
 
 		static void OnResetting()
 		{
-			resets++;
-			queue.Clear();
 			Databases.Clear();
 			Scores.Clear();
 			Games.Clear();
-			Users.Clear();
 			counter = 0;
 			loaded = false;
 		}

@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using System.Text.Json.Nodes;
 using com.shephertz.app42.paas.sdk.csharp;
 using com.shephertz.app42.paas.sdk.csharp.storage;
 using com.shephertz.app42.paas.sdk.csharp.leaderboard;
@@ -20,24 +19,6 @@ namespace com.shephertz.app42.paas.sdk.csharp.game
 		{
 			this.name = name;
 			scoreList.AddRange(scores);
-			JsonArray list = new JsonArray();
-			foreach (Score s in scores) {
-				JsonObject o = new JsonObject();
-				o["userName"] = s.GetUserName();
-				o["value"] = s.GetValue();
-				o["scoreId"] = s.GetScoreId();
-				if (s.GetRank() != null)
-					o["rank"] = s.GetRank();
-				list.Add(o);
-			}
-			JsonObject scoresNode = new JsonObject();
-			scoresNode["score"] = list;
-			JsonObject game = new JsonObject();
-			game["name"] = name;
-			game["scores"] = scoresNode;
-			JsonObject games = new JsonObject();
-			games["game"] = game;
-			strResponse = Envelope("games", games);
 		}
 
 		public string GetName() { return name; }

@@ -2,7 +2,6 @@
 // documents kept by database and collection in memory. Results arrive on a later frame.
 using System;
 using System.Collections.Generic;
-using System.Text.Json.Nodes;
 using com.shephertz.app42.paas.sdk.csharp;
 
 namespace com.shephertz.app42.paas.sdk.csharp.storage
@@ -10,52 +9,30 @@ namespace com.shephertz.app42.paas.sdk.csharp.storage
 	/// <summary>Documents of one collection as the server answered them.</summary>
 	public class Storage : App42Response
 	{
-		string dbName;
 		string collectionName;
 		List<JSONDocument> jsonDocList = new List<JSONDocument>();
 
-		internal Storage(string dbName, string collectionName, List<StoredDocument> docs)
+		internal Storage(string collectionName, List<StoredDocument> docs)
 		{
-			this.dbName = dbName;
 			this.collectionName = collectionName;
-			JsonArray list = new JsonArray();
-			foreach (StoredDocument d in docs) {
-				jsonDocList.Add(new JSONDocument(d.Id, d.Json));
-				JsonObject id = new JsonObject();
-				id["$oid"] = d.Id;
-				try {
-					JsonObject node = JsonNode.Parse(d.Json).AsObject();
-					node["_id"] = id;
-					list.Add(node);
-				} catch (Exception) {
-					list.Add(d.Json);   // a key written twice: kept as its text
-				}
-			}
-			JsonObject body = new JsonObject();
-			body["dbName"] = dbName;
-			body["collectionName"] = collectionName;
-			body["jsonDoc"] = list;
-			strResponse = Envelope("storage", body);
+			foreach (StoredDocument d in docs)
+				jsonDocList.Add(new JSONDocument(d.Json));
 		}
 
-		public string GetDbName() { return dbName; }
 		public string GetCollectionName() { return collectionName; }
 		public IList<JSONDocument> GetJsonDocList() { return jsonDocList; }
 
-		/// <summary>One stored document: its JSON text as stored and its id.</summary>
+		/// <summary>One stored document: its JSON text as stored.</summary>
 		public class JSONDocument
 		{
-			string docId;
 			string jsonDoc;
 
-			internal JSONDocument(string docId, string jsonDoc)
+			internal JSONDocument(string jsonDoc)
 			{
-				this.docId = docId;
 				this.jsonDoc = jsonDoc;
 			}
 
 			public string GetJsonDoc() { return jsonDoc; }
-			public string GetDocId() { return docId; }
 		}
 	}
 
@@ -73,7 +50,7 @@ namespace com.shephertz.app42.paas.sdk.csharp.storage
 			}
 			StoredDocument d = new StoredDocument { Id = App42Server.NewId(), Json = json };
 			App42Server.Collection(db, collection, true).Add(d);
-			App42Server.Succeed(cb, new Storage(db, collection, new List<StoredDocument> { d }));
+			App42Server.Succeed(cb, new Storage(collection, new List<StoredDocument> { d }));
 		}
 
 		public void FindAllDocuments(string db, string collection, App42CallBack cb)
@@ -84,7 +61,7 @@ namespace com.shephertz.app42.paas.sdk.csharp.storage
 				App42Server.Fail(cb, NotFound(db, collection, null, null));
 				return;
 			}
-			App42Server.Succeed(cb, new Storage(db, collection, docs));
+			App42Server.Succeed(cb, new Storage(collection, docs));
 		}
 
 		public void FindDocumentByKeyValue(string db, string collection, string key, string value, App42CallBack cb)
@@ -95,7 +72,7 @@ namespace com.shephertz.app42.paas.sdk.csharp.storage
 				App42Server.Fail(cb, NotFound(db, collection, key, value));
 				return;
 			}
-			App42Server.Succeed(cb, new Storage(db, collection, found));
+			App42Server.Succeed(cb, new Storage(collection, found));
 		}
 
 		/// <summary>Replaces the JSON of every matching document with newJson, keeping their ids.</summary>
@@ -113,23 +90,7 @@ namespace com.shephertz.app42.paas.sdk.csharp.storage
 			}
 			foreach (StoredDocument d in found)
 				d.Json = newJson;
-			App42Server.Succeed(cb, new Storage(db, collection, found));
-		}
-
-		public void DeleteDocumentsByKeyValue(string db, string collection, string key, string value, App42CallBack cb)
-		{
-			App42Server.Use();
-			List<StoredDocument> found = Matching(db, collection, key, value);
-			if (found.Count == 0) {
-				App42Server.Fail(cb, NotFound(db, collection, key, value));
-				return;
-			}
-			List<StoredDocument> docs = App42Server.Collection(db, collection, false);
-			foreach (StoredDocument d in found)
-				docs.Remove(d);
-			App42Response r = new App42Response();
-			r.strResponse = App42Response.Envelope(null, null);
-			App42Server.Succeed(cb, r);
+			App42Server.Succeed(cb, new Storage(collection, found));
 		}
 
 		static List<StoredDocument> Matching(string db, string collection, string key, string value)

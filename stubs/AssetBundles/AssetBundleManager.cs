@@ -44,8 +44,6 @@ namespace AssetBundles
             m_Download = new WWW(url);
         }
 
-        public string Error { get { return m_Download.error; } }
-
         public override bool IsDone()
         {
             if (!m_Download.isDone)

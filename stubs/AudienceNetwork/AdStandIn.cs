@@ -4,221 +4,145 @@
 // completes and closes on a later frame. Callbacks are plain Actions (the SDK's own delegate types
 // live in the game's src/AudienceNetwork folder, which this assembly cannot see).
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace AudienceNetwork
 {
-	/// <summary>Runs the ads' callbacks from the engine's Frame event, one frame after they were queued.</summary>
-	internal static class AdFrameQueue
+	/// <summary>What the three placements share: the id, a load that fills only when the kind's
+	/// FillForTest is set, and the show of a loaded ad. Every callback runs on a later frame
+	/// (Engine.Later), and not at all once the placement is disposed.</summary>
+	public abstract class AdPlacement : IDisposable
 	{
-		static List<Action> s_Queue = new List<Action>();
-		static bool s_Hooked;
+		public string PlacementId { get; private set; }
+		bool m_bLoaded;
+		bool m_bDisposed;
 
-		public static void Later(Action a_action)
+		protected AdPlacement(string placementId)
 		{
-			if (!s_Hooked) {
-				s_Hooked = true;
-				Engine.Frame += OnFrame;
-				Engine.Resetting += OnResetting;
-			}
-			s_Queue.Add(a_action);
+			PlacementId = placementId;
 		}
 
-		static void OnFrame()
+		protected abstract bool Fills { get; }
+		protected abstract void DidLoad();
+		protected abstract void DidFail(string error);
+
+		public void LoadAd()
 		{
-			if (s_Queue.Count == 0)
-				return;
-			List<Action> due = s_Queue;
-			s_Queue = new List<Action>();
-			foreach (Action a in due) {
-				try {
-					a();
-				} catch (Exception e) {
-					Debug.Log("AudienceNetwork callback threw: " + e);
+			Later(() => {
+				if (Fills) {
+					m_bLoaded = true;
+					DidLoad();
+				} else {
+					DidFail("No fill");
 				}
-			}
+			});
 		}
 
-		static void OnResetting()
+		public bool IsValid() { return m_bLoaded && !m_bDisposed; }
+
+		/// <summary>Shows the loaded ad (once: it is no longer loaded after) and runs then on a later
+		/// frame; false when nothing is loaded.</summary>
+		protected bool Show(string kind, bool once, Action then)
 		{
-			s_Queue.Clear();
-			AdView.FillForTest = false;
-			InterstitialAd.FillForTest = false;
-			RewardedVideoAd.FillForTest = false;
+			if (!IsValid()) return false;
+			if (once) m_bLoaded = false;
+			Debug.Log("[AudienceNetwork] " + kind + " shown: " + PlacementId);
+			Later(then);
+			return true;
+		}
+
+		void Later(Action a)
+		{
+			Engine.Later(() => { if (!m_bDisposed) a(); });
+		}
+
+		public void Dispose()
+		{
+			m_bDisposed = true;
+			m_bLoaded = false;
 		}
 	}
 
 	/// <summary>A banner (or rectangle) placement.</summary>
-	public class AdView : IDisposable
+	public class AdView : AdPlacement
 	{
 		/// <summary>Test-facing: when true, banners load (on a later frame) instead of failing.</summary>
 		public static bool FillForTest;
+		static AdView() { Engine.Resetting += () => FillForTest = false; }
 
 		public Action AdViewDidLoad;
 		public Action<string> AdViewDidFailWithError;
 		public Action AdViewWillLogImpression;
-		public Action AdViewDidClick;
 
-		public string PlacementId { get; private set; }
-		bool m_bLoaded;
-		bool m_bDisposed;
-		bool m_bShown;
+		public AdView(string placementId) : base(placementId) {}
 
-		public AdView(string placementId)
-		{
-			PlacementId = placementId;
-		}
-
-		public void LoadAd()
-		{
-			AdFrameQueue.Later(() => {
-				if (m_bDisposed) return;
-				if (FillForTest) {
-					m_bLoaded = true;
-					if (AdViewDidLoad != null) AdViewDidLoad();
-				} else if (AdViewDidFailWithError != null) {
-					AdViewDidFailWithError("No fill");
-				}
-			});
-		}
-
-		public bool IsValid() { return m_bLoaded && !m_bDisposed; }
+		protected override bool Fills { get { return FillForTest; } }
+		protected override void DidLoad() { if (AdViewDidLoad != null) AdViewDidLoad(); }
+		protected override void DidFail(string error) { if (AdViewDidFailWithError != null) AdViewDidFailWithError(error); }
 
 		/// <summary>Shows the loaded banner at y (screen points); false when nothing is loaded.</summary>
 		public bool Show(double y)
 		{
-			if (!IsValid()) return false;
-			m_bShown = true;
-			Debug.Log("[AudienceNetwork] banner shown: " + PlacementId);
-			if (AdViewWillLogImpression != null) AdFrameQueue.Later(() => { if (!m_bDisposed && AdViewWillLogImpression != null) AdViewWillLogImpression(); });
-			return true;
-		}
-
-		public bool IsShown { get { return m_bShown && !m_bDisposed; } }
-
-		public void Dispose()
-		{
-			m_bDisposed = true;
-			m_bLoaded = false;
-			m_bShown = false;
+			return Show("banner", false, () => { if (AdViewWillLogImpression != null) AdViewWillLogImpression(); });
 		}
 	}
 
 	/// <summary>A full-screen interstitial placement.</summary>
-	public class InterstitialAd : IDisposable
+	public class InterstitialAd : AdPlacement
 	{
 		/// <summary>Test-facing: when true, interstitials load (on a later frame) instead of failing.</summary>
 		public static bool FillForTest;
+		static InterstitialAd() { Engine.Resetting += () => FillForTest = false; }
 
 		public Action InterstitialAdDidLoad;
 		public Action<string> InterstitialAdDidFailWithError;
 		public Action InterstitialAdWillLogImpression;
-		public Action InterstitialAdDidClick;
 		public Action InterstitialAdDidClose;
 
-		public string PlacementId { get; private set; }
-		bool m_bLoaded;
-		bool m_bDisposed;
+		public InterstitialAd(string placementId) : base(placementId) {}
 
-		public InterstitialAd(string placementId)
-		{
-			PlacementId = placementId;
-		}
-
-		public void LoadAd()
-		{
-			AdFrameQueue.Later(() => {
-				if (m_bDisposed) return;
-				if (FillForTest) {
-					m_bLoaded = true;
-					if (InterstitialAdDidLoad != null) InterstitialAdDidLoad();
-				} else if (InterstitialAdDidFailWithError != null) {
-					InterstitialAdDidFailWithError("No fill");
-				}
-			});
-		}
-
-		public bool IsValid() { return m_bLoaded && !m_bDisposed; }
+		protected override bool Fills { get { return FillForTest; } }
+		protected override void DidLoad() { if (InterstitialAdDidLoad != null) InterstitialAdDidLoad(); }
+		protected override void DidFail(string error) { if (InterstitialAdDidFailWithError != null) InterstitialAdDidFailWithError(error); }
 
 		/// <summary>Shows the loaded ad once; it closes on a later frame.</summary>
 		public bool Show()
 		{
-			if (!IsValid()) return false;
-			m_bLoaded = false;
-			Debug.Log("[AudienceNetwork] interstitial shown: " + PlacementId);
-			AdFrameQueue.Later(() => {
-				if (m_bDisposed) return;
+			return Show("interstitial", true, () => {
 				if (InterstitialAdWillLogImpression != null) InterstitialAdWillLogImpression();
 				if (InterstitialAdDidClose != null) InterstitialAdDidClose();
 			});
-			return true;
-		}
-
-		public void Dispose()
-		{
-			m_bDisposed = true;
-			m_bLoaded = false;
 		}
 	}
 
 	/// <summary>A rewarded video placement.</summary>
-	public class RewardedVideoAd : IDisposable
+	public class RewardedVideoAd : AdPlacement
 	{
 		/// <summary>Test-facing: when true, rewarded videos load (on a later frame) and, once shown,
 		/// complete and close on a later frame.</summary>
 		public static bool FillForTest;
+		static RewardedVideoAd() { Engine.Resetting += () => FillForTest = false; }
 
 		public Action RewardedVideoAdDidLoad;
 		public Action<string> RewardedVideoAdDidFailWithError;
 		public Action RewardedVideoAdWillLogImpression;
-		public Action RewardedVideoAdDidClick;
 		public Action RewardedVideoAdComplete;
 		public Action RewardedVideoAdDidClose;
 
-		public string PlacementId { get; private set; }
-		bool m_bLoaded;
-		bool m_bDisposed;
+		public RewardedVideoAd(string placementId) : base(placementId) {}
 
-		public RewardedVideoAd(string placementId)
-		{
-			PlacementId = placementId;
-		}
-
-		public void LoadAd()
-		{
-			AdFrameQueue.Later(() => {
-				if (m_bDisposed) return;
-				if (FillForTest) {
-					m_bLoaded = true;
-					if (RewardedVideoAdDidLoad != null) RewardedVideoAdDidLoad();
-				} else if (RewardedVideoAdDidFailWithError != null) {
-					RewardedVideoAdDidFailWithError("No fill");
-				}
-			});
-		}
-
-		public bool IsValid() { return m_bLoaded && !m_bDisposed; }
+		protected override bool Fills { get { return FillForTest; } }
+		protected override void DidLoad() { if (RewardedVideoAdDidLoad != null) RewardedVideoAdDidLoad(); }
+		protected override void DidFail(string error) { if (RewardedVideoAdDidFailWithError != null) RewardedVideoAdDidFailWithError(error); }
 
 		/// <summary>Plays the loaded video once: on a later frame it completes, then closes.</summary>
 		public bool Show()
 		{
-			if (!IsValid()) return false;
-			m_bLoaded = false;
-			Debug.Log("[AudienceNetwork] rewarded video shown: " + PlacementId);
-			AdFrameQueue.Later(() => {
-				if (m_bDisposed) return;
+			return Show("rewarded video", true, () => {
 				if (RewardedVideoAdWillLogImpression != null) RewardedVideoAdWillLogImpression();
 				if (RewardedVideoAdComplete != null) RewardedVideoAdComplete();
 				if (RewardedVideoAdDidClose != null) RewardedVideoAdDidClose();
 			});
-			return true;
-		}
-
-		public void Dispose()
-		{
-			m_bDisposed = true;
-			m_bLoaded = false;
 		}
 	}
 }

@@ -11,7 +11,6 @@ using UnityEngine.UI;
 
 public enum LeanTweenType
 {
-	notUsed,
 	linear,
 	easeInQuad,
 	easeInOutQuad,

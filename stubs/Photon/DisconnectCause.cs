@@ -4,5 +4,4 @@ public enum DisconnectCause
 {
     ExceptionOnConnect = 1023,
     DisconnectByClientTimeout = 1040,
-    DisconnectByServerTimeout = 1041,
 }

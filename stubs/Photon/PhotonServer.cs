@@ -1,6 +1,6 @@
 // Stand-in for Photon PUN classic (in-process server for one client): the server and the client's
 // connection in one. It holds the rooms by name, each in its lobby, answers the client's
-// operations on a later frame (queued here, run from Engine.Frame) and calls PUN's callbacks by
+// operations on a later frame (Engine.Later) and calls PUN's callbacks by
 // name on the live Photon.PunBehaviour objects. Nobody else ever connects.
 using System;
 using System.Collections.Generic;
@@ -32,18 +32,11 @@ internal static class PhotonServer
     const short JoinFailedFoundInactiveJoiner = 32749;
     const short JoinFailedWithRejoinerNotFound = 32748;
 
-    class Pending
-    {
-        public int frame;
-        public Action action;
-    }
-
     internal static PhotonClientState state;
     internal static PhotonPlayer localPlayer = new PhotonPlayer(true, -1);
     internal static Room currentRoom;
     internal static readonly List<Room> rooms = new List<Room>();
 
-    static readonly List<Pending> queue = new List<Pending>();
     // Bumped whenever the connection drops, so answers to operations of an older connection are dropped.
     static int session;
     static readonly Dictionary<string, MethodInfo> methodCache = new Dictionary<string, MethodInfo>();
@@ -59,51 +52,20 @@ internal static class PhotonServer
         Engine.Resetting += OnResetting;
     }
 
-    /// <summary>Runs the action on a later frame (from Engine.Frame), never inside the current call.</summary>
+    /// <summary>Runs the action on a later frame (Engine.Later, after this server's Frame handler), never inside the current call.</summary>
     internal static void Enqueue(Action action)
     {
         Hook();
-        Pending p = new Pending();
-        p.frame = Time.frameCount;
-        p.action = action;
-        queue.Add(p);
+        Engine.Later(action);
     }
 
     static void OnFrame()
     {
         DropExpiredSeats();
-
-        // Due: what was queued on an earlier frame (or between frames); never what this frame queued.
-        int frame = Time.frameCount;
-        List<Pending> due = new List<Pending>();
-        foreach (Pending p in queue)
-        {
-            if (p.frame < frame)
-            {
-                due.Add(p);
-            }
-        }
-        foreach (Pending p in due)
-        {
-            queue.Remove(p);
-        }
-
-        foreach (Pending p in due)
-        {
-            try
-            {
-                p.action();
-            }
-            catch (Exception e)
-            {
-                Debug.LogException(e);
-            }
-        }
     }
 
     static void OnResetting()
     {
-        queue.Clear();
         rooms.Clear();
         currentRoom = null;
         state = PhotonClientState.Disconnected;
@@ -264,17 +226,8 @@ internal static class PhotonServer
 
     internal static bool CreateRoom(string roomName, RoomOptions options, TypedLobby lobby)
     {
-        if (!StartOperation())
+        return Operation(() =>
         {
-            return false;
-        }
-        int s = session;
-        Enqueue(() =>
-        {
-            if (!OperationStillValid(s))
-            {
-                return;
-            }
             string name = roomName ?? NewId();
             if (FindRoom(name) != null)
             {
@@ -287,94 +240,60 @@ internal static class PhotonServer
             Raise("OnCreatedRoom");
             Raise("OnJoinedRoom");
         });
-        return true;
     }
 
     internal static bool JoinRoom(string roomName)
     {
-        if (!StartOperation())
+        return Operation(() =>
         {
-            return false;
-        }
-        int s = session;
-        Enqueue(() =>
-        {
-            if (!OperationStillValid(s))
-            {
-                return;
-            }
-            Room room = FindRoom(roomName);
+            Room room = RoomToJoin(roomName);
             if (room == null)
             {
-                Fail("OnPhotonJoinRoomFailed", GameDoesNotExist, "Game does not exist");
                 return;
             }
             if (room.FindInactive(localPlayer.UserId) != null)
             {
-                Fail("OnPhotonJoinRoomFailed", JoinFailedFoundInactiveJoiner, "Found inactive UserId in the room; rejoin instead.");
-                return;
+                JoinFailed(JoinFailedFoundInactiveJoiner, "Found inactive UserId in the room; rejoin instead.");
             }
-            if (!room.IsOpen)
+            else if (!room.IsOpen)
             {
-                Fail("OnPhotonJoinRoomFailed", GameClosed, "Game closed");
-                return;
+                JoinFailed(GameClosed, "Game closed");
             }
-            if (IsFull(room))
+            else if (IsFull(room))
             {
-                Fail("OnPhotonJoinRoomFailed", GameFull, "Game full");
-                return;
+                JoinFailed(GameFull, "Game full");
             }
-            Enter(room, room.nextActorNumber++);
-            Raise("OnJoinedRoom");
+            else
+            {
+                Join(room, room.nextActorNumber++);
+            }
         });
-        return true;
     }
 
     internal static bool ReJoinRoom(string roomName)
     {
-        if (!StartOperation())
+        return Operation(() =>
         {
-            return false;
-        }
-        int s = session;
-        Enqueue(() =>
-        {
-            if (!OperationStillValid(s))
-            {
-                return;
-            }
-            Room room = FindRoom(roomName);
+            Room room = RoomToJoin(roomName);
             if (room == null)
             {
-                Fail("OnPhotonJoinRoomFailed", GameDoesNotExist, "Game does not exist");
                 return;
             }
             PhotonPlayer seat = room.FindInactive(localPlayer.UserId);
             if (seat == null)
             {
-                Fail("OnPhotonJoinRoomFailed", JoinFailedWithRejoinerNotFound, "Found no inactive UserId in the room to rejoin.");
+                JoinFailed(JoinFailedWithRejoinerNotFound, "Found no inactive UserId in the room to rejoin.");
                 return;
             }
             room.actors.Remove(seat);
-            Enter(room, seat.ID);
-            Raise("OnJoinedRoom");
+            Join(room, seat.ID);
         });
-        return true;
     }
 
     internal static bool JoinRandomRoom(Hashtable expectedProperties, byte expectedMaxPlayers, TypedLobby lobby, string sqlLobbyFilter)
     {
-        if (!StartOperation())
+        return Operation(() =>
         {
-            return false;
-        }
-        int s = session;
-        Enqueue(() =>
-        {
-            if (!OperationStillValid(s))
-            {
-                return;
-            }
             List<KeyValuePair<string, object>> filter = null;
             bool sql = lobby != null && lobby.Type == LobbyType.SqlLobby && !string.IsNullOrEmpty(sqlLobbyFilter);
             if (sql)
@@ -406,13 +325,11 @@ internal static class PhotonServer
                 {
                     continue;
                 }
-                Enter(room, room.nextActorNumber++);
-                Raise("OnJoinedRoom");
+                Join(room, room.nextActorNumber++);
                 return;
             }
             Fail("OnPhotonRandomJoinFailed", NoRandomMatchFound, "No match found");
         });
-        return true;
     }
 
     internal static bool LeaveRoom()
@@ -456,26 +373,54 @@ internal static class PhotonServer
         get { return currentRoom != null && currentRoom.masterClientId == localPlayer.ID; }
     }
 
-    // Operations are sent from the master server only, one at a time.
-    static bool StartOperation()
+    /// <summary>
+    /// Starts a room operation (false if none can start: operations are sent from the master server
+    /// only, one at a time); its answer runs on a later frame, unless the connection dropped meanwhile.
+    /// </summary>
+    static bool Operation(Action answer)
     {
         if (state != PhotonClientState.ConnectedToMaster)
         {
             return false;
         }
         state = PhotonClientState.Joining;
+        int s = session;
+        Enqueue(() =>
+        {
+            if (s == session && state == PhotonClientState.Joining)
+            {
+                answer();
+            }
+        });
         return true;
-    }
-
-    static bool OperationStillValid(int s)
-    {
-        return s == session && state == PhotonClientState.Joining;
     }
 
     static void Fail(string callback, short code, string message)
     {
         state = PhotonClientState.ConnectedToMaster;
         Raise(callback, new object[] { code, message });
+    }
+
+    static void JoinFailed(short code, string message)
+    {
+        Fail("OnPhotonJoinRoomFailed", code, message);
+    }
+
+    /// <summary>The room of that name, or null after failing the join (no such game).</summary>
+    static Room RoomToJoin(string roomName)
+    {
+        Room room = FindRoom(roomName);
+        if (room == null)
+        {
+            JoinFailed(GameDoesNotExist, "Game does not exist");
+        }
+        return room;
+    }
+
+    static void Join(Room room, int actorNumber)
+    {
+        Enter(room, actorNumber);
+        Raise("OnJoinedRoom");
     }
 
     static void Enter(Room room, int actorNumber)

@@ -20,8 +20,6 @@ public class RoomInfo
     public string Name { get { return name; } }
     public byte MaxPlayers { get { return maxPlayers; } }
     public int PlayerCount { get { return playerCount; } }
-    public bool IsOpen { get { return isOpen; } }
-    public bool IsVisible { get { return isVisible; } }
     public Hashtable CustomProperties { get { return customProperties; } }
 
     internal void Fill(Room room)
@@ -51,7 +49,6 @@ public class Room : RoomInfo
     internal readonly string[] propertiesListedInLobby;
     internal int nextActorNumber = 1;
     internal int masterClientId;
-    internal int emptyRoomTtl;
     internal int turn;
     internal float turnStart;
 
@@ -65,23 +62,16 @@ public class Room : RoomInfo
         }
         maxPlayers = options.MaxPlayers;
         PlayerTtl = options.PlayerTtl;
-        emptyRoomTtl = options.EmptyRoomTtl;
         PhotonServer.Merge(customProperties, options.CustomRoomProperties);
         propertiesListedInLobby = options.CustomRoomPropertiesForLobby ?? new string[0];
     }
 
     public new int PlayerCount { get { return actors.Count; } }
-    public new bool IsOpen { get { return isOpen; } set { isOpen = value; } }
-    public new bool IsVisible { get { return isVisible; } set { isVisible = value; } }
+    public bool IsOpen { get { return isOpen; } set { isOpen = value; } }
+    public bool IsVisible { get { return isVisible; } set { isVisible = value; } }
 
     /// <summary>Milliseconds a player who drops out stays in the room, able to rejoin (-1: forever).</summary>
     public int PlayerTtl { get; set; }
-
-    /// <summary>Merged into the properties at once; a null value removes its key.</summary>
-    public void SetCustomProperties(Hashtable propertiesToSet)
-    {
-        PhotonServer.Merge(customProperties, propertiesToSet);
-    }
 
     internal int ActivePlayerCount
     {

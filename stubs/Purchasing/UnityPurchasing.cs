@@ -1,5 +1,5 @@
 // Stand-in for Unity IAP (UnityEngine.Purchasing), headless and unpaid: the store initializes on a
-// later frame with the configured products but knows no prices (empty price string, price 0, no
+// later frame with the configured products but knows no prices (empty price string, no
 // currency), and every purchase fails on a later frame with PurchasingUnavailable. Only a test's own
 // call, UnityPurchasing.SucceedNextPurchaseForTest(productId), makes the next purchase of that
 // product succeed (ProcessPurchase on a later frame). No key, setting, date or start passes it.
@@ -9,23 +9,13 @@ using UnityEngine;
 
 namespace UnityEngine.Purchasing
 {
-	public enum ProductType { Consumable, NonConsumable, Subscription }
+	public enum ProductType { Consumable }
 
-	public enum PurchaseProcessingResult { Complete, Pending }
+	public enum PurchaseProcessingResult { Complete }
 
-	public enum PurchaseFailureReason
-	{
-		PurchasingUnavailable,
-		ExistingPurchasePending,
-		ProductUnavailable,
-		SignatureInvalid,
-		UserCancelled,
-		PaymentDeclined,
-		DuplicateTransaction,
-		Unknown
-	}
+	public enum PurchaseFailureReason { PurchasingUnavailable }
 
-	public enum InitializationFailureReason { PurchasingUnavailable, NoProductsAvailable, AppNotKnown }
+	public enum InitializationFailureReason { NoProductsAvailable }
 
 	public interface IPurchasingModule {}
 
@@ -40,33 +30,18 @@ namespace UnityEngine.Purchasing
 	public class ProductDefinition
 	{
 		public string id { get; private set; }
-		public string storeSpecificId { get { return id; } }
-		public ProductType type { get; private set; }
 
 		public ProductDefinition(string id, ProductType type)
 		{
 			this.id = id;
-			this.type = type;
 		}
 	}
 
 	/// <summary>What the store tells about a product; here no price is known.</summary>
 	public class ProductMetadata
 	{
-		public string localizedPriceString { get; private set; }
-		public string localizedTitle { get; private set; }
-		public string localizedDescription { get; private set; }
-		public string isoCurrencyCode { get; private set; }
-		public decimal localizedPrice { get; private set; }
-
-		public ProductMetadata(string priceString, string title, string description, string currencyCode, decimal localizedPrice)
-		{
-			localizedPriceString = priceString;
-			localizedTitle = title;
-			localizedDescription = description;
-			isoCurrencyCode = currencyCode;
-			this.localizedPrice = localizedPrice;
-		}
+		public string localizedPriceString { get { return string.Empty; } }
+		public string isoCurrencyCode { get { return string.Empty; } }
 	}
 
 	public class Product
@@ -75,13 +50,11 @@ namespace UnityEngine.Purchasing
 		public ProductMetadata metadata { get; private set; }
 		public bool availableToPurchase { get; internal set; }
 		public string transactionID { get; internal set; }
-		public bool hasReceipt { get { return !string.IsNullOrEmpty(receipt); } }
-		public string receipt { get; internal set; }
 
 		internal Product(ProductDefinition definition)
 		{
 			this.definition = definition;
-			metadata = new ProductMetadata(string.Empty, string.Empty, string.Empty, string.Empty, 0m);
+			metadata = new ProductMetadata();
 			availableToPurchase = true;
 		}
 	}
@@ -117,8 +90,6 @@ namespace UnityEngine.Purchasing
 			return new ConfigurationBuilder();
 		}
 
-		public HashSet<ProductDefinition> products { get { return new HashSet<ProductDefinition>(m_Products); } }
-
 		public ConfigurationBuilder AddProduct(string id, ProductType type)
 		{
 			foreach (ProductDefinition d in m_Products)
@@ -147,16 +118,14 @@ namespace UnityEngine.Purchasing
 	{
 		ProductCollection products { get; }
 		void InitiatePurchase(Product product);
-		void InitiatePurchase(string productId);
-		void ConfirmPendingPurchase(Product product);
 	}
 
 	public static class UnityPurchasing
 	{
-		static List<Action> s_Queue = new List<Action>();
 		static readonly List<string> s_ApprovedForTest = new List<string>();
-		static bool s_Hooked;
 		static int s_Transactions;
+
+		static UnityPurchasing() { Engine.Resetting += s_ApprovedForTest.Clear; }
 
 		/// <summary>Starts the store: OnInitialized on a later frame, with unpriced products.</summary>
 		public static void Initialize(IStoreListener listener, ConfigurationBuilder builder)
@@ -165,7 +134,7 @@ namespace UnityEngine.Purchasing
 			foreach (ProductDefinition d in builder.m_Products)
 				products.Add(new Product(d));
 			StoreController controller = new StoreController(listener, new ProductCollection(products));
-			Later(() => {
+			Engine.Later(() => {
 				if (products.Count == 0)
 					listener.OnInitializeFailed(InitializationFailureReason.NoProductsAvailable);
 				else
@@ -176,7 +145,6 @@ namespace UnityEngine.Purchasing
 		/// <summary>Test-facing: the next purchase of that product succeeds instead of failing.</summary>
 		public static void SucceedNextPurchaseForTest(string productId)
 		{
-			Hook();
 			s_ApprovedForTest.Add(productId);
 		}
 
@@ -189,36 +157,6 @@ namespace UnityEngine.Purchasing
 		{
 			s_Transactions++;
 			return "test-transaction-" + s_Transactions;
-		}
-
-		internal static void Later(Action a_action)
-		{
-			Hook();
-			s_Queue.Add(a_action);
-		}
-
-		static void Hook()
-		{
-			if (s_Hooked)
-				return;
-			s_Hooked = true;
-			Engine.Frame += OnFrame;
-			Engine.Resetting += () => { s_Queue.Clear(); s_ApprovedForTest.Clear(); };
-		}
-
-		static void OnFrame()
-		{
-			if (s_Queue.Count == 0)
-				return;
-			List<Action> due = s_Queue;
-			s_Queue = new List<Action>();
-			foreach (Action a in due) {
-				try {
-					a();
-				} catch (Exception e) {
-					Debug.Log("Purchasing callback threw: " + e);
-				}
-			}
 		}
 
 		class ExtensionProvider : IExtensionProvider {}
@@ -234,25 +172,14 @@ namespace UnityEngine.Purchasing
 				this.products = products;
 			}
 
-			public void InitiatePurchase(string productId)
-			{
-				Product p = products.WithID(productId);
-				if (p == null) {
-					Debug.Log("[Purchasing] unknown product " + productId);
-					return;
-				}
-				InitiatePurchase(p);
-			}
-
 			public void InitiatePurchase(Product product)
 			{
 				if (product == null)
 					return;
 				bool approved = TakeApproval(product.definition.id);
-				Later(() => {
+				Engine.Later(() => {
 					if (approved) {
 						product.transactionID = NextTransactionId();
-						product.receipt = "{\"Store\":\"fake\",\"TransactionID\":\"" + product.transactionID + "\"}";
 						m_Listener.ProcessPurchase(new PurchaseEventArgs(product));
 					} else {
 						Debug.Log("[Purchasing] purchase failed: " + product.definition.id);
@@ -260,8 +187,6 @@ namespace UnityEngine.Purchasing
 					}
 				});
 			}
-
-			public void ConfirmPendingPurchase(Product product) {}
 		}
 	}
 }

@@ -31,29 +31,9 @@ namespace UnityEngine
             set { if (ReferenceEquals(m_GameObject, null)) m_Name = value; else m_GameObject.name = value; }
         }
 
-        public string tag
-        {
-            get { return ReferenceEquals(m_GameObject, null) ? "Untagged" : m_GameObject.tag; }
-            set { if (!ReferenceEquals(m_GameObject, null)) m_GameObject.tag = value; }
-        }
-        public bool CompareTag(string t) { return tag == t; }
-
         internal virtual void InternalAwake() { m_Awoken = true; }
 
         public T GetComponent<T>() { return ReferenceEquals(m_GameObject, null) ? default(T) : m_GameObject.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return ReferenceEquals(m_GameObject, null) ? null : m_GameObject.GetComponent(type); }
-        public T[] GetComponents<T>() { return ReferenceEquals(m_GameObject, null) ? new T[0] : m_GameObject.GetComponents<T>(); }
-        public Component[] GetComponents(Type type) { return ReferenceEquals(m_GameObject, null) ? new Component[0] : m_GameObject.GetComponents(type); }
-        public T GetComponentInChildren<T>() { return ReferenceEquals(m_GameObject, null) ? default(T) : m_GameObject.GetComponentInChildren<T>(); }
-        public T GetComponentInChildren<T>(bool includeInactive) { return ReferenceEquals(m_GameObject, null) ? default(T) : m_GameObject.GetComponentInChildren<T>(includeInactive); }
-        public T[] GetComponentsInChildren<T>() { return ReferenceEquals(m_GameObject, null) ? new T[0] : m_GameObject.GetComponentsInChildren<T>(); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive) { return ReferenceEquals(m_GameObject, null) ? new T[0] : m_GameObject.GetComponentsInChildren<T>(includeInactive); }
-        public T GetComponentInParent<T>() { return ReferenceEquals(m_GameObject, null) ? default(T) : m_GameObject.GetComponentInParent<T>(); }
-
-        public void SendMessage(string methodName) { if (!ReferenceEquals(m_GameObject, null)) m_GameObject.SendMessage(methodName); }
-        public void SendMessage(string methodName, object value) { if (!ReferenceEquals(m_GameObject, null)) m_GameObject.SendMessage(methodName, value); }
-        public void SendMessage(string methodName, SendMessageOptions options) { if (!ReferenceEquals(m_GameObject, null)) m_GameObject.SendMessage(methodName, options); }
-        public void SendMessage(string methodName, object value, SendMessageOptions options) { if (!ReferenceEquals(m_GameObject, null)) m_GameObject.SendMessage(methodName, value, options); }
     }
 
     public class Behaviour : Component
@@ -112,8 +92,6 @@ namespace UnityEngine
             Messages.Send(this, "Start", null, false);
         }
 
-        public static void print(object message) { Debug.Log(message); }
-
         // ---------------------------------------------------------------- coroutines
 
         /// <summary>Runs the routine at once up to its first yield; then the player loop resumes it.</summary>
@@ -152,19 +130,9 @@ namespace UnityEngine
             return true;
         }
 
-        public void StopCoroutine(Coroutine routine) { Engine.StopCoroutine(this, routine, null, null); }
-        public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutine(this, null, routine, null); }
-        public void StopCoroutine(string methodName) { Engine.StopCoroutine(this, null, null, methodName); }
-        public void StopAllCoroutines() { Engine.StopCoroutinesOf(this); }
-
         // ---------------------------------------------------------------- Invoke
 
         /// <summary>Calls the named method (any accessibility) after time seconds of scaled time.</summary>
         public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time, -1f); }
-        public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.AddInvoke(this, methodName, time, repeatRate); }
-        public void CancelInvoke() { Engine.CancelInvoke(this, null); }
-        public void CancelInvoke(string methodName) { Engine.CancelInvoke(this, methodName); }
-        public bool IsInvoking() { return Engine.IsInvoking(this, null); }
-        public bool IsInvoking(string methodName) { return Engine.IsInvoking(this, methodName); }
     }
 }

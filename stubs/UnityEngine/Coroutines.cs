@@ -13,8 +13,6 @@ namespace UnityEngine
     public sealed class Coroutine : YieldInstruction
     {
         internal MonoBehaviour m_Owner;
-        internal IEnumerator m_Root;
-        internal string m_MethodName;
         internal readonly Stack<IEnumerator> m_Stack = new Stack<IEnumerator>();
         internal bool m_Done;
         internal object m_Wait;
@@ -31,9 +29,6 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { m_Seconds = seconds; }
     }
 
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
-
     /// <summary>Waits while keepWaiting is true (it is an IEnumerator whose MoveNext returns keepWaiting).</summary>
     public abstract class CustomYieldInstruction : IEnumerator
     {
@@ -41,27 +36,6 @@ namespace UnityEngine
         public object Current { get { return null; } }
         public bool MoveNext() { return keepWaiting; }
         public virtual void Reset() { }
-    }
-
-    public class WaitForSecondsRealtime : CustomYieldInstruction
-    {
-        readonly float m_Until;
-        public WaitForSecondsRealtime(float time) { m_Until = Time.realtimeSinceStartup + time; }
-        public override bool keepWaiting { get { return Time.realtimeSinceStartup < m_Until; } }
-    }
-
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        readonly Func<bool> m_Predicate;
-        public WaitUntil(Func<bool> predicate) { m_Predicate = predicate; }
-        public override bool keepWaiting { get { return !m_Predicate(); } }
-    }
-
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> m_Predicate;
-        public WaitWhile(Func<bool> predicate) { m_Predicate = predicate; }
-        public override bool keepWaiting { get { return m_Predicate(); } }
     }
 
     /// <summary>A yielded AsyncOperation holds its coroutine while !isDone. isDone is set by the
@@ -82,9 +56,6 @@ namespace UnityEngine
                 }
             }
         }
-        public float progress { get { return m_IsDone ? 1f : 0f; } }
-        public int priority { get; set; }
-        public bool allowSceneActivation { get; set; }
         public event Action<AsyncOperation> completed;
     }
 
@@ -97,7 +68,7 @@ namespace UnityEngine
 
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
         {
-            Coroutine co = new Coroutine { m_Owner = owner, m_Root = routine, m_MethodName = methodName };
+            Coroutine co = new Coroutine { m_Owner = owner };
             co.m_Stack.Push(routine);
             s_Coroutines.Add(co);
             Advance(co);
@@ -182,16 +153,6 @@ namespace UnityEngine
             foreach (Coroutine co in s_Coroutines) if (ReferenceEquals(co.m_Owner, owner)) co.m_Done = true;
         }
 
-        internal static void StopCoroutine(MonoBehaviour owner, Coroutine routine, IEnumerator enumerator, string methodName)
-        {
-            foreach (Coroutine co in s_Coroutines)
-            {
-                if (!ReferenceEquals(co.m_Owner, owner)) continue;
-                if ((routine != null && ReferenceEquals(co, routine)) || (enumerator != null && ReferenceEquals(co.m_Root, enumerator)) || (methodName != null && co.m_MethodName == methodName))
-                    co.m_Done = true;
-            }
-        }
-
         internal static void AddInvoke(MonoBehaviour owner, string methodName, float time, float repeat)
         {
             if (Messages.Find(owner.GetType(), methodName, null) == null)
@@ -200,17 +161,6 @@ namespace UnityEngine
                 return;
             }
             s_Invokes.Add(new InvokeTimer { owner = owner, name = methodName, due = Time.time + Math.Max(0f, time), repeat = repeat });
-        }
-
-        internal static void CancelInvoke(MonoBehaviour owner, string methodName)
-        {
-            foreach (InvokeTimer t in s_Invokes) if (ReferenceEquals(t.owner, owner) && (methodName == null || t.name == methodName)) t.cancelled = true;
-        }
-
-        internal static bool IsInvoking(MonoBehaviour owner, string methodName)
-        {
-            foreach (InvokeTimer t in s_Invokes) if (!t.cancelled && ReferenceEquals(t.owner, owner) && (methodName == null || t.name == methodName)) return true;
-            return false;
         }
 
         static void RunInvokes()

@@ -1,5 +1,6 @@
 // Stand-in for part of the Unity engine (headless): the host-facing Engine class (the player loop,
-// Reset, input injection), the registry of live objects and the message dispatch by name.
+// Reset, input injection), the stand-ins' answers on a later frame (Engine.Later), the registry of
+// live objects and the message dispatch by name.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -31,9 +32,9 @@ namespace UnityEngine
 
         /// <summary>
         /// One frame of deltaTime seconds (unscaled): Start of new behaviours, FixedUpdate (0..n times at
-        /// Time.fixedDeltaTime), OnMouseDown/OnMouseUp, Update, the Frame event, coroutines, Invoke timers,
-        /// LateUpdate, then the objects given to Destroy go. Only active and enabled behaviours get messages;
-        /// an exception in one is logged and the loop goes on.
+        /// Time.fixedDeltaTime), OnMouseDown/OnMouseUp, Update, the Frame event and the actions given to Later,
+        /// coroutines, Invoke timers, LateUpdate, then the objects given to Destroy go. Only active and enabled
+        /// behaviours get messages; an exception in one is logged and the loop goes on.
         /// </summary>
         public static void Step(float deltaTime)
         {
@@ -101,10 +102,42 @@ namespace UnityEngine
         static void RaiseFrame()
         {
             Action f = Frame;
-            if (f == null) return;
-            foreach (Action a in f.GetInvocationList())
+            if (f != null)
             {
-                try { a(); }
+                foreach (Action a in f.GetInvocationList())
+                {
+                    try { a(); }
+                    catch (Exception e) { Debug.LogException(e); }
+                }
+            }
+            RunLater();
+        }
+
+        // ---------------------------------------------------------------- answers on a later frame
+
+        class LaterAction { public int frame; public Action action; }
+        static readonly List<LaterAction> s_Later = new List<LaterAction>();
+        static int s_Resets;
+
+        /// <summary>
+        /// Runs the action in the next Step, after the Frame event's handlers, never inside the current call:
+        /// how the stand-ins answer. What an action queues waits for the Step after; an exception is logged;
+        /// Reset drops what is waiting (also the rest of a Step's actions when one of them resets).
+        /// </summary>
+        public static void Later(Action action)
+        {
+            s_Later.Add(new LaterAction { frame = Time.frameCount, action = action });
+        }
+
+        static void RunLater()
+        {
+            int frame = Time.frameCount, resets = s_Resets;
+            List<LaterAction> due = s_Later.FindAll(l => l.frame < frame);
+            s_Later.RemoveAll(l => l.frame < frame);
+            foreach (LaterAction l in due)
+            {
+                if (s_Resets != resets) break;
+                try { l.action(); }
                 catch (Exception e) { Debug.LogException(e); }
             }
         }
@@ -145,21 +178,6 @@ namespace UnityEngine
             return hit.collider.gameObject;
         }
 
-        /// <summary>OnApplicationPause(paused) to every active behaviour.</summary>
-        public static void SendApplicationPause(bool paused) { SendToAll("OnApplicationPause", paused); }
-        /// <summary>OnApplicationFocus(focus) to every active behaviour.</summary>
-        public static void SendApplicationFocus(bool focus) { SendToAll("OnApplicationFocus", focus); }
-        /// <summary>OnApplicationQuit to every active behaviour (Application.Quit only sets QuitRequested).</summary>
-        public static void SendApplicationQuit() { SendToAll("OnApplicationQuit", null); }
-
-        static void SendToAll(string message, object arg)
-        {
-            foreach (MonoBehaviour b in s_Behaviours.ToArray())
-            {
-                if (IsEligible(b)) Messages.Send(b, message, arg, arg != null);
-            }
-        }
-
         // ---------------------------------------------------------------- input
 
         /// <summary>The mouse (button 0) for the next Step and after: position in pixels, button held or not.
@@ -173,8 +191,9 @@ namespace UnityEngine
 
         /// <summary>
         /// Destroys every object (without sending messages), drops coroutines, timers, deferred destroys,
-        /// Camera.main, input, resets the clock, Time.timeScale, Screen, Random's seed and QuitRequested,
-        /// reloads PlayerPrefs from disk (GAME_DATA_PATH read afresh), then raises Resetting.
+        /// the actions waiting for Later, Camera.main, input, resets the clock, Time.timeScale, Screen,
+        /// Random's seed and QuitRequested, reloads PlayerPrefs from disk (GAME_DATA_PATH read afresh), then
+        /// raises Resetting.
         /// </summary>
         public static void Reset()
         {
@@ -187,6 +206,8 @@ namespace UnityEngine
             s_Coroutines.Clear();
             s_Invokes.Clear();
             s_Deferred.Clear();
+            s_Later.Clear();
+            s_Resets++;
             s_MouseDownTargets = null;
             s_Dirty = false;
             Time.ResetClock();
@@ -227,11 +248,6 @@ namespace UnityEngine
             s_Behaviours.RemoveAll(b => b.m_Destroyed);
         }
 
-        internal static IEnumerable<GameObject> LiveObjects()
-        {
-            foreach (GameObject go in s_Objects.ToArray()) if (!go.m_Destroyed) yield return go;
-        }
-
         /// <summary>Live objects of that type on active GameObjects, in creation order (FindObjectsOfType).</summary>
         internal static List<Object> FindLive(Type type)
         {
@@ -244,11 +260,6 @@ namespace UnityEngine
                 foreach (Component c in go.m_Components) if (!c.m_Destroyed && type.IsInstanceOfType(c)) result.Add(c);
             }
             return result;
-        }
-
-        internal static void QueueDestroy(Object obj, float t)
-        {
-            s_Deferred.Add(new DeferredDestroy { target = obj, due = Time.time + Math.Max(0f, t) });
         }
 
         static void RunDeferredDestroys()

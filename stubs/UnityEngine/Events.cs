@@ -7,12 +7,10 @@ namespace UnityEngine.Events
 {
     public delegate void UnityAction();
     public delegate void UnityAction<T0>(T0 arg0);
-    public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
 
     [Serializable]
     public abstract class UnityEventBase
     {
-        public abstract int GetListenerCount();
     }
 
     [Serializable]
@@ -21,9 +19,6 @@ namespace UnityEngine.Events
         [NonSerialized] readonly List<UnityAction> m_Calls = new List<UnityAction>();
 
         public void AddListener(UnityAction call) { if (call != null) m_Calls.Add(call); }
-        public void RemoveListener(UnityAction call) { m_Calls.Remove(call); }
-        public void RemoveAllListeners() { m_Calls.Clear(); }
-        public override int GetListenerCount() { return m_Calls.Count; }
 
         /// <summary>Calls each listener in order; an exception is logged and the rest still run.</summary>
         public void Invoke()
@@ -43,8 +38,6 @@ namespace UnityEngine.Events
 
         public void AddListener(UnityAction<T0> call) { if (call != null) m_Calls.Add(call); }
         public void RemoveListener(UnityAction<T0> call) { m_Calls.Remove(call); }
-        public void RemoveAllListeners() { m_Calls.Clear(); }
-        public override int GetListenerCount() { return m_Calls.Count; }
 
         public void Invoke(T0 arg0)
         {

@@ -18,10 +18,6 @@ namespace UnityEngine
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, true) { }
-        public GameObject(string name, params Type[] components) : this(name, true)
-        {
-            foreach (Type t in components) AddComponent(t);
-        }
 
         GameObject(string name, bool register)
         {
@@ -60,9 +56,6 @@ namespace UnityEngine
                 return true;
             }
         }
-
-        [Obsolete("gameObject.active is obsolete. Use GameObject.SetActive(), GameObject.activeSelf or GameObject.activeInHierarchy.")]
-        public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
 
         public void SetActive(bool value)
         {
@@ -159,48 +152,6 @@ namespace UnityEngine
             return l.ToArray();
         }
 
-        public Component[] GetComponents(Type type)
-        {
-            List<Component> l = new List<Component>();
-            foreach (Component c in m_Components) if (!c.m_Destroyed && type.IsInstanceOfType(c)) l.Add(c);
-            return l.ToArray();
-        }
-
-        public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
-        public T GetComponentInChildren<T>(bool includeInactive) { return (T)(object)GetComponentInChildren(typeof(T), includeInactive); }
-        public Component GetComponentInChildren(Type type) { return GetComponentInChildren(type, false); }
-
-        public Component GetComponentInChildren(Type type, bool includeInactive)
-        {
-            if (includeInactive || activeInHierarchy)
-            {
-                Component c = GetComponent(type);
-                if (c != null) return c;
-            }
-            foreach (Transform child in m_Transform.m_Children)
-            {
-                if (child.m_Destroyed) continue;
-                Component c = child.m_GameObject.GetComponentInChildren(type, includeInactive);
-                if (c != null) return c;
-            }
-            return null;
-        }
-
-        public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
-
-        public T[] GetComponentsInChildren<T>(bool includeInactive)
-        {
-            List<T> l = new List<T>();
-            CollectInChildren(this, includeInactive, l);
-            return l.ToArray();
-        }
-
-        static void CollectInChildren<T>(GameObject go, bool includeInactive, List<T> l)
-        {
-            if (includeInactive || go.activeInHierarchy) l.AddRange(go.GetComponents<T>());
-            foreach (Transform child in go.m_Transform.m_Children) if (!child.m_Destroyed) CollectInChildren(child.m_GameObject, includeInactive, l);
-        }
-
         /// <summary>The object itself first, then its parents.</summary>
         public T GetComponentInParent<T>() { return (T)(object)GetComponentInParent(typeof(T)); }
 
@@ -213,12 +164,6 @@ namespace UnityEngine
             }
             return null;
         }
-
-        // ---------------------------------------------------------------- messages
-
-        public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 
         /// <summary>
         /// Calls the named method (any accessibility, found through base classes, most-derived first,
@@ -239,37 +184,6 @@ namespace UnityEngine
             }
             if (!received && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
-        }
-
-        public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
-        {
-            SendMessage(methodName, parameter, SendMessageOptions.DontRequireReceiver);
-            foreach (Transform child in m_Transform.m_Children.ToArray())
-                if (!child.m_Destroyed) child.m_GameObject.BroadcastMessage(methodName, parameter, SendMessageOptions.DontRequireReceiver);
-        }
-
-        // ---------------------------------------------------------------- find
-
-        /// <summary>The first active GameObject with that name (or a "a/b" path from a root).</summary>
-        public static GameObject Find(string name)
-        {
-            foreach (GameObject go in Engine.LiveObjects())
-            {
-                if (!go.activeInHierarchy) continue;
-                if (name.IndexOf('/') < 0) { if (go.m_Name == name) return go; }
-                else if (ReferenceEquals(go.m_Transform.m_Parent, null))
-                {
-                    Transform t = go.m_Transform.Find(name.Substring(name.IndexOf('/') + 1));
-                    if (name.Substring(0, name.IndexOf('/')) == go.m_Name && t != null && t.gameObject.activeInHierarchy) return t.gameObject;
-                }
-            }
-            return null;
-        }
-
-        public static GameObject FindWithTag(string tag)
-        {
-            foreach (GameObject go in Engine.LiveObjects()) if (go.activeInHierarchy && go.m_Tag == tag) return go;
-            return null;
         }
 
         // ---------------------------------------------------------------- destruction

@@ -30,13 +30,19 @@ namespace UnityEngine
         /// <summary>A [Serializable] class of the game's (not an engine object, delegate or System type).</summary>
         internal static bool IsPlainSerializableClass(Type t)
         {
-            return t.IsClass && !t.IsArray && t.IsSerializable && !typeof(Object).IsAssignableFrom(t)
+            return t.IsClass && !t.IsArray && HasSerializable(t) && !typeof(Object).IsAssignableFrom(t)
                 && !typeof(Delegate).IsAssignableFrom(t) && !IsSystemType(t);
         }
 
         internal static bool IsSerializableStruct(Type t)
         {
-            return t.IsValueType && !t.IsPrimitive && !t.IsEnum && t.IsSerializable && !IsSystemType(t);
+            return t.IsValueType && !t.IsPrimitive && !t.IsEnum && HasSerializable(t) && !IsSystemType(t);
+        }
+
+        /// <summary>[Serializable] on the type itself (what Type.IsSerializable reads for classes and structs).</summary>
+        static bool HasSerializable(Type t)
+        {
+            return t.IsDefined(typeof(SerializableAttribute), false);
         }
 
         internal static bool IsListType(Type t, out Type element)
@@ -66,7 +72,7 @@ namespace UnityEngine
         /// <summary>Public or [SerializeField]; not static, const, readonly or [NonSerialized].</summary>
         internal static bool IsSerializedField(FieldInfo f)
         {
-            if (f.IsStatic || f.IsLiteral || f.IsInitOnly || f.IsNotSerialized) return false;
+            if (f.IsStatic || f.IsLiteral || f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false)) return false;
             return f.IsPublic || f.IsDefined(typeof(SerializeField), false);
         }
 
@@ -173,13 +179,6 @@ namespace UnityEngine
             object obj = Serialization.NewInstance(type);
             Overwrite(json, obj);
             return obj;
-        }
-
-        public static void FromJsonOverwrite(string json, object objectToOverwrite)
-        {
-            if (objectToOverwrite == null) throw new ArgumentNullException("objectToOverwrite");
-            if (string.IsNullOrWhiteSpace(json)) return;
-            Overwrite(json, objectToOverwrite);
         }
 
         static void Overwrite(string json, object obj)

@@ -52,18 +52,10 @@ namespace UnityEngine
         // ---------------------------------------------------------------- Instantiate
 
         public static T Instantiate<T>(T original) where T : Object { return (T)CloneObject(original, null, false, null); }
-        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)CloneObject(original, parent, false, null); }
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return (T)CloneObject(original, parent, worldPositionStays, null); }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)CloneObject(original, null, true, new Pose(position, rotation)); }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)CloneObject(original, parent, true, new Pose(position, rotation)); }
-        public static Object Instantiate(Object original) { return CloneObject(original, null, false, null); }
-        public static Object Instantiate(Object original, Transform parent) { return CloneObject(original, parent, false, null); }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return CloneObject(original, null, true, new Pose(position, rotation)); }
 
         internal class Pose
         {
             public Vector3 position; public Quaternion rotation;
-            public Pose(Vector3 p, Quaternion r) { position = p; rotation = r; }
         }
 
         static Object CloneObject(Object original, Transform parent, bool worldPositionStays, Pose pose)
@@ -216,17 +208,6 @@ namespace UnityEngine
             }
         }
 
-        // ---------------------------------------------------------------- Destroy
-
-        public static void Destroy(Object obj) { Destroy(obj, 0f); }
-
-        /// <summary>Deferred: the object goes at the end of the current (or next) Engine.Step, after t seconds.</summary>
-        public static void Destroy(Object obj, float t)
-        {
-            if (IsNull(obj)) return;
-            Engine.QueueDestroy(obj, t);
-        }
-
         public static void DestroyImmediate(Object obj) { DestroyImmediate(obj, false); }
 
         public static void DestroyImmediate(Object obj, bool allowDestroyingAssets)
@@ -254,20 +235,6 @@ namespace UnityEngine
             List<T> result = new List<T>();
             foreach (Object o in Engine.FindLive(typeof(T))) result.Add((T)o);
             return result.ToArray();
-        }
-
-        public static Object[] FindObjectsOfType(Type type) { return Engine.FindLive(type).ToArray(); }
-
-        public static T FindObjectOfType<T>() where T : Object
-        {
-            List<Object> l = Engine.FindLive(typeof(T));
-            return l.Count > 0 ? (T)l[0] : null;
-        }
-
-        public static Object FindObjectOfType(Type type)
-        {
-            List<Object> l = Engine.FindLive(type);
-            return l.Count > 0 ? l[0] : null;
         }
     }
 }

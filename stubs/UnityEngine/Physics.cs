@@ -21,8 +21,6 @@ namespace UnityEngine
         public float fieldOfView { get; set; }
         public float nearClipPlane { get; set; }
         public float farClipPlane { get; set; }
-        public float depth { get; set; }
-        public Color backgroundColor { get; set; }
         public int cullingMask { get; set; }
 
         Camera() { orthographic = true; nearClipPlane = 0.3f; farClipPlane = 1000f; fieldOfView = 60f; cullingMask = -1; }
@@ -32,10 +30,6 @@ namespace UnityEngine
             get { return m_Aspect > 0f ? m_Aspect : (float)Screen.width / Screen.height; }
             set { m_Aspect = value; }
         }
-        public void ResetAspect() { m_Aspect = -1f; }
-
-        public int pixelWidth { get { return Screen.width; } }
-        public int pixelHeight { get { return Screen.height; } }
 
         /// <summary>The first enabled camera tagged "MainCamera" on an active object; one is made if the scene has none.</summary>
         public static Camera main
@@ -55,8 +49,6 @@ namespace UnityEngine
             }
         }
 
-        public static Camera current { get { return main; } }
-
         float HalfHeight { get { return m_OrthographicSize; } }
         float HalfWidth { get { return m_OrthographicSize * aspect; } }
 
@@ -72,14 +64,6 @@ namespace UnityEngine
             return new Vector3(((w.x - c.x) / (2f * HalfWidth) + 0.5f) * Screen.width, ((w.y - c.y) / (2f * HalfHeight) + 0.5f) * Screen.height, w.z - c.z);
         }
 
-        public Vector3 WorldToViewportPoint(Vector3 w)
-        {
-            Vector3 s = WorldToScreenPoint(w);
-            return new Vector3(s.x / Screen.width, s.y / Screen.height, s.z);
-        }
-
-        public Vector3 ViewportToWorldPoint(Vector3 v) { return ScreenToWorldPoint(new Vector3(v.x * Screen.width, v.y * Screen.height, v.z)); }
-
         /// <summary>A ray from the near plane through the pixel, along +z.</summary>
         public Ray ScreenPointToRay(Vector3 p)
         {
@@ -92,7 +76,6 @@ namespace UnityEngine
     {
         internal bool m_Enabled = true;
         public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
-        public bool isTrigger { get; set; }
         public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
     }
 
@@ -100,8 +83,6 @@ namespace UnityEngine
     {
         Vector3 m_Center = Vector3.zero;
         Vector3 m_Size = Vector3.one;
-        public Vector3 center { get { return m_Center; } set { m_Center = value; } }
-        public Vector3 size { get { return m_Size; } set { m_Size = value; } }
 
         /// <summary>World box: the transform's position (plus center scaled) ± size * lossyScale / 2; rotation ignored.</summary>
         public override Bounds bounds
@@ -120,12 +101,8 @@ namespace UnityEngine
     {
         Vector3 m_Center, m_Extents;
         public Bounds(Vector3 center, Vector3 size) { m_Center = center; m_Extents = size * 0.5f; }
-        public Vector3 center { get { return m_Center; } set { m_Center = value; } }
-        public Vector3 size { get { return m_Extents * 2f; } set { m_Extents = value * 0.5f; } }
-        public Vector3 extents { get { return m_Extents; } set { m_Extents = value; } }
         public Vector3 min { get { return m_Center - m_Extents; } }
         public Vector3 max { get { return m_Center + m_Extents; } }
-        public bool Contains(Vector3 p) { Vector3 a = min, b = max; return p.x >= a.x && p.x <= b.x && p.y >= a.y && p.y <= b.y && p.z >= a.z && p.z <= b.z; }
 
         /// <summary>Slab test; distance along the (normalized) ray to the entry point (0 if inside).</summary>
         public bool IntersectRay(Ray ray, out float distance)
@@ -155,25 +132,13 @@ namespace UnityEngine
     public struct RaycastHit
     {
         internal Collider m_Collider;
-        internal Vector3 m_Point, m_Normal;
-        internal float m_Distance;
 
         public Collider collider { get { return m_Collider; } }
         public Transform transform { get { return m_Collider == null ? null : m_Collider.transform; } }
-        public Vector3 point { get { return m_Point; } set { m_Point = value; } }
-        public Vector3 normal { get { return m_Normal; } set { m_Normal = value; } }
-        public float distance { get { return m_Distance; } set { m_Distance = value; } }
     }
 
     public static class Physics
     {
-        public const int DefaultRaycastLayers = -5;
-
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo) { return Raycast(ray, out hitInfo, float.PositiveInfinity); }
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask) { return Raycast(ray, out hitInfo, maxDistance); }
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance) { return Raycast(new Ray(origin, direction), out hitInfo, maxDistance); }
-        public static bool Raycast(Ray ray, float maxDistance) { RaycastHit h; return Raycast(ray, out h, maxDistance); }
-
         /// <summary>The nearest enabled BoxCollider of an active object that the ray enters within maxDistance.</summary>
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
         {
@@ -188,25 +153,8 @@ namespace UnityEngine
                 best = d;
                 found = true;
                 hitInfo.m_Collider = c;
-                hitInfo.m_Distance = d;
-                hitInfo.m_Point = ray.GetPoint(d);
-                hitInfo.m_Normal = -ray.direction;
             }
             return found;
-        }
-
-        public static RaycastHit[] RaycastAll(Ray ray, float maxDistance)
-        {
-            List<RaycastHit> l = new List<RaycastHit>();
-            foreach (BoxCollider c in Object.FindObjectsOfType<BoxCollider>())
-            {
-                float d;
-                if (!c.enabled || !c.bounds.IntersectRay(ray, out d) || d > maxDistance) continue;
-                RaycastHit h = new RaycastHit { m_Collider = c, m_Distance = d, m_Point = ray.GetPoint(d), m_Normal = -ray.direction };
-                l.Add(h);
-            }
-            l.Sort((a, b) => a.distance.CompareTo(b.distance));
-            return l.ToArray();
         }
     }
 }

@@ -11,16 +11,10 @@ namespace UnityEngine
 
         /// <summary>Scaled seconds of the current frame; inside FixedUpdate it is fixedDeltaTime.</summary>
         public static float deltaTime { get { return s_InFixedUpdate ? s_FixedDeltaTime : s_DeltaTime; } }
-        public static float unscaledDeltaTime { get { return s_UnscaledDeltaTime; } }
-        public static float smoothDeltaTime { get { return s_DeltaTime; } }
         public static float time { get { return s_Time; } }
-        public static float unscaledTime { get { return s_UnscaledTime; } }
-        public static float timeSinceLevelLoad { get { return s_Time; } }
-        public static float fixedTime { get { return s_FixedTime; } }
         /// <summary>Unscaled seconds of all the steps since the start (or Engine.Reset).</summary>
         public static float realtimeSinceStartup { get { return s_Realtime; } }
         public static int frameCount { get { return s_FrameCount; } }
-        public static float timeScale { get { return s_TimeScale; } set { s_TimeScale = value < 0f ? 0f : value; } }
         public static float fixedDeltaTime { get { return s_FixedDeltaTime; } set { s_FixedDeltaTime = value; } }
         public static float maximumDeltaTime { get; set; }
 

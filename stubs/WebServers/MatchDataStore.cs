@@ -45,9 +45,6 @@ namespace WebServers
             return Records().TryGetValue(Key(uid, umi), out record) ? record : null;
         }
 
-        /// <summary>Number of (user, match id) pairs held.</summary>
-        public static int Count { get { return Records().Count; } }
-
         /// <summary>Stores a record as a POST would (a later record for the same pair replaces it).</summary>
         public static void Store(string uid, string umi, string uso)
         {

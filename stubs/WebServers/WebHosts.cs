@@ -1,7 +1,7 @@
 // Stand-in for the internet as the game sees it (headless): requests made with UnityWebRequest and
 // WWW are answered inside this process by the stand-in servers in this folder, chosen by the URL's
 // path (the host name or address in the URL is never contacted). No socket is ever opened. Any
-// other path answers as an unreachable host. Answers arrive on a later frame, from Engine.Frame.
+// other path answers as an unreachable host. Answers arrive on a later frame (Engine.Later).
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -16,15 +16,6 @@ namespace WebServers
         public string Url;
         public Dictionary<string, string> Headers = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
         public byte[] Body;
-
-        public string Path
-        {
-            get
-            {
-                Uri uri;
-                return Uri.TryCreate(Url, UriKind.Absolute, out uri) ? uri.AbsolutePath : string.Empty;
-            }
-        }
 
         /// <summary>The query string's fields (name -> value, decoded).</summary>
         public Dictionary<string, string> Query
@@ -76,65 +67,22 @@ namespace WebServers
 
     public static class WebHosts
     {
-        private class Pending
-        {
-            public WebRequest Request;
-            public Action<WebResponse> Complete;
-            public int IssuedAtFrame;
-        }
-
-        private static readonly List<Pending> s_Pending = new List<Pending>();
-        private static readonly List<string> s_Log = new List<string>();
-        private static bool s_Hooked;
-
-        /// <summary>Every request answered so far, as "METHOD url -> status" (for tests and the host).</summary>
-        public static IList<string> RequestLog { get { return s_Log.AsReadOnly(); } }
-
-        /// <summary>Requests sent and not answered yet.</summary>
-        public static int PendingCount { get { return s_Pending.Count; } }
-
-        /// <summary>Queues the request; complete is called from a later Engine.Frame.</summary>
+        /// <summary>Answers the request; complete is called on a later frame (Engine.Later).</summary>
         internal static void Send(WebRequest request, Action<WebResponse> complete)
         {
-            Hook();
-            s_Pending.Add(new Pending { Request = request, Complete = complete, IssuedAtFrame = Time.frameCount });
-        }
-
-        private static void Hook()
-        {
-            if (s_Hooked)
-                return;
-            s_Hooked = true;
-            Engine.Frame += OnFrame;
-            Engine.Resetting += OnResetting;
-        }
-
-        private static void OnFrame()
-        {
-            int frame = Time.frameCount;
-            List<Pending> due = s_Pending.FindAll(p => p.IssuedAtFrame < frame);
-            s_Pending.RemoveAll(p => p.IssuedAtFrame < frame);
-            foreach (Pending p in due)
+            Engine.Later(() =>
             {
                 WebResponse response;
                 try
                 {
-                    response = Answer(p.Request);
+                    response = Answer(request);
                 }
                 catch (Exception e)
                 {
                     response = WebResponse.Http(500, e.Message);
                 }
-                s_Log.Add(p.Request.Method + " " + p.Request.Url + " -> " + (response.NetworkError ?? response.StatusCode.ToString()));
-                p.Complete(response);
-            }
-        }
-
-        private static void OnResetting()
-        {
-            // The objects that waited for these answers are gone.
-            s_Pending.Clear();
-            s_Log.Clear();
+                complete(response);
+            });
         }
 
         /// <summary>Routes a request to the server that serves its path.</summary>

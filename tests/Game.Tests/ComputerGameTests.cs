@@ -1,15 +1,13 @@
-using System;
 using System.IO;
-using UnityEngine;
 using Xunit;
 
 public class ComputerGameTests
 {
 	/// <summary>
 	/// Job 1: from the main menu through the computer menu's buttons into a two-player game; the human
-	/// rolls by tapping the dice and moves by tapping a pawn (or the AI plays seat 0 with --auto) until
-	/// the result page. The profile's match count and XP change and are saved; OnMenuClick then leads
-	/// to the level-up page when the XP crossed a level, else to the main menu.
+	/// rolls by tapping the dice and moves by tapping a pawn (or the AI plays seat 0 with --auto: no
+	/// seat is the person's) until the result page. The profile's match count and XP change and are
+	/// saved; OnMenuClick then leads to the level-up page when the XP crossed a level, else to the main menu.
 	/// </summary>
 	[Theory]
 	[InlineData(false)]
@@ -23,24 +21,11 @@ public class ComputerGameTests
 		profile.m_XP = 95; // 5 short of level 1
 		int matches = profile.m_ComputerMatchs_CL;
 
-		hand.Do("CMainMenuPage.OnComputerClick");
-		hand.Wait(2f);
-		hand.Do("CComputerMenuPage.OnRedPawnClick");
-		hand.Do("CComputerMenuPage.OnTwoPlayerClick");
-		hand.Do("CComputerMenuPage.OnClassicClick");
-		hand.Do("CComputerMenuPage.OnNextClick");
-		int taps = 0;
-		Assert.True(ComputerGame.WaitFor(hand, () =>
-		{
-			if (!playAuto && ComputerGame.HumanMayTapDice()) { hand.Tap("dice"); taps++; }
-			int pawn = ComputerGame.HumanMayTapPawn();
-			if (!playAuto && pawn >= 0) { hand.Tap("pawn " + pawn); taps++; }
-			return scene.Fsm.CurrentState is CResultState;
-		}, 1500f), "no result page");
+		Flow.StartGame(hand, "OnComputerClick", "CComputerMenuPage.OnRedPawnClick", "CComputerMenuPage.OnTwoPlayerClick", "CComputerMenuPage.OnClassicClick");
+		Assert.Equal(playAuto ? new int[0] : new[] { 0 }, Flow.PlayToResult(hand, scene));
 		Assert.DoesNotContain("ERROR", log.ToString());
-		Assert.Equal(playAuto, taps == 0);
 
-		CResultScreenPage page = (CResultScreenPage)scene.UI.GetPagebyID(RI_UIPage.EUIPageId.RESULT_PAGE);
+		CResultScreenPage page = scene.Page<CResultScreenPage>(RI_UIPage.EUIPageId.RESULT_PAGE);
 		Assert.True(page.Active);
 		bool won = scene.Fsm.playerWinList[0] == 0;
 		Assert.Equal(won, page.m_NormalWinScreen.activeSelf);
@@ -69,64 +54,6 @@ public class ComputerGameTests
 			hand.Wait(2f);
 		}
 		Assert.IsType<CMainMenuState>(scene.Fsm.CurrentState);
-		Assert.Equal("" + (saved.m_Level + 1), ((ELNONEX.CMainMenuPage)scene.UI.GetPagebyID(RI_UIPage.EUIPageId.MAIN_MENU_PAGE)).m_Level.text);
-	}
-}
-
-/// <summary>Small helpers for games against the computer, used by these tests and RulesTests.</summary>
-public static class ComputerGame
-{
-	/// <summary>Main menu → computer menu (2 or 4 players) → the game, until seat 0 may roll.</summary>
-	public static Hand Start(out GameScene scene, bool fourPlayers = false)
-	{
-		Hand hand = Flow.ToMainMenu(out scene);
-		scene.Fsm.DataManager.m_userProfile.m_noOfReroll = 0; // no re-roll offer after each roll
-		hand.Do("CMainMenuPage.OnComputerClick");
-		hand.Wait(2f);
-		if (fourPlayers) hand.Do("CComputerMenuPage.OnFourPlayerClick");
-		hand.Do("CComputerMenuPage.OnNextClick");
-		Assert.True(WaitFor(hand, HumanMayTapDice, 30f), "seat 0 never got the dice");
-		return hand;
-	}
-
-	public static CPlayer Seat(int n) { return CInGameFSM.InGameFSM.m_lstOfPlayers[n]; }
-
-	static CInGameState.StateEvents Step()
-	{
-		CInGameFSM ig = CInGameFSM.InGameFSM;
-		return !(CGameFSM.Instance.CurrentState is CGamePlayState) || ig.m_currentInGameState == null || ig.CurrentPlayer == null
-			? CInGameState.StateEvents.None : ig.m_currentInGameState.m_stateEvent;
-	}
-
-	/// <summary>Seat 0's turn, waiting for the dice tap.</summary>
-	public static bool HumanMayTapDice()
-	{
-		CInGameFSM ig = CInGameFSM.InGameFSM;
-		return Step() == CInGameState.StateEvents.RollDice && ig.CurrentPlayer.myId == 0 && CGameFSM.Instance.selectPawn
-			&& ig.CurrentPlayer.m_lstOfdice[0].m_DiceStatus == CDice.DiceStatus.Idle;
-	}
-
-	/// <summary>The first pawn seat 0 may move now (waiting for a tap), or -1.</summary>
-	public static int HumanMayTapPawn()
-	{
-		CInGameFSM ig = CInGameFSM.InGameFSM;
-		CInGameState.StateEvents s = Step();
-		if ((s != CInGameState.StateEvents.MovePawn && s != CInGameState.StateEvents.SkipCurrentRollDice)
-			|| ig.CurrentPlayer.myId != 0 || !CGameFSM.Instance.selectPawn || ig.CurrentPlayer.m_bAnyPawnIsMoveing
-			|| ig.CurrentPlayer.m_lstOfdice[0].m_DiceStatus != CDice.DiceStatus.End) return -1;
-		for (int i = 0; i < ig.CurrentPlayer.m_lstOfPawn.Count; i++)
-			if (ig.CurrentPlayer.m_lstOfPawn[i].m_PawnStatus == CPawn.PawnStatus.Select) return i;
-		return -1;
-	}
-
-	/// <summary>Runs frames until the condition holds (checked before each frame) or the time is up.</summary>
-	public static bool WaitFor(Hand hand, Func<bool> done, float seconds)
-	{
-		for (float t = 0; t < seconds; t += Hand.Dt)
-		{
-			if (done()) return true;
-			hand.Step();
-		}
-		return done();
+		Assert.Equal("" + (saved.m_Level + 1), scene.Page<ELNONEX.CMainMenuPage>(RI_UIPage.EUIPageId.MAIN_MENU_PAGE).m_Level.text);
 	}
 }

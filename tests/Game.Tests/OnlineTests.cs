@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -17,19 +16,19 @@ public class OnlineTests
 	{
 		Hand hand = Online.ToOnlineMenu(out GameScene scene);
 		CPlayerProfile profile = scene.Fsm.DataManager.m_userProfile;
-		COnlinePlayerMenuPage menu = (COnlinePlayerMenuPage)scene.UI.GetPagebyID(RI_UIPage.EUIPageId.MULTIPLAYERMENU_PAGE);
+		COnlinePlayerMenuPage menu = scene.Page<COnlinePlayerMenuPage>(RI_UIPage.EUIPageId.MULTIPLAYERMENU_PAGE);
 		CBidRoomData room = scene.Fsm.DataManager.GetRoomData(1);
 		int matches = profile.m_MultiPlayerMatchs_CL;
 		hand.Do("COnlinePlayerMenuPage.OnPlusClick");
 		Assert.Equal("" + room.RoomBidAmount, menu.amountText.text);
 		hand.Do("COnlinePlayerMenuPage.OnNextClick");
-		Assert.True(Online.WaitFor(hand, () => scene.Fsm.CurrentState is CMatchMakingMenuState, 2f));
+		Assert.True(Flow.WaitFor(hand, () => scene.Fsm.CurrentState is CMatchMakingMenuState, 2f));
 		int coins = profile.m_Coins;
-		Assert.True(Online.WaitFor(hand, () => Online.HumanMayTapDice(), 60f), "no game");
+		Assert.True(Flow.WaitFor(hand, Flow.MayTapDice, 60f), "no game");
 		Assert.Equal(coins - room.RoomBidAmount, profile.m_Coins);
 		Assert.True(CInGameFSM.InGameFSM.m_lstOfPlayers[1].isBotOn);
 
-		Assert.True(Online.PlayToResult(hand, scene), "no result page");
+		Flow.PlayToResult(hand, scene);
 		bool won = scene.Fsm.playerWinList[0] == 0;
 		int prize = won ? room.ListOfRewards[0].ListOfRewards[0] : room.ListOfRewards[0].ListOfRewards[1];
 		Assert.Equal(coins - room.RoomBidAmount + prize, profile.m_Coins);
@@ -64,7 +63,7 @@ public class OnlineTests
 		hand.Do("CChatEmoji.SendEmoji");
 		Assert.Equal(coins - 10, profile.m_Coins);
 		Assert.NotNull(mine.GetChild(mine.childCount - 1).GetComponent<CEmojiMessage>());
-		Assert.True(scene.UI.GetPagebyID(RI_UIPage.EUIPageId.CHAT_HUD).Active);
+		Assert.True(scene.Page(RI_UIPage.EUIPageId.CHAT_HUD).Active);
 
 		int bubbles = mine.childCount;
 		profile.m_Coins = 5;
@@ -89,12 +88,12 @@ public class OnlineTests
 		profile.m_Gems = 3;
 		hand.Do("CMainMenuPage.OnWeekTourClick");
 		hand.Wait(1f);
-		Assert.True(scene.UI.GetPagebyID(RI_UIPage.EUIPageId.REDEMPTION_TERMS_CONDITION_PAGE).Active);
+		Assert.True(scene.Page(RI_UIPage.EUIPageId.REDEMPTION_TERMS_CONDITION_PAGE).Active);
 		hand.Do("CRedemptionTermsConditionPage.OnIagreeClick");
 		hand.Do("CRedemptionTermsConditionPage.OnOkClick");
 		hand.Wait(3f);
 		Assert.IsType<CWeekTourMenuState>(scene.Fsm.CurrentState);
-		CWeekTourMenuPage page = (CWeekTourMenuPage)scene.UI.GetPagebyID(RI_UIPage.EUIPageId.WEEKLYTOURMENU_PAGE);
+		CWeekTourMenuPage page = scene.Page<CWeekTourMenuPage>(RI_UIPage.EUIPageId.WEEKLYTOURMENU_PAGE);
 		Assert.Equal("2P", page.m_NoOfPlayersText.text);
 		Assert.EndsWith(" 1000", page.m_MoneyReward_Rank1.text);
 		Assert.Contains("ddText", page.m_EndTime.text);
@@ -106,7 +105,7 @@ public class OnlineTests
 		Assert.IsType<CTournamentMatchMakingState>(scene.Fsm.CurrentState);
 		Assert.Equal("myLobbytour", ((TypedLobby)typeof(Room).GetField("lobby", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(PhotonNetwork.room)).Name);
 		hand.Wait(41f);
-		CTournamentMatchMakingPage search = (CTournamentMatchMakingPage)scene.UI.GetPagebyID(RI_UIPage.EUIPageId.TOURNAMENT_MATCHMAKING_PAGE);
+		CTournamentMatchMakingPage search = scene.Page<CTournamentMatchMakingPage>(RI_UIPage.EUIPageId.TOURNAMENT_MATCHMAKING_PAGE);
 		Assert.Equal(I2.Loc.ScriptLocalization.NoMatchFoundText, search.noMatchFound2Panel.text);
 		hand.Wait(3f);
 		Assert.IsType<CWeekTourMenuState>(scene.Fsm.CurrentState);
@@ -117,7 +116,7 @@ public class OnlineTests
 		hand.Wait(2f);
 		hand.Do("CMainMenuPage.OnWeekTourClick");
 		hand.Wait(2f);
-		Assert.False(scene.UI.GetPagebyID(RI_UIPage.EUIPageId.REDEMPTION_TERMS_CONDITION_PAGE).Active);
+		Assert.False(scene.Page(RI_UIPage.EUIPageId.REDEMPTION_TERMS_CONDITION_PAGE).Active);
 		Assert.IsType<CWeekTourMenuState>(scene.Fsm.CurrentState);
 	}
 
@@ -132,10 +131,10 @@ public class OnlineTests
 		Hand hand = Online.StartMatch(out GameScene scene);
 		CGameFSM fsm = scene.Fsm;
 		Assert.Equal(0, fsm.numberOfRedDots[0]);
-		Assert.False(Online.WaitFor(hand, () => fsm.numberOfRedDots[0] > 0, 14f));
-		Assert.True(Online.WaitFor(hand, () => fsm.numberOfRedDots[0] == 1, 5f), "no forced move after the timer");
+		Assert.False(Flow.WaitFor(hand, () => fsm.numberOfRedDots[0] > 0, 14f));
+		Assert.True(Flow.WaitFor(hand, () => fsm.numberOfRedDots[0] == 1, 5f), "no forced move after the timer");
 		Assert.True(fsm.isThisTurnMasterTriggeredTurn);
-		Assert.True(Online.WaitFor(hand, () => fsm.CurrentState is CResultState, 300f), "seat never removed");
+		Assert.True(Flow.WaitFor(hand, () => fsm.CurrentState is CResultState, 300f), "seat never removed");
 		Assert.Equal(5, fsm.numberOfRedDots[0]);
 		Assert.Equal(0, fsm.numberOfRedDots[1]);
 		Assert.Equal(1, fsm.playerWinList[0]);
@@ -151,7 +150,7 @@ public class OnlineTests
 	{
 		Hand hand = Online.StartMatch(out GameScene scene);
 		hand.Do("CInGameHUDPage.OnBackClick");
-		Assert.True(scene.UI.GetPagebyID(RI_UIPage.EUIPageId.EXITSCREENPAGE_PAGE).Active);
+		Assert.True(scene.Page(RI_UIPage.EUIPageId.EXITSCREENPAGE_PAGE).Active);
 		hand.Do("CExitScreenPage.OnYesClick");
 		hand.Wait(2f);
 		Assert.IsType<CMainMenuState>(scene.Fsm.CurrentState);
@@ -172,7 +171,7 @@ public class OnlineTests
 	public void LostConnectionShowsNoInternetAndReconnects()
 	{
 		Hand hand = Online.ToOnlineMenu(out GameScene scene);
-		RI_UIPage noInternet = scene.UI.GetPagebyID(RI_UIPage.EUIPageId.NO_INTERNET_PAGE);
+		RI_UIPage noInternet = scene.Page(RI_UIPage.EUIPageId.NO_INTERNET_PAGE);
 		PhotonNetwork.RefuseConnections = true;
 		PhotonNetwork.SimulateConnectionLoss();
 		hand.Wait(4f);
@@ -191,7 +190,7 @@ public class OnlineTests
 		Assert.False(noInternet.Active);
 
 		hand.Do("COnlinePlayerMenuPage.OnNextClick");
-		Assert.True(Online.WaitFor(hand, Online.HumanMayTapDice, 60f), "no game");
+		Assert.True(Flow.WaitFor(hand, Flow.MayTapDice, 60f), "no game");
 		PhotonNetwork.LeaveRoom();
 		hand.Wait(2f);
 		Assert.True(scene.Fsm.loseByForce);
@@ -255,17 +254,17 @@ public class OnlineTests
 		scene.Fsm.DataManager.m_userProfile.m_Coins = 99;
 		hand.Do("COnlinePlayerMenuPage.OnNextClick");
 		hand.Wait(2f);
-		Assert.True(scene.UI.GetPagebyID(RI_UIPage.EUIPageId.NOT_SUFFICIENT_COIN_Page).Active);
+		Assert.True(scene.Page(RI_UIPage.EUIPageId.NOT_SUFFICIENT_COIN_Page).Active);
 		Assert.IsType<CMultiPlayerMenuState>(scene.Fsm.CurrentState);
 		Assert.Null(PhotonNetwork.room);
 		Assert.Equal(99, scene.Fsm.DataManager.m_userProfile.m_Coins);
 	}
 
 	/// <summary>
-	/// Job 4: play with friends. Create makes a room on the server whose 4-digit code the create page
-	/// shows and the share button sends; with nobody joined the play button stays off. Back leaves the
-	/// room; joining an unknown code shows "no such room"; joining a friend's room by its code goes
-	/// to the join page and waits there.
+	/// Jobs 4 and 36: play with friends. Create makes a room on the server whose 4-digit code the create
+	/// page shows and the share button sends in the invite link; with nobody joined the play button
+	/// stays off. Back leaves the room; joining an unknown code shows "no such room"; joining a
+	/// friend's room by its code goes to the join page and waits there.
 	/// </summary>
 	[Fact]
 	public void PlayWithFriendsCreateShareAndJoinByCode()
@@ -279,24 +278,21 @@ public class OnlineTests
 		Assert.IsType<CPlayWithFriendMenuState>(scene.Fsm.CurrentState);
 		hand.Do("CPlayWithFriendMenuPage.OnCreateClick");
 		hand.Wait(2f);
-		CCreateMenuPage create = (CCreateMenuPage)scene.UI.GetPagebyID(RI_UIPage.EUIPageId.CREATEROOM_PAGE);
+		CCreateMenuPage create = scene.Page<CCreateMenuPage>(RI_UIPage.EUIPageId.CREATEROOM_PAGE);
 		Assert.True(create.Active);
 		Assert.NotNull(PhotonNetwork.room);
 		string code = PhotonNetwork.room.Name;
 		Assert.Matches("^[0-9]{4}$", code);
 		Assert.Equal(code, create.shareCodeText.text);
-		TextWriter console = Console.Out;
-		StringWriter shared = new StringWriter();
-		Console.SetOut(shared);
-		try { hand.Do("CCreateMenuPage.OnShareButtonClicked"); } finally { Console.SetOut(console); }
-		Assert.Contains("Share: ", shared.ToString());
-		Assert.Contains("q=" + code, shared.ToString());
+		string shared = Flow.Printed(() => hand.Do("CCreateMenuPage.OnShareButtonClicked"));
+		Assert.Contains("Share: ", shared);
+		Assert.Contains("friends.html?q=" + code, shared);
 		Assert.False(create.playButtonObj.GetComponent<UnityEngine.UI.Button>().interactable);
 
 		hand.Do("CCreateMenuPage.OnBackClick");
 		hand.Wait(2f);
 		Assert.Empty(PhotonNetwork.ServerRooms);
-		CPlayWithFriendMenuPage menu = (CPlayWithFriendMenuPage)scene.UI.GetPagebyID(RI_UIPage.EUIPageId.PLAYWITHFRIENDMENU_PAGE);
+		CPlayWithFriendMenuPage menu = scene.Page<CPlayWithFriendMenuPage>(RI_UIPage.EUIPageId.PLAYWITHFRIENDMENU_PAGE);
 		menu.inputObj.text = code;
 		hand.Do("CPlayWithFriendMenuPage.OnJoinClick");
 		hand.Wait(0.5f);
@@ -310,7 +306,7 @@ public class OnlineTests
 		hand.Wait(1f);
 		Assert.Equal("4321", PhotonNetwork.room.Name);
 		Assert.Equal(2, PhotonNetwork.player.ID);
-		Assert.True(scene.UI.GetPagebyID(RI_UIPage.EUIPageId.JOIN_PAGE).Active);
+		Assert.True(scene.Page(RI_UIPage.EUIPageId.JOIN_PAGE).Active);
 	}
 }
 
@@ -335,56 +331,8 @@ public static class Online
 	{
 		Hand hand = ToOnlineMenu(out scene);
 		hand.Do("COnlinePlayerMenuPage.OnNextClick");
-		Assert.True(WaitFor(hand, HumanMayTapDice, 60f), "no game");
+		Assert.True(Flow.WaitFor(hand, Flow.MayTapDice, 60f), "no game");
 		return hand;
-	}
-
-	static CInGameState.StateEvents Step()
-	{
-		CInGameFSM ig = CInGameFSM.InGameFSM;
-		return !(CGameFSM.Instance.CurrentState is CGamePlayState) || ig.m_currentInGameState == null || ig.CurrentPlayer == null
-			? CInGameState.StateEvents.None : ig.m_currentInGameState.m_stateEvent;
-	}
-
-	public static bool HumanMayTapDice()
-	{
-		CInGameFSM ig = CInGameFSM.InGameFSM;
-		return Step() == CInGameState.StateEvents.RollDice && ig.CurrentPlayer.myId == 0 && CGameFSM.Instance.selectPawn
-			&& ig.CurrentPlayer.m_lstOfdice[0].m_DiceStatus == CDice.DiceStatus.Idle;
-	}
-
-	public static int HumanMayTapPawn()
-	{
-		CInGameFSM ig = CInGameFSM.InGameFSM;
-		CInGameState.StateEvents s = Step();
-		if ((s != CInGameState.StateEvents.MovePawn && s != CInGameState.StateEvents.SkipCurrentRollDice)
-			|| ig.CurrentPlayer.myId != 0 || !CGameFSM.Instance.selectPawn || ig.CurrentPlayer.m_bAnyPawnIsMoveing
-			|| ig.CurrentPlayer.m_lstOfdice[0].m_DiceStatus != CDice.DiceStatus.End) return -1;
-		for (int i = 0; i < ig.CurrentPlayer.m_lstOfPawn.Count; i++)
-			if (ig.CurrentPlayer.m_lstOfPawn[i].m_PawnStatus == CPawn.PawnStatus.Select) return i;
-		return -1;
-	}
-
-	/// <summary>The human taps the dice and a pawn whenever it may, until the result page.</summary>
-	public static bool PlayToResult(Hand hand, GameScene scene)
-	{
-		return WaitFor(hand, () =>
-		{
-			if (HumanMayTapDice()) hand.Tap("dice");
-			int pawn = HumanMayTapPawn();
-			if (pawn >= 0) hand.Tap("pawn " + pawn);
-			return scene.Fsm.CurrentState is CResultState;
-		}, 2000f);
-	}
-
-	public static bool WaitFor(Hand hand, Func<bool> done, float seconds)
-	{
-		for (float t = 0; t < seconds; t += Hand.Dt)
-		{
-			if (done()) return true;
-			hand.Step();
-		}
-		return done();
 	}
 
 	/// <summary>A friend's play-with-friends room on the server (as CreateRoomPlayWithFriends makes it), with the friend in it.</summary>

@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using CodeStage.AntiCheat.ObscuredTypes;
 using com.shephertz.app42.paas.sdk.csharp;
 using UnityEngine;
@@ -8,11 +6,6 @@ using Xunit;
 /// <summary>Jobs 9-13: the profile page, edit profile, sign-in and sign-out, the login bonus, restore profile.</summary>
 public class ProfileTests
 {
-	static T Page<T>(GameScene scene, RI_UIPage.EUIPageId id) where T : RI_UIPage
-	{
-		return (T)scene.UI.GetPagebyID(id);
-	}
-
 	/// <summary>The main menu's FB icon, then the login page's log-in button; the answer comes on a later frame.</summary>
 	static void LogIn(Hand hand)
 	{
@@ -38,7 +31,7 @@ public class ProfileTests
 		hand.Wait(1f);
 
 		Assert.IsType<CProfileState>(scene.Fsm.CurrentState);
-		CPlayerProfileMenuPage page = Page<CPlayerProfileMenuPage>(scene, RI_UIPage.EUIPageId.PROFILE_PAGE);
+		CPlayerProfileMenuPage page = scene.Page<CPlayerProfileMenuPage>(RI_UIPage.EUIPageId.PROFILE_PAGE);
 		Assert.True(page.Active);
 		Assert.Equal("1234", page.m_PlayerCoin.text);
 		Assert.Equal("3", page.m_LevelText.text);
@@ -60,7 +53,7 @@ public class ProfileTests
 		hand.Wait(1f);
 		hand.Do("CPlayerProfileMenuPage.OnEditProf");
 		hand.Wait(1f);
-		CEditProfileMenuPage edit = Page<CEditProfileMenuPage>(scene, RI_UIPage.EUIPageId.EDITPROFILEMENU_PAGE);
+		CEditProfileMenuPage edit = scene.Page<CEditProfileMenuPage>(RI_UIPage.EUIPageId.EDITPROFILEMENU_PAGE);
 		Assert.True(edit.Active);
 		Assert.Equal(scene.Fsm.m_lstOfAvatar.Count, edit.m_AllAvatars.Count);
 
@@ -68,11 +61,11 @@ public class ProfileTests
 		hand.Do("CEditProfileMenuPage.OnSaveProfile");
 		hand.Wait(1f);
 		Assert.IsType<CProfileState>(scene.Fsm.CurrentState);
-		Assert.Same(scene.Fsm.m_lstOfAvatar[3], Page<CPlayerProfileMenuPage>(scene, RI_UIPage.EUIPageId.PROFILE_PAGE).m_ProfilePic.sprite);
+		Assert.Same(scene.Fsm.m_lstOfAvatar[3], scene.Page<CPlayerProfileMenuPage>(RI_UIPage.EUIPageId.PROFILE_PAGE).m_ProfilePic.sprite);
 
 		Flow.Restart(out scene);
 		Assert.Equal(3, scene.Fsm.DataManager.m_userProfile.m_ProfilePictureID);
-		ELNONEX.CMainMenuPage menu = Page<ELNONEX.CMainMenuPage>(scene, RI_UIPage.EUIPageId.MAIN_MENU_PAGE);
+		ELNONEX.CMainMenuPage menu = scene.Page<ELNONEX.CMainMenuPage>(RI_UIPage.EUIPageId.MAIN_MENU_PAGE);
 		Assert.Same(scene.Fsm.m_lstOfAvatar[3], menu.m_PicSprite.sprite);
 	}
 
@@ -83,18 +76,19 @@ public class ProfileTests
 		Hand hand = Flow.ToMainMenu(out GameScene scene);
 		int coins = scene.Fsm.DataManager.m_userProfile.m_Coins;
 		hand.Do("CMainMenuPage.ShowFBPage");
-		Assert.True(Page<CFBBonusScreenPage>(scene, RI_UIPage.EUIPageId.FB_LOGIN_PAGE).Active);
+		Assert.True(scene.Page<CFBBonusScreenPage>(RI_UIPage.EUIPageId.FB_LOGIN_PAGE).Active);
 		hand.Do("CFBBonusScreenPage.OnLogInClick");
 		hand.Wait(0.5f);
 
 		Assert.False(ObscuredPrefs.HasKey("FB_ID"));
 		Assert.Equal(coins, scene.Fsm.DataManager.m_userProfile.m_Coins);
-		Assert.False(Page<CFBLoginSuccessfulPage>(scene, RI_UIPage.EUIPageId.FB_LOGIN_SUCCESSFUL_PAGE).Active);
+		Assert.False(scene.Page<CFBLoginSuccessfulPage>(RI_UIPage.EUIPageId.FB_LOGIN_SUCCESSFUL_PAGE).Active);
 	}
 
 	/// <summary>
 	/// Jobs 11-12: with a test's signed-in user, the login stores id and name, the menu shows the name,
 	/// the bonus the login page announces is credited and the success page appears; its button closes it.
+	/// The data manager saved that profile: a new start reads it back.
 	/// </summary>
 	[Fact]
 	public void SignInWithATestUserGivesNameIdBonusAndTheSuccessPage()
@@ -103,17 +97,22 @@ public class ProfileTests
 		CShephertzDataManager dm = scene.Fsm.DataManager;
 		int coins = dm.m_userProfile.m_Coins;
 		Prime31.Facebook.SetSignedInUserForTest("fb-100", "Asha");
-		string announced = Page<CFBBonusScreenPage>(scene, RI_UIPage.EUIPageId.FB_LOGIN_PAGE).m_Bonus.text;
+		string announced = scene.Page<CFBBonusScreenPage>(RI_UIPage.EUIPageId.FB_LOGIN_PAGE).m_Bonus.text;
 		LogIn(hand);
 
 		Assert.Equal("fb-100", ObscuredPrefs.GetString("FB_ID"));
 		Assert.Equal("Asha", ObscuredPrefs.GetString("FB_NAME"));
-		Assert.Equal("Asha", Page<ELNONEX.CMainMenuPage>(scene, RI_UIPage.EUIPageId.MAIN_MENU_PAGE).m_PlayerName.text);
+		Assert.Equal("Asha", scene.Page<ELNONEX.CMainMenuPage>(RI_UIPage.EUIPageId.MAIN_MENU_PAGE).m_PlayerName.text);
 		Assert.Equal(coins + int.Parse(announced), dm.m_userProfile.m_Coins);
-		CFBLoginSuccessfulPage success = Page<CFBLoginSuccessfulPage>(scene, RI_UIPage.EUIPageId.FB_LOGIN_SUCCESSFUL_PAGE);
+		CFBLoginSuccessfulPage success = scene.Page<CFBLoginSuccessfulPage>(RI_UIPage.EUIPageId.FB_LOGIN_SUCCESSFUL_PAGE);
 		Assert.True(success.Active);
 		hand.Do("CFBLoginSuccessfulPage.GiveRewards");
 		Assert.False(success.Active);
+
+		Flow.Restart(out scene);
+		CPlayerProfile again = scene.Fsm.DataManager.m_userProfile;
+		Assert.NotSame(dm.m_userProfile, again);
+		Assert.Equal((dm.m_userProfile.uid, "fb-100", "Asha", dm.m_userProfile.m_Coins, 1), (again.uid, again.FBId, again.m_strPlayerName, again.m_Coins, again.m_firstTimeBonusReceived));
 	}
 
 	/// <summary>
@@ -131,7 +130,7 @@ public class ProfileTests
 		int coins = dm.m_userProfile.m_Coins;
 
 		hand.Do("CMainMenuPage.ShowFBPage");
-		CFBLogoutPage logout = Page<CFBLogoutPage>(scene, RI_UIPage.EUIPageId.FB_LOGOUT_PAGE);
+		CFBLogoutPage logout = scene.Page<CFBLogoutPage>(RI_UIPage.EUIPageId.FB_LOGOUT_PAGE);
 		Assert.True(logout.Active);
 		hand.Do("CFBLogoutPage.OnYesClick");
 		Assert.False(logout.Active);
@@ -141,7 +140,7 @@ public class ProfileTests
 		LogIn(hand);
 		Assert.Equal("fb-100", ObscuredPrefs.GetString("FB_ID"));
 		Assert.Equal(coins, dm.m_userProfile.m_Coins);
-		Assert.False(Page<CFBLoginSuccessfulPage>(scene, RI_UIPage.EUIPageId.FB_LOGIN_SUCCESSFUL_PAGE).Active);
+		Assert.False(scene.Page<CFBLoginSuccessfulPage>(RI_UIPage.EUIPageId.FB_LOGIN_SUCCESSFUL_PAGE).Active);
 	}
 
 	/// <summary>
@@ -163,7 +162,7 @@ public class ProfileTests
 		int localCoins = dm.m_userProfile.m_Coins;
 		hand.Wait(0.2f);
 
-		CRestoreProfilePage restore = Page<CRestoreProfilePage>(scene, RI_UIPage.EUIPageId.RESTOREPROFILE_PAGE);
+		CRestoreProfilePage restore = scene.Page<CRestoreProfilePage>(RI_UIPage.EUIPageId.RESTOREPROFILE_PAGE);
 		Assert.True(restore.Active);
 		Assert.Equal("9000", restore.m_CProfile01_oins.text);
 		Assert.Equal(localCoins.ToString(), restore.m_Profile02_Coins.text);

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using CodeStage.AntiCheat.ObscuredTypes;
 using com.shephertz.app42.paas.sdk.csharp;
 using UnityEngine;
@@ -9,102 +8,57 @@ using Xunit;
 /// <summary>Jobs 14-17 and 35: daily and hourly bonus, server rewards, rewarded ads, the shop.</summary>
 public class RewardsShopTests
 {
-	static T Page<T>(GameScene scene, RI_UIPage.EUIPageId id) where T : RI_UIPage
-	{
-		return (T)scene.UI.GetPagebyID(id);
-	}
-
-	/// <summary>A start as Flow.Restart makes it, but leaving the daily bonus page as the game shows it.</summary>
-	static Hand StartKeepingDailyBonus(out GameScene scene)
-	{
-		scene = GameScene.Build();
-		Hand hand = new Hand(scene, TextWriter.Null);
-		hand.Wait(3f);
-		if (scene.Fsm.CurrentState is CLanguageSelectionMenuState)
-		{
-			hand.Do("CLanguageSelectionPage.OnEnglishClick");
-			hand.Do("CLanguageSelectionPage.OnOkClick");
-		}
-		hand.Wait(2f);
-		return hand;
-	}
-
-	/// <summary>The hourly bonus record as if its last claim was that many hours ago.</summary>
-	static void LastHourlyClaim(double hoursAgo)
-	{
-		CHourlyBonusData hourly = null;
-		SerializedSave.Load<CHourlyBonusData>("HourlyBonusData", ref hourly, false);
-		hourly.LastDeviceTime = DateTime.UtcNow.AddHours(-hoursAgo).ToString();
-		SerializedSave.Save<CHourlyBonusData>("HourlyBonusData", hourly);
-	}
-
-	/// <summary>Job 14: the first start of a day shows the daily bonus page; collect credits day 1 (100 coins) and saves it.</summary>
+	/// <summary>
+	/// Job 14 and its rule: the first start of a day shows the daily bonus page; collect credits day 1
+	/// (100 coins) and saves it. A second start on the same day shows no daily bonus; a start on the
+	/// next day shows day 2 (200 coins).
+	/// </summary>
 	[Fact]
-	public void DailyBonusPageOnTheFirstStartCollectsTodaysBonus()
+	public void DailyBonusIsGivenOnceADay()
 	{
 		Flow.NewDataPath();
-		Hand hand = StartKeepingDailyBonus(out GameScene scene);
-		CDailyBonusMenuPage page = Page<CDailyBonusMenuPage>(scene, RI_UIPage.EUIPageId.DAILYBONUSMENU_PAGE);
+		Hand hand = Flow.Launch(out GameScene scene);
+		CDailyBonusMenuPage page = scene.Page<CDailyBonusMenuPage>(RI_UIPage.EUIPageId.DAILYBONUSMENU_PAGE);
 		Assert.True(page.Active);
 		int coins = scene.Fsm.DataManager.m_userProfile.m_Coins;
-
 		hand.Do("CDailyBonusMenuPage.CollectBonus");
 		Assert.False(page.Active);
 		Assert.Equal(coins + 100, scene.Fsm.DataManager.m_userProfile.m_Coins);
-		Flow.Restart(out scene);
+
+		Flow.Launch(out scene);
+		Assert.False(scene.Page(RI_UIPage.EUIPageId.DAILYBONUSMENU_PAGE).Active);
 		Assert.Equal(coins + 100, scene.Fsm.DataManager.m_userProfile.m_Coins);
-	}
-
-	/// <summary>Rule: a second start on the same day shows no daily bonus; a start on the next day shows day 2 (200 coins).</summary>
-	[Fact]
-	public void DailyBonusIsNotGivenTwiceInADayAndComesBackTheNextDay()
-	{
-		Flow.NewDataPath();
-		Hand hand = StartKeepingDailyBonus(out GameScene scene);
-		hand.Do("CDailyBonusMenuPage.CollectBonus");
-
-		StartKeepingDailyBonus(out scene);
-		Assert.False(Page<CDailyBonusMenuPage>(scene, RI_UIPage.EUIPageId.DAILYBONUSMENU_PAGE).Active);
 
 		CDaliyBonusData daily = null;
 		SerializedSave.Load<CDaliyBonusData>("DailyBonusData", ref daily, false);
 		daily.LastBonusGivenTime = DateTime.Parse(daily.LastBonusGivenTime).AddDays(-1).ToString();
 		SerializedSave.Save<CDaliyBonusData>("DailyBonusData", daily);
-		hand = StartKeepingDailyBonus(out scene);
-		Assert.True(Page<CDailyBonusMenuPage>(scene, RI_UIPage.EUIPageId.DAILYBONUSMENU_PAGE).Active);
-		int coins = scene.Fsm.DataManager.m_userProfile.m_Coins;
+		hand = Flow.Launch(out scene);
+		Assert.True(scene.Page(RI_UIPage.EUIPageId.DAILYBONUSMENU_PAGE).Active);
 		hand.Do("CDailyBonusMenuPage.CollectBonus");
-		Assert.Equal(coins + 200, scene.Fsm.DataManager.m_userProfile.m_Coins);
+		Assert.Equal(coins + 300, scene.Fsm.DataManager.m_userProfile.m_Coins);
 	}
 
-	/// <summary>Job 15: the hourly bonus button opens the page; with no claim yet collect credits the first bonus (50) and returns to the menu.</summary>
+	/// <summary>
+	/// Job 15 and its rule: the hourly bonus button opens the page; with no claim yet collect credits the
+	/// first bonus (50) and returns to the menu. Within NoOfHours (3) of a claim both claim buttons are
+	/// off; once it has passed they are on and the next bonus (100) is given.
+	/// </summary>
 	[Fact]
-	public void HourlyBonusIsCollectedFromItsPage()
+	public void HourlyBonusIsGivenOnceInItsHours()
 	{
 		Hand hand = Flow.ToMainMenu(out GameScene scene);
-		int coins = scene.Fsm.DataManager.m_userProfile.m_Coins;
+		CPlayerProfile profile = scene.Fsm.DataManager.m_userProfile;
+		int coins = profile.m_Coins;
+		CHourlyBonusMenuPage page = scene.Page<CHourlyBonusMenuPage>(RI_UIPage.EUIPageId.HOURLYBONUSMENU_PAGE);
 		hand.Do("CMainMenuPage.OnHouBonusClick");
 		hand.Wait(1f);
 		Assert.IsType<CHourlyBonusMenuState>(scene.Fsm.CurrentState);
-		CHourlyBonusMenuPage page = Page<CHourlyBonusMenuPage>(scene, RI_UIPage.EUIPageId.HOURLYBONUSMENU_PAGE);
 		Assert.True(page.m_CollectButton.interactable);
-
 		hand.Do("CHourlyBonusMenuPage.collectBonus");
 		hand.Wait(0.5f);
 		Assert.IsType<CMainMenuState>(scene.Fsm.CurrentState);
-		Assert.Equal(coins + 50, scene.Fsm.DataManager.m_userProfile.m_Coins);
-	}
-
-	/// <summary>Rule: within NoOfHours (3) of a claim both claim buttons are off; once it has passed they are on and the next bonus (100) is given.</summary>
-	[Fact]
-	public void HourlyBonusIsNotGivenTwiceWithinItsHours()
-	{
-		Hand hand = Flow.ToMainMenu(out GameScene scene);
-		CHourlyBonusMenuPage page = Page<CHourlyBonusMenuPage>(scene, RI_UIPage.EUIPageId.HOURLYBONUSMENU_PAGE);
-		hand.Do("CMainMenuPage.OnHouBonusClick");
-		hand.Wait(1f);
-		hand.Do("CHourlyBonusMenuPage.collectBonus");
-		hand.Wait(0.5f);
+		Assert.Equal(coins + 50, profile.m_Coins);
 		Assert.False(scene.Fsm.m_showHourlyBonus);
 
 		hand.Do("CMainMenuPage.OnHouBonusClick");
@@ -114,13 +68,15 @@ public class RewardsShopTests
 		hand.Do("CHourlyBonusMenuPage.CloseDBPage");
 		hand.Wait(1f);
 
-		LastHourlyClaim(3.1);
-		int coins = scene.Fsm.DataManager.m_userProfile.m_Coins;
+		CHourlyBonusData hourly = null;
+		SerializedSave.Load<CHourlyBonusData>("HourlyBonusData", ref hourly, false);
+		hourly.LastDeviceTime = DateTime.UtcNow.AddHours(-3.1).ToString(); // the last claim 3.1 hours ago
+		SerializedSave.Save<CHourlyBonusData>("HourlyBonusData", hourly);
 		hand.Do("CMainMenuPage.OnHouBonusClick");
 		hand.Wait(1f);
 		Assert.True(page.m_CollectButton.interactable);
 		hand.Do("CHourlyBonusMenuPage.collectBonus");
-		Assert.Equal(coins + 100, scene.Fsm.DataManager.m_userProfile.m_Coins);
+		Assert.Equal(coins + 150, profile.m_Coins);
 	}
 
 	/// <summary>
@@ -140,7 +96,7 @@ public class RewardsShopTests
 	public void WatchAdButtonsRewardOnlyWhenAnAdIsWatched(string button, bool fill, int gain)
 	{
 		Flow.NewDataPath();
-		Hand hand = StartKeepingDailyBonus(out GameScene scene);
+		Hand hand = Flow.Launch(out GameScene scene);
 		CPlayerProfile profile = scene.Fsm.DataManager.m_userProfile;
 		if (button != "daily") hand.Do("CDailyBonusMenuPage.CloseDBPage");
 		if (button == "hourly") { hand.Do("CMainMenuPage.OnHouBonusClick"); hand.Wait(1f); }
@@ -191,7 +147,7 @@ public class RewardsShopTests
 		CShephertzDataManager dm = scene.Fsm.DataManager;
 		hand.Do(rerolls ? "CMainMenuPage.OnMboardClick" : "CMainMenuPage.OnMcoinsClick");
 		hand.Wait(1f);
-		CMoreCoinsMenuPage shop = Page<CMoreCoinsMenuPage>(scene, RI_UIPage.EUIPageId.MORECOINMENU_PAGE);
+		CMoreCoinsMenuPage shop = scene.Page<CMoreCoinsMenuPage>(RI_UIPage.EUIPageId.MORECOINMENU_PAGE);
 		Assert.True(shop.Active);
 		Assert.Equal(!rerolls, shop.m_CoinStore.activeSelf);
 		var rows = rerolls ? shop.m_ReRollListShopItemGameObject : shop.m_CoinListShopItemGameObject;

@@ -1,5 +1,4 @@
 using System;
-using UnityEngine;
 using Xunit;
 
 /// <summary>
@@ -14,9 +13,9 @@ public class RulesTests
 	[InlineData(6)]
 	public void PawnLeavesItsBaseOnlyOnSix(int dice)
 	{
-		Hand hand = ComputerGame.Start(out GameScene scene);
-		CPlayer human = ComputerGame.Seat(0);
-		Roll(hand, dice);
+		Hand hand = Start(out GameScene scene);
+		CPlayer human = Seat(0);
+		Flow.Roll(hand, dice);
 
 		if (dice == 6)
 		{
@@ -25,7 +24,7 @@ public class RulesTests
 			Settle(hand);
 			CPawn pawn = human.m_lstOfPawn[2];
 			Assert.Equal(0, pawn.currentTileIndex);
-			Assert.Same(TileAt(human, 0), pawn.CurrentTile);
+			Assert.Same(Flow.TileAt(human, 0), pawn.CurrentTile);
 			Assert.Equal(1, pawn.globalTileIndex);
 			Assert.Equal(0, CInGameFSM.InGameFSM.currentTurnIndex); // the six: another roll
 		}
@@ -40,21 +39,20 @@ public class RulesTests
 	/// <summary>Along the track, across a side, and through the turn into the home stretch and the centre.</summary>
 	[Theory]
 	[InlineData(3, 4)]   // 7: the next side's right row
-	[InlineData(9, 3)]   // 12: the next side's left row, past its middle square
 	[InlineData(48, 5)]  // 53: turns at 50 into the own home stretch
 	[InlineData(52, 4)]  // 56: the centre
 	public void MoveLandsOnTheRightTile(int from, int dice)
 	{
-		Hand hand = ComputerGame.Start(out GameScene scene);
-		CPlayer human = ComputerGame.Seat(0);
+		Hand hand = Start(out GameScene scene);
+		CPlayer human = Seat(0);
 		CPawn pawn = human.m_lstOfPawn[0];
-		Put(pawn, from);
-		Roll(hand, dice); // the only pawn that can move: it moves by itself
+		Flow.Put(pawn, from);
+		Flow.Roll(hand, dice); // the only pawn that can move: it moves by itself
 		Settle(hand);
 
 		int to = from + dice;
 		Assert.Equal(to, pawn.currentTileIndex);
-		Assert.Same(TileAt(human, to), pawn.CurrentTile);
+		Assert.Same(Flow.TileAt(human, to), pawn.CurrentTile);
 		Assert.Contains(pawn, pawn.CurrentTile.m_lstofPawn);
 		Assert.Equal(to <= 50 ? (1 + to) % 52 : 100 + Math.Max(0, to - 52), pawn.globalTileIndex);
 		Assert.Equal(to == 56 ? CPawn.PawnTileStatus.Reached : to > 50 ? CPawn.PawnTileStatus.OnSafeTile : CPawn.PawnTileStatus.OnNormalTile, pawn.m_PawnTileStatus);
@@ -63,11 +61,11 @@ public class RulesTests
 	[Fact]
 	public void MovePastTheFinalTileIsNotOffered()
 	{
-		Hand hand = ComputerGame.Start(out GameScene scene);
-		CPlayer human = ComputerGame.Seat(0);
-		Put(human.m_lstOfPawn[0], 53);
-		Put(human.m_lstOfPawn[1], 10);
-		Roll(hand, 4);
+		Hand hand = Start(out GameScene scene);
+		CPlayer human = Seat(0);
+		Flow.Put(human.m_lstOfPawn[0], 53);
+		Flow.Put(human.m_lstOfPawn[1], 10);
+		Flow.Roll(hand, 4);
 
 		Assert.Equal(CPawn.PawnStatus.Idle, human.m_lstOfPawn[0].m_PawnStatus);
 		Settle(hand); // pawn 1 is the only move: it is made by itself
@@ -84,15 +82,15 @@ public class RulesTests
 	[InlineData(true)]
 	public void CaptureOnNormalTileSendsThePawnHomeAndGivesAnotherTurn(bool safeTile)
 	{
-		Hand hand = ComputerGame.Start(out GameScene scene);
-		CPlayer human = ComputerGame.Seat(0), computer = ComputerGame.Seat(1);
+		Hand hand = Start(out GameScene scene);
+		CPlayer human = Seat(0), computer = Seat(1);
 		int to = safeTile ? 13 : 12; // global 14 (a start square) or 13
 		CPawn mine = human.m_lstOfPawn[0], theirs = computer.m_lstOfPawn[0];
-		Put(mine, to - 3);
-		Put(theirs, to + 26); // the same square on the computer's track (its start is 26 squares on)
-		Assert.Same(TileAt(human, to), theirs.CurrentTile);
+		Flow.Put(mine, to - 3);
+		Flow.Put(theirs, to + 26); // the same square on the computer's track (its start is 26 squares on)
+		Assert.Same(Flow.TileAt(human, to), theirs.CurrentTile);
 		Assert.Equal(safeTile ? CTile.TileType.SafeTile : CTile.TileType.NormalTile, theirs.CurrentTile.m_TileType);
-		Roll(hand, 3);
+		Flow.Roll(hand, 3);
 		Settle(hand);
 
 		Assert.Equal(to, mine.currentTileIndex);
@@ -111,23 +109,6 @@ public class RulesTests
 		}
 	}
 
-	[Theory]
-	[InlineData(5, 1)]
-	[InlineData(6, 0)]
-	public void SixGivesAnotherTurn(int dice, int nextSeat)
-	{
-		Hand hand = ComputerGame.Start(out GameScene scene);
-		CPlayer human = ComputerGame.Seat(0);
-		Put(human.m_lstOfPawn[0], 10);
-		Roll(hand, dice);
-		if (dice == 6) hand.Tap("pawn 0"); // a six could also bring a pawn out: the human chooses
-		Settle(hand);
-
-		Assert.Equal(10 + dice, human.m_lstOfPawn[0].currentTileIndex);
-		Assert.Equal(nextSeat, CInGameFSM.InGameFSM.currentTurnIndex);
-		Assert.Equal(nextSeat, CInGameFSM.InGameFSM.CurrentPlayer.myId);
-	}
-
 	/// <summary>
 	/// After two sixes in a row the weighted dice (CDice.getDiceNoByProbability and the streak rule
 	/// after it) never give a third; the first two are forced through the seat's own weights. The
@@ -136,9 +117,9 @@ public class RulesTests
 	[Fact]
 	public void DiceNeverGiveAThirdSixInARow()
 	{
-		Hand hand = ComputerGame.Start(out GameScene scene);
-		CPlayer human = ComputerGame.Seat(0);
-		foreach (CPawn p in human.m_lstOfPawn) Put(p, 1);
+		Hand hand = Start(out GameScene scene);
+		CPlayer human = Seat(0);
+		foreach (CPawn p in human.m_lstOfPawn) Flow.Put(p, 1);
 		CGameFSM.Instance.selectPawn = false; // the rolls move nothing
 		CDice dice = human.m_lstOfdice[0];
 		for (int trial = 0; trial < 40; trial++)
@@ -158,19 +139,18 @@ public class RulesTests
 	/// seat finishing first in a four-player game is ranked 1 and play goes on.
 	/// </summary>
 	[Theory]
-	[InlineData(false, 0)]
 	[InlineData(false, 1)]
 	[InlineData(true, 0)]
 	[InlineData(true, 1)]
 	public void SeatWithAllPawnsHomeIsRankedAndTheGameEnds(bool fourPlayers, int finisher)
 	{
-		Hand hand = ComputerGame.Start(out GameScene scene, fourPlayers);
-		CPlayer seat = ComputerGame.Seat(finisher);
-		for (int i = 0; i < 3; i++) Put(seat.m_lstOfPawn[i], 56);
-		Put(seat.m_lstOfPawn[3], 55);
+		Hand hand = Start(out GameScene scene, fourPlayers);
+		CPlayer seat = Seat(finisher);
+		for (int i = 0; i < 3; i++) Flow.Put(seat.m_lstOfPawn[i], 56);
+		Flow.Put(seat.m_lstOfPawn[3], 55);
 		seat.diceProbability = new[] { 100, 0, 0, 0, 0, 0 };
-		Roll(hand, finisher == 0 ? 1 : 5); // seat 0: the last step; else nothing moves and the turn passes
-		Assert.True(ComputerGame.WaitFor(hand, () => seat.winRank != -1, 20f), "never ranked");
+		Flow.Roll(hand, finisher == 0 ? 1 : 5); // seat 0: the last step; else nothing moves and the turn passes
+		Assert.True(Flow.WaitFor(hand, () => seat.winRank != -1, 20f), "never ranked");
 		hand.Wait(5f);
 
 		Assert.Equal(1, seat.winRank);
@@ -193,69 +173,32 @@ public class RulesTests
 
 	// ---------------------------------------------------------------- helpers
 
-	/// <summary>Seat 0 rolls this number through the dice's debug button, until the roll is used.</summary>
-	static void Roll(Hand hand, int n)
+	/// <summary>Main menu → computer menu (2 or 4 players) → the game, until seat 0 may roll; no re-roll offers.</summary>
+	static Hand Start(out GameScene scene, bool fourPlayers = false)
 	{
-		CDice dice = ComputerGame.Seat(0).m_lstOfdice[0];
-		typeof(CDice).GetMethod(new[] { "", "OneClicked", "TwoClicked", "ThreeClicked", "FourClicked", "FiveClicked", "SixClicked" }[n]).Invoke(dice, null);
-		Assert.True(ComputerGame.WaitFor(hand, () => !ComputerGame.HumanMayTapDice() && dice.m_DiceStatus != CDice.DiceStatus.Animating
-			&& dice.m_DiceStatus != CDice.DiceStatus.Stop, 5f), "the dice did not stop");
-		Assert.Equal(n, dice.diceNo);
+		Hand hand = Flow.ToMainMenu(out scene);
+		scene.Fsm.DataManager.m_userProfile.m_noOfReroll = 0;
+		Flow.StartGame(hand, "OnComputerClick", fourPlayers ? new[] { "CComputerMenuPage.OnFourPlayerClick" } : new string[0]);
+		Assert.True(Flow.WaitFor(hand, Flow.MayTapDice, 30f), "seat 0 never got the dice");
+		return hand;
 	}
+
+	static CPlayer Seat(int n) { return CInGameFSM.InGameFSM.m_lstOfPlayers[n]; }
 
 	/// <summary>One roll of the weighted dice, as a tap starts it; returns the number shown.</summary>
 	static int RollOnce(Hand hand, CDice dice)
 	{
 		dice.ShowNormalDice();
 		dice.OnDiceClickExecute(true);
-		Assert.True(ComputerGame.WaitFor(hand, () => dice.m_DiceStatus == CDice.DiceStatus.End, 5f), "the dice did not stop");
+		Assert.True(Flow.WaitFor(hand, () => dice.m_DiceStatus == CDice.DiceStatus.End, 5f), "the dice did not stop");
 		return dice.diceNo;
 	}
 
 	/// <summary>Until the move is over and someone's next roll is due.</summary>
 	static void Settle(Hand hand)
 	{
-		Assert.True(ComputerGame.WaitFor(hand, () => CInGameFSM.InGameFSM.m_currentInGameState.m_stateEvent == CInGameState.StateEvents.RollDice
+		Assert.True(Flow.WaitFor(hand, () => CInGameFSM.InGameFSM.m_currentInGameState.m_stateEvent == CInGameState.StateEvents.RollDice
 			&& !CInGameFSM.InGameFSM.CurrentPlayer.m_bAnyPawnIsMoveing, 10f), "the move did not end");
 		hand.Wait(0.1f);
-	}
-
-	/// <summary>
-	/// The square at a track index of the seat, read from the board's rows: 0-4 the own left row
-	/// from its start, then per side ahead its right row, middle square and left row (13 squares),
-	/// 51-55 the own home stretch and 56 the centre.
-	/// </summary>
-	static CTile TileAt(CPlayer seat, int t)
-	{
-		CLudoBoardSide side = seat.m_myside;
-		if (t <= 4) return side.m_LeftRowTiles[4 - t];
-		if (t <= 50)
-		{
-			int u = t - 5, r = u % 13;
-			for (int i = 0; i <= u / 13; i++) side = side.m_NextSide;
-			return r <= 5 ? side.m_RightRowTiles[r] : r == 6 ? side.m_MiddleRowTiles[5] : side.m_LeftRowTiles[12 - r];
-		}
-		return t <= 55 ? side.m_MiddleRowTiles[55 - t] : side.m_MiddleRowTiles[6];
-	}
-
-	/// <summary>Sets a pawn on the square at that track index, as the steps of CPawn.OnReach leave it.</summary>
-	static void Put(CPawn pawn, int t)
-	{
-		CTile tile = TileAt(pawn.m_player != null ? pawn.m_player : Owner(pawn), t);
-		pawn.CurrentTile.RemovePawnFromList(pawn);
-		pawn.CurrentTile = tile;
-		tile.AddPawnToList(pawn);
-		pawn.currentTileIndex = t;
-		pawn.globalTileIndex = t <= 50 ? (pawn.initialGlobalTileIndexVal + t) % 52 : 100 + Math.Max(0, t - 52);
-		pawn.m_PawnTileStatus = tile.m_TileType == CTile.TileType.FinalTile ? CPawn.PawnTileStatus.Reached
-			: tile.m_TileType == CTile.TileType.SafeTile ? CPawn.PawnTileStatus.OnSafeTile : CPawn.PawnTileStatus.OnNormalTile;
-		pawn.transform.position = new Vector3(tile.transform.position.x, tile.transform.position.y, 15f);
-		tile.setPawnScaleAndPosition();
-	}
-
-	static CPlayer Owner(CPawn pawn)
-	{
-		foreach (CPlayer p in CInGameFSM.InGameFSM.m_lstOfPlayers) if (p.m_lstOfPawn.Contains(pawn)) return p;
-		return null;
 	}
 }

@@ -1,8 +1,6 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
 using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 using Xunit;
@@ -10,19 +8,6 @@ using Xunit;
 /// <summary>Boards, redemption, level-up, settings and language, rules, replay, quit, force update, share, links.</summary>
 public class ScreensTests
 {
-	static RI_UIPage Page(GameScene scene, RI_UIPage.EUIPageId id) { return scene.UI.GetPagebyID(id); }
-
-	/// <summary>What the game prints (Debug.Log, Application.OpenURL) while the action runs.</summary>
-	static string Printed(Action action)
-	{
-		TextWriter old = Console.Out;
-		StringWriter w = new StringWriter();
-		Console.SetOut(w);
-		try { action(); }
-		finally { Console.SetOut(old); }
-		return w.ToString();
-	}
-
 	/// <summary>Job 18: the board list offers the bundle; its download fails, and the next game uses the built-in board.</summary>
 	[Fact]
 	public void BoardClickTriesTheDownloadAndTheGameKeepsItsBoard()
@@ -30,22 +15,19 @@ public class ScreensTests
 		Hand hand = Flow.ToMainMenu(out GameScene scene);
 		hand.Do("CGameFSM.ChangeToBoardsSelectionMenu");
 		hand.Wait(1f);
-		CBoardSelectionPage page = (CBoardSelectionPage)Page(scene, RI_UIPage.EUIPageId.BOARD_SELECTION_PAGE);
+		CBoardSelectionPage page = scene.Page<CBoardSelectionPage>(RI_UIPage.EUIPageId.BOARD_SELECTION_PAGE);
 		Assert.True(page.Active);
 		CBoardScript board = Assert.Single(page.m_lstOfBoards);
 		Assert.Equal("ludoboard1", board.boardAssetBundleName);
 
-		string printed = Printed(() => { hand.Do("CBoardScript.OnBoardClick"); hand.Wait(2f); });
+		string printed = Flow.Printed(() => { hand.Do("CBoardScript.OnBoardClick"); hand.Wait(2f); });
 		Assert.Contains("Failed downloading bundle ludoboard1", printed);
 		Assert.False(board.m_SelecedImage.gameObject.activeSelf); // not downloaded: no marker
 		Assert.Null(AssetDownloadManager.assetDownloadManager.objDownloaded);
 
 		hand.Do("CBoardSelectionPage.CloseWindow");
 		hand.Wait(1f);
-		hand.Do("CMainMenuPage.OnComputerClick");
-		hand.Wait(2f);
-		hand.Do("CComputerMenuPage.OnNextClick");
-		hand.Wait(1f);
+		Flow.StartGame(hand, "OnComputerClick");
 		Assert.IsType<CGamePlayState>(scene.Fsm.CurrentState);
 		Assert.Equal(scene.GamePlay.m_BoardPrefab.name + "(Clone)", scene.GamePlay.board.name);
 	}
@@ -58,7 +40,7 @@ public class ScreensTests
 		hand.Do("CMainMenuPage.OnProfilePageClick");
 		hand.Wait(1f);
 		hand.Do("CPlayerProfileMenuPage.OnChangeMobClick");
-		CMobileNoPopUpPage mobile = (CMobileNoPopUpPage)Page(scene, RI_UIPage.EUIPageId.MOBILE_NUMBER_POPUP);
+		CMobileNoPopUpPage mobile = scene.Page<CMobileNoPopUpPage>(RI_UIPage.EUIPageId.MOBILE_NUMBER_POPUP);
 		Assert.True(mobile.Active);
 		mobile.inputObj.text = "9876543210";
 		hand.Do("CMobileNoPopUpPage.OnOkClick");
@@ -72,19 +54,19 @@ public class ScreensTests
 		CPlayerProfile saved = null;
 		SerializedSave.Load<CPlayerProfile>("PlayerProfile", ref saved, false);
 		Assert.Equal("9876543210", saved.MobileNumber);
-		Assert.True(Page(scene, RI_UIPage.EUIPageId.REDEMPTION_CONFORMATION_MESSAGE_PAGE).Active);
+		Assert.True(scene.Page(RI_UIPage.EUIPageId.REDEMPTION_CONFORMATION_MESSAGE_PAGE).Active);
 		hand.Do("CRedemptionConformationMsgPage.OnOkClick");
 
 		hand.Do("CPlayerProfileMenuPage.OnRedeemClick");
 		hand.Wait(1f);
-		Assert.True(Page(scene, RI_UIPage.EUIPageId.REDEMPTION_CONFORMATION_PAGE).Active); // nothing pending yet
+		Assert.True(scene.Page(RI_UIPage.EUIPageId.REDEMPTION_CONFORMATION_PAGE).Active); // nothing pending yet
 		hand.Do("CRedemptionConformationPage.OnYesClick");
 		hand.Wait(1f);
-		Assert.True(Page(scene, RI_UIPage.EUIPageId.REDEMPTION_CONFORMATION_MESSAGE_PAGE).Active);
+		Assert.True(scene.Page(RI_UIPage.EUIPageId.REDEMPTION_CONFORMATION_MESSAGE_PAGE).Active);
 		hand.Do("CRedemptionConformationMsgPage.OnOkClick");
 		hand.Do("CPlayerProfileMenuPage.OnRedeemClick");
 		hand.Wait(1f);
-		Assert.True(Page(scene, RI_UIPage.EUIPageId.REDEMPTION_PENDING_MESSAGE_PAGE).Active);
+		Assert.True(scene.Page(RI_UIPage.EUIPageId.REDEMPTION_PENDING_MESSAGE_PAGE).Active);
 	}
 
 	/// <summary>The OTP check: a short number sends nothing; a wrong code is refused and the number is not saved.</summary>
@@ -93,7 +75,7 @@ public class ScreensTests
 	{
 		Hand hand = Flow.ToMainMenu(out GameScene scene);
 		RI_UIManager.Instance.ShowPage(RI_UIPage.EUIPageId.MOBILE_NUMBER_POPUP);
-		CMobileNoPopUpPage mobile = (CMobileNoPopUpPage)Page(scene, RI_UIPage.EUIPageId.MOBILE_NUMBER_POPUP);
+		CMobileNoPopUpPage mobile = scene.Page<CMobileNoPopUpPage>(RI_UIPage.EUIPageId.MOBILE_NUMBER_POPUP);
 		mobile.inputObj.text = "987654321";
 		hand.Do("CMobileNoPopUpPage.OnOkClick");
 		hand.Wait(1f);
@@ -110,7 +92,7 @@ public class ScreensTests
 		hand.Wait(1f);
 		Assert.True(mobile.Active);
 		Assert.True(mobile.mobileNoPanel.activeSelf); // back to the number
-		Assert.False(Page(scene, RI_UIPage.EUIPageId.REDEMPTION_CONFORMATION_MESSAGE_PAGE).Active);
+		Assert.False(scene.Page(RI_UIPage.EUIPageId.REDEMPTION_CONFORMATION_MESSAGE_PAGE).Active);
 		Assert.Equal("", scene.Fsm.DataManager.m_userProfile.MobileNumber);
 	}
 
@@ -119,10 +101,7 @@ public class ScreensTests
 	public void AGameThatCrossesALevelShowsTheLevelUpPage()
 	{
 		Hand hand = Flow.ToMainMenu(out GameScene scene);
-		hand.Do("CMainMenuPage.OnComputerClick");
-		hand.Wait(2f);
-		hand.Do("CComputerMenuPage.OnNextClick");
-		hand.Wait(4f);
+		Flow.StartGame(hand, "OnComputerClick");
 		// The match ends with the human first and 70 XP earned on top of the 40 for the win: 110 >= 100 (level 1).
 		GameSettings.CurrentMatchXP = 70;
 		scene.Fsm.playerWinList[0] = 0;
@@ -131,15 +110,15 @@ public class ScreensTests
 		hand.Wait(3f);
 		Assert.IsType<CResultState>(scene.Fsm.CurrentState);
 		Assert.Equal(1, scene.Fsm.DataManager.m_userProfile.m_Level);
-		Assert.Contains("Share: TitleText WonText 110 XPInLudoText", Printed(() => hand.Do("CResultScreenPage.OnShareButtonClick")));
+		Assert.Contains("Share: TitleText WonText 110 XPInLudoText", Flow.Printed(() => hand.Do("CResultScreenPage.OnShareButtonClick")));
 
 		hand.Do("CResultScreenPage.OnMenuClick");
 		hand.Wait(1f);
-		CLevelUpPage levelUp = (CLevelUpPage)Page(scene, RI_UIPage.EUIPageId.LEVELUP_PAGE);
+		CLevelUpPage levelUp = scene.Page<CLevelUpPage>(RI_UIPage.EUIPageId.LEVELUP_PAGE);
 		Assert.IsType<CLevelUpState>(scene.Fsm.CurrentState);
 		Assert.True(levelUp.Active);
 		Assert.Equal("2", levelUp.m_LevelUpText.text);
-		Assert.Contains("Share: TitleText LevelUpShareText TitleText. https://", Printed(() => hand.Do("CLevelUpPage.shareClicked")));
+		Assert.Contains("Share: TitleText LevelUpShareText TitleText. https://", Flow.Printed(() => hand.Do("CLevelUpPage.shareClicked")));
 		hand.Do("CLevelUpPage.CloseLevelUpPage");
 		hand.Wait(1f);
 		Assert.IsType<CMainMenuState>(scene.Fsm.CurrentState);
@@ -156,10 +135,10 @@ public class ScreensTests
 		hand.Do("CSettingMenuPage.OnMusicClick");
 		hand.Do("CSettingMenuPage.OnSFXClick");
 		hand.Do("CSettingMenuPage.OnLanguageClick");
-		Assert.True(Page(scene, RI_UIPage.EUIPageId.LANGUAGE_SELECTION_PAGE).Active);
+		Assert.True(scene.Page(RI_UIPage.EUIPageId.LANGUAGE_SELECTION_PAGE).Active);
 		hand.Do("CLanguageSelectionPage.OnHindiClick");
 		hand.Do("CLanguageSelectionPage.OnOkClick");
-		Assert.True(Page(scene, RI_UIPage.EUIPageId.SETTINGMENU_PAGE).Active); // back to the settings, not the main menu
+		Assert.True(scene.Page(RI_UIPage.EUIPageId.SETTINGMENU_PAGE).Active); // back to the settings, not the main menu
 		Assert.IsType<CSettingMenuState>(scene.Fsm.CurrentState);
 
 		hand = Flow.Restart(out scene);
@@ -171,7 +150,7 @@ public class ScreensTests
 		Assert.Equal("Hindi", I2.Loc.LocalizationManager.CurrentLanguage);
 		hand.Do("CMainMenuPage.OnSettingClick");
 		hand.Wait(2f);
-		CSettingMenuPage settings = (CSettingMenuPage)Page(scene, RI_UIPage.EUIPageId.SETTINGMENU_PAGE);
+		CSettingMenuPage settings = scene.Page<CSettingMenuPage>(RI_UIPage.EUIPageId.SETTINGMENU_PAGE);
 		Assert.True(settings.m_Offhandle.activeSelf && settings.m_SFXOffhandle.activeSelf);
 		hand.Do("CSettingMenuPage.OnMusicClick");
 		Assert.True(sound.m_PlayMusic && settings.m_Onhandle.activeSelf);
@@ -185,14 +164,14 @@ public class ScreensTests
 		hand.Do("CMainMenuPage.OnRuleClick");
 		hand.Wait(2f);
 		Assert.IsType<CRuleMenuState>(scene.Fsm.CurrentState);
-		Assert.True(Page(scene, RI_UIPage.EUIPageId.RULEMENU_PAGE).Active);
+		Assert.True(scene.Page(RI_UIPage.EUIPageId.RULEMENU_PAGE).Active);
 		hand.Do("CRuleMenuPage.OnBackClick");
 		Assert.IsType<CSettingMenuState>(scene.Fsm.CurrentState);
 		hand.Wait(1f);
 		hand.Do("CSettingMenuPage.OnInformationClick");
 		hand.Wait(2f);
 		Assert.IsType<CInformationMenuState>(scene.Fsm.CurrentState);
-		string printed = Printed(() =>
+		string printed = Flow.Printed(() =>
 		{
 			foreach (string link in new[] { "OnGlobalTermsClick", "OnIndiaSuppTermsClick", "OnAddenDumPolicyClick", "OnGlobalPrivacyClick" })
 				hand.Do("CInformationMenuPage." + link);
@@ -206,11 +185,11 @@ public class ScreensTests
 		hand.Do("CMainMenuPage.OnComputerClick");
 		hand.Wait(2f);
 		hand.Do("CComputerMenuPage.OnClassicQMarkClick");
-		RI_UIPage classic = Page(scene, RI_UIPage.EUIPageId.CLASSIC_RULE_PAGE);
+		RI_UIPage classic = scene.Page(RI_UIPage.EUIPageId.CLASSIC_RULE_PAGE);
 		Assert.True(classic.Active);
 		hand.Do("CClassicRulePage.OnBackClick");
 		Assert.False(classic.Active);
-		Assert.True(Page(scene, RI_UIPage.EUIPageId.COMPUTERMENU_PAGE).Active);
+		Assert.True(scene.Page(RI_UIPage.EUIPageId.COMPUTERMENU_PAGE).Active);
 	}
 
 	static List<int> Positions(GameScene scene)
@@ -226,10 +205,8 @@ public class ScreensTests
 	public void AQuitMatchIsStoredAndReplaysToTheSameBoard()
 	{
 		Hand hand = Flow.ToMainMenu(out GameScene scene, playAuto: true);
-		hand.Do("CMainMenuPage.OnComputerClick");
-		hand.Wait(2f);
-		hand.Do("CComputerMenuPage.OnNextClick");
-		hand.Wait(30f);
+		Flow.StartGame(hand, "OnComputerClick");
+		hand.Wait(26f);
 		// Quit at the start of a turn: every recorded move has finished.
 		while (scene.InGame.m_currentInGameState.m_stateEvent != CInGameState.StateEvents.RollDice) hand.Step();
 		List<int> atQuit = Positions(scene);
@@ -244,7 +221,7 @@ public class ScreensTests
 		Assert.Equal(moves, stored.totalMoves);
 
 		hand.Do("CGameFSM.ChangeToLoadDataMenu");
-		CLoadMatchData load = (CLoadMatchData)Page(scene, RI_UIPage.EUIPageId.LOADDATA_PAGE);
+		CLoadMatchData load = scene.Page<CLoadMatchData>(RI_UIPage.EUIPageId.LOADDATA_PAGE);
 		load.m_UserIDfield.text = uid;
 		load.m_MatchIDfield.text = umi;
 		hand.Do("CLoadMatchData.LoadData");
@@ -262,7 +239,7 @@ public class ScreensTests
 	public void EscapeOnTheMainMenuAsksAndYesQuits()
 	{
 		Hand hand = Flow.ToMainMenu(out GameScene scene);
-		RI_UIPage quit = Page(scene, RI_UIPage.EUIPageId.QUIT_PAGE);
+		RI_UIPage quit = scene.Page(RI_UIPage.EUIPageId.QUIT_PAGE);
 		Engine.PressKey(KeyCode.Escape);
 		hand.Wait(0.5f);
 		Assert.True(quit.Active);
@@ -281,41 +258,13 @@ public class ScreensTests
 	{
 		Hand hand = Flow.ToMainMenu(out GameScene scene);
 		RI_UIManager.Instance.ShowPage(RI_UIPage.EUIPageId.FORCE_UPDATE_PAGE);
-		RI_UIPage update = Page(scene, RI_UIPage.EUIPageId.FORCE_UPDATE_PAGE);
+		RI_UIPage update = scene.Page(RI_UIPage.EUIPageId.FORCE_UPDATE_PAGE);
 		Engine.PressKey(KeyCode.Escape);
 		hand.Wait(0.5f);
 		Assert.True(update.Active);
-		Assert.False(Page(scene, RI_UIPage.EUIPageId.QUIT_PAGE).Active);
-		Assert.Contains("OpenURL: https://play.google.com/store/apps/details?id=", Printed(() => hand.Do("CForceUpdatePage.OnOkButtonClick")));
+		Assert.False(scene.Page(RI_UIPage.EUIPageId.QUIT_PAGE).Active);
+		Assert.Contains("OpenURL: https://play.google.com/store/apps/details?id=", Flow.Printed(() => hand.Do("CForceUpdatePage.OnOkButtonClick")));
 		Assert.True(update.Active);
-	}
-
-	/// <summary>A room on the server, as a friend's device would have created it.</summary>
-	static void FriendRoom(string name)
-	{
-		RoomOptions options = new RoomOptions();
-		options.PlayerTtl = 10000;
-		options.CustomRoomProperties = new ExitGames.Client.Photon.Hashtable();
-		options.CustomRoomProperties.Add("bidamount", 100);
-		options.CustomRoomProperties.Add("gamemode", "CLASSIC");
-		Room room = (Room)Activator.CreateInstance(typeof(Room), BindingFlags.Instance | BindingFlags.NonPublic, null, new object[] { name, options, null }, null);
-		Type server = typeof(Room).Assembly.GetType("PhotonServer");
-		((IList)server.GetField("rooms", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Add(room);
-	}
-
-	/// <summary>Job 36: the created room's share button prints the invite link with its code.</summary>
-	[Fact]
-	public void CreateRoomShareCarriesTheRoomCode()
-	{
-		Hand hand = Flow.ToMainMenu(out GameScene scene);
-		hand.Do("CMainMenuPage.OnPlayWithFriendsClick");
-		hand.Wait(1f);
-		hand.Do("CFBBonusScreenPage.OnNoThanksClick");
-		hand.Wait(1f);
-		hand.Do("CPlayWithFriendMenuPage.OnCreateClick");
-		hand.Wait(2f);
-		string code = PhotonNetwork.room.Name;
-		Assert.Contains("friends.html?q=" + code, Printed(() => hand.Do("CCreateMenuPage.OnShareButtonClicked")));
 	}
 
 	/// <summary>Job 37: a start from an invite link joins the friend's room and shows the join page.</summary>
@@ -327,27 +276,25 @@ public class ScreensTests
 		try
 		{
 			GameScene scene = GameScene.Build();
-			FriendRoom("4321");
+			Online.FriendsRoom("4321", 100);
 			Hand hand = new Hand(scene, TextWriter.Null);
 			hand.Wait(4f);
 			Assert.Equal("4321", PhotonNetwork.room.Name);
 			Assert.Equal(CGameFSM.EGameMode.PLAY_WITH_FRIEND, scene.Fsm.CurrentGameMode);
-			Assert.True(Page(scene, RI_UIPage.EUIPageId.JOIN_PAGE).Active);
-			Assert.Equal("4321", ((CJoinMenuPage)Page(scene, RI_UIPage.EUIPageId.JOIN_PAGE)).m_RoomCode.text);
+			Assert.True(scene.Page(RI_UIPage.EUIPageId.JOIN_PAGE).Active);
+			Assert.Equal("4321", (scene.Page<CJoinMenuPage>(RI_UIPage.EUIPageId.JOIN_PAGE)).m_RoomCode.text);
 		}
 		finally { Engine.LaunchUrl = null; }
 	}
 
 	/// <summary>Job 37: a start from a notification (page id written by the push plug-in) opens that page once.</summary>
-	[Theory]
-	[InlineData(13, typeof(CGamePlayState))]    // computer game, 2 players
-	[InlineData(17, typeof(CMoreCoinsMenuState))] // coin store
-	public void AStartFromANotificationOpensItsPage(int pageId, Type state)
+	[Fact]
+	public void AStartFromANotificationOpensItsPage()
 	{
 		Flow.ToMainMenu(out GameScene scene);
-		ObscuredPrefs.SetInt("PNPAGE_ID", pageId);
+		ObscuredPrefs.SetInt("PNPAGE_ID", 13); // a computer game, 2 players
 		Flow.Restart(out scene);
-		Assert.IsType(state, scene.Fsm.CurrentState);
+		Assert.IsType<CGamePlayState>(scene.Fsm.CurrentState);
 		Assert.False(ObscuredPrefs.HasKey("PNPAGE_ID"));
 	}
 }

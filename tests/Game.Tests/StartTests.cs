@@ -1,6 +1,4 @@
-using System;
 using System.IO;
-using UnityEngine;
 using Xunit;
 
 public class StartTests
@@ -12,23 +10,20 @@ public class StartTests
 	[Fact]
 	public void FirstRunReachesMainMenuWithTheProfile()
 	{
-		string dir = Path.Combine(Path.GetTempPath(), "ludo-start-" + Guid.NewGuid().ToString("N"));
-		Directory.CreateDirectory(dir);
-		Environment.SetEnvironmentVariable("GAME_DATA_PATH", dir);
-
+		Flow.NewDataPath();
 		GameScene scene = GameScene.Build();
 		Hand hand = new Hand(scene, TextWriter.Null);
 		hand.Wait(4f);
 
 		Assert.IsType<CLanguageSelectionMenuState>(scene.Fsm.CurrentState);
-		CLanguageSelectionPage language = (CLanguageSelectionPage)scene.UI.GetPagebyID(RI_UIPage.EUIPageId.LANGUAGE_SELECTION_PAGE);
+		CLanguageSelectionPage language = scene.Page<CLanguageSelectionPage>(RI_UIPage.EUIPageId.LANGUAGE_SELECTION_PAGE);
 		Assert.True(language.Active);
 		language.OnEnglishClick();
 		language.OnOkClick();
 		hand.Wait(2f);
 
 		Assert.IsType<CMainMenuState>(scene.Fsm.CurrentState);
-		ELNONEX.CMainMenuPage menu = (ELNONEX.CMainMenuPage)scene.UI.GetPagebyID(RI_UIPage.EUIPageId.MAIN_MENU_PAGE);
+		ELNONEX.CMainMenuPage menu = scene.Page<ELNONEX.CMainMenuPage>(RI_UIPage.EUIPageId.MAIN_MENU_PAGE);
 		Assert.True(menu.Active);
 		CPlayerProfile profile = scene.Fsm.DataManager.m_userProfile;
 		Assert.False(string.IsNullOrEmpty(menu.m_PlayerName.text));

@@ -17,10 +17,6 @@ namespace UnityEngine.Networking
             m_Data = body;
         }
 
-        public bool isDone { get { return m_Data != null; } }
-
-        public byte[] data { get { return m_Data; } }
-
         public string text { get { return m_Data == null ? string.Empty : Encoding.UTF8.GetString(m_Data); } }
     }
 }
