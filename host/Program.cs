@@ -158,9 +158,7 @@ public class Hand
 
 	static IEnumerable<Component> Live(Type t)
 	{
-		MethodInfo find = null;
-		foreach (MethodInfo m in typeof(UnityEngine.Object).GetMethods(BindingFlags.Public | BindingFlags.Static))
-			if (m.Name == "FindObjectsOfType" && m.IsGenericMethodDefinition && m.GetParameters().Length == 0) find = m;
+		MethodInfo find = typeof(UnityEngine.Object).GetMethod("FindObjectsOfType", Type.EmptyTypes);
 		Array all = (Array)find.MakeGenericMethod(t).Invoke(null, null);
 		foreach (object o in all) yield return (Component)o;
 	}
@@ -222,7 +220,7 @@ public class Hand
 		}
 		foreach (RI_UIPage page in scene.Pages)
 			if (page != null && page.Active) Texts(page, "  page " + page.GetType().Name);
-		foreach (Component c in scene.ScreenComponents) Texts(c, "  " + c.GetType().Name);
+		if (scene.Prototype != null) Texts(scene.Prototype, "  " + scene.Prototype.GetType().Name);
 	}
 
 	void Texts(Component c, string title)

@@ -74,6 +74,7 @@ public class App42Manager : MonoBehaviour
 
 	private List<CApp42Request>		m_lstOfPendingRequest	= new List<CApp42Request>();
 	private CApp42Request			m_LastTakenRequest;
+	private string					m_strScoreUserName		= string.Empty;	// the user of the last SubmitScore
 
 	void Awake()
 	{
@@ -190,12 +191,10 @@ public class App42Manager : MonoBehaviour
 	public void SubmitScore(string a_strGameName, string a_userName, double a_score)
 	{
 		if (!IsReady()) return;
-		CApp42Request request = Track(ERequest.ScoreID, a_strGameName, a_score, true);
-		request.m_strName = a_strGameName;
+		Track(ERequest.ScoreID, a_strGameName, a_score, true);
 		m_strScoreUserName = a_userName;
 		m_ScoreBoardService.GetScoresByUser(a_strGameName, a_userName, new CGetScoreIDCallBack());
 	}
-	private string m_strScoreUserName = string.Empty;
 
 	/// <summary>
 	/// Creates the user's score entry of the leaderboard whose lookup has just failed with 3010.
@@ -258,25 +257,18 @@ public class App42Manager : MonoBehaviour
 	/// <summary>
 	/// Returns (and forgets) the request an answer belongs to. Answers come back in the order the
 	/// requests were made; a Storage answer is matched on its collection and a Game answer on its
-	/// name, an error (response null) goes to the oldest request.
+	/// name; an error (response null), or an answer that matches none, goes to the oldest request.
 	/// </summary>
 	public CApp42Request TakeRequest(object a_response)
 	{
-		CApp42Request found = null;
 		Storage storage = a_response as Storage;
 		Game game = a_response as Game;
-
-		foreach (CApp42Request request in m_lstOfPendingRequest) {
-			if (storage != null) {
-				if (!request.m_bGame && request.m_strName == storage.GetCollectionName()) { found = request; break; }
-			}
-			else if (game != null) {
-				if (request.m_bGame && request.m_strName == game.GetName()) { found = request; break; }
-			}
-			else {
-				found = request;
-				break;
-			}
+		CApp42Request found = null;
+		if (storage != null) {
+			found = m_lstOfPendingRequest.Find(x => !x.m_bGame && x.m_strName == storage.GetCollectionName());
+		}
+		else if (game != null) {
+			found = m_lstOfPendingRequest.Find(x => x.m_bGame && x.m_strName == game.GetName());
 		}
 		if (found == null && m_lstOfPendingRequest.Count > 0) {
 			found = m_lstOfPendingRequest[0];

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.Purchasing;
 using CodeStage.AntiCheat.ObscuredTypes;
@@ -163,10 +164,19 @@ public class CShephertzDataManager : MonoBehaviour, IStoreListener
 			uid = Guid.NewGuid().ToString("N");
 		}
 		m_userProfile.uid = uid;
-		m_userProfile.m_strPlayerName = "Guest" + (uid.Length > 5 ? uid.Substring(uid.Length - 5) : uid);
+		m_userProfile.m_strPlayerName = "Guest" + UidTail(uid);
 		m_userProfile.m_ProfilePictureID = 0;
 		m_profileStatus = profileStatus.Pending;
 		SerializedSave.Save<CPlayerProfile>("PlayerProfile", m_userProfile);
+	}
+
+	/// <summary>
+	/// The last five characters of a uid (all of a shorter one): what CPlayerProfile.GetPlayerName
+	/// compares names on.
+	/// </summary>
+	private static string UidTail(string a_uid)
+	{
+		return a_uid.Length > 5 ? a_uid.Substring(a_uid.Length - 5) : a_uid;
 	}
 
 	/// <summary>
@@ -431,6 +441,25 @@ public class CShephertzDataManager : MonoBehaviour, IStoreListener
 		}
 	}
 
+	/// <summary>
+	/// A stored profile document, with MendProfile applied.
+	/// </summary>
+	private static CPlayerProfile ReadProfile(Storage.JSONDocument a_doc)
+	{
+		CPlayerProfile profile = JsonUtility.FromJson<CPlayerProfile>(a_doc.GetJsonDoc());
+		MendProfile(profile);
+		return profile;
+	}
+
+	/// <summary>
+	/// The first profile of an answer; null when there is none.
+	/// </summary>
+	private static CPlayerProfile FirstProfile(Storage a_storage)
+	{
+		if (a_storage == null || a_storage.GetJsonDocList().Count == 0) return null;
+		return ReadProfile(a_storage.GetJsonDocList()[0]);
+	}
+
 	private static bool ProfilesDiffer(CPlayerProfile a, CPlayerProfile b)
 	{
 		return a.m_XP != b.m_XP || a.m_Level != b.m_Level || a.m_Coins != b.m_Coins
@@ -644,9 +673,8 @@ public class CShephertzDataManager : MonoBehaviour, IStoreListener
 	{
 		m_dictOfLeaderBoardProfiles.Clear();
 		foreach (Storage.JSONDocument doc in a_storage.GetJsonDocList()) {
-			CPlayerProfile profile = JsonUtility.FromJson<CPlayerProfile>(doc.GetJsonDoc());
+			CPlayerProfile profile = ReadProfile(doc);
 			if (profile != null && !string.IsNullOrEmpty(profile.uid)) {
-				MendProfile(profile);
 				m_dictOfLeaderBoardProfiles[profile.uid] = profile;
 			}
 		}
@@ -676,6 +704,14 @@ public class CShephertzDataManager : MonoBehaviour, IStoreListener
 		return row;
 	}
 
+	/// <summary>
+	/// The player's own row while the tournament leaderboard has no score of theirs.
+	/// </summary>
+	private CTournamentPlayerData UnrankedRow()
+	{
+		return new CTournamentPlayerData { name = m_userProfile.m_strPlayerName, picid = m_userProfile.m_ProfilePictureID.ToString() };
+	}
+
 	private void OnTopRankers(Game a_game)
 	{
 		if (GameSettings.tournamentData == null || a_game.GetName() != GameSettings.tournamentData.CurrentLeaderboardID) return;
@@ -702,7 +738,7 @@ public class CShephertzDataManager : MonoBehaviour, IStoreListener
 	private void PushLeaderBoardToPage()
 	{
 		if (m_UserRankData == null) {
-			m_UserRankData = new CTournamentPlayerData { name = m_userProfile.m_strPlayerName, picid = m_userProfile.m_ProfilePictureID.ToString() };
+			m_UserRankData = UnrankedRow();
 		}
 		CWeekTourMenuPage page = WeekTourPage;
 		if (page == null) return;
@@ -817,7 +853,7 @@ public class CShephertzDataManager : MonoBehaviour, IStoreListener
 		data.MobileNumber		= m_userProfile.MobileNumber;
 		data.RedemptionTime		= ServerNow.ToString();
 		data.DeviceID			= SystemInfo.deviceUniqueIdentifier;
-		data.TxnNo				= ServerNow.ToString("yyyyMMddHHmmss", CultureInfo.InvariantCulture) + (m_userProfile.uid.Length > 5 ? m_userProfile.uid.Substring(m_userProfile.uid.Length - 5) : m_userProfile.uid);
+		data.TxnNo				= ServerNow.ToString("yyyyMMddHHmmss", CultureInfo.InvariantCulture) + UidTail(m_userProfile.uid);
 		DataSyncValue = "AddRedemption";
 		Manager.AddRedemption(JsonUtility.ToJson(data));
 	}
@@ -868,21 +904,11 @@ public class CShephertzDataManager : MonoBehaviour, IStoreListener
 			case App42Manager.ERequest.RemoteData:
 				if (storage != null) OnRemoteData(request.m_strName, storage);
 				break;
-			case App42Manager.ERequest.ProfileByUid: {
-				CPlayerProfile stored = null;
-				if (storage != null && storage.GetJsonDocList().Count > 0) {
-					stored = JsonUtility.FromJson<CPlayerProfile>(storage.GetJsonDocList()[0].GetJsonDoc());
-					MendProfile(stored);
-				}
-				OnStoredProfile(stored);
+			case App42Manager.ERequest.ProfileByUid:
+				OnStoredProfile(FirstProfile(storage));
 				break;
-			}
 			case App42Manager.ERequest.ProfileByFBId: {
-				CPlayerProfile stored = null;
-				if (storage != null && storage.GetJsonDocList().Count > 0) {
-					stored = JsonUtility.FromJson<CPlayerProfile>(storage.GetJsonDocList()[0].GetJsonDoc());
-					MendProfile(stored);
-				}
+				CPlayerProfile stored = FirstProfile(storage);
 				if (stored != null && (stored.uid != m_userProfile.uid || ProfilesDiffer(stored, m_userProfile))) {
 					ShowRestoreProfile(stored, m_userProfile);
 				}
@@ -966,7 +992,7 @@ public class CShephertzDataManager : MonoBehaviour, IStoreListener
 				break;
 			case App42Manager.ERequest.UserRank:
 				if (code == 3010) {
-					m_UserRankData = new CTournamentPlayerData { name = m_userProfile.m_strPlayerName, picid = m_userProfile.m_ProfilePictureID.ToString() };
+					m_UserRankData = UnrankedRow();
 					PushLeaderBoardToPage();
 				}
 				break;
@@ -1215,10 +1241,7 @@ public class CShephertzDataManager : MonoBehaviour, IStoreListener
 		if (!m_bCoinStoreLoaded || !m_bReRollStoreLoaded || m_StoreController != null) return;
 		ConfigurationBuilder builder = ConfigurationBuilder.Instance(StandardPurchasingModule.Instance());
 		int count = 0;
-		foreach (CBoardItemAsPlatform item in m_lstOfStoreItem) {
-			if (!string.IsNullOrEmpty(item.ItemIdentifier)) { builder.AddProduct(item.ItemIdentifier, ProductType.Consumable); count++; }
-		}
-		foreach (CBoardItemAsPlatform item in m_lstOfReRollItem) {
+		foreach (CBoardItemAsPlatform item in m_lstOfStoreItem.Concat(m_lstOfReRollItem)) {
 			if (!string.IsNullOrEmpty(item.ItemIdentifier)) { builder.AddProduct(item.ItemIdentifier, ProductType.Consumable); count++; }
 		}
 		if (count == 0) return;
@@ -1285,24 +1308,30 @@ public class CShephertzDataManager : MonoBehaviour, IStoreListener
 	{
 		string id = e.purchasedProduct.definition.id;
 		int amount;
-		CBoardItemAsPlatform item = m_lstOfStoreItem.Find(x => x.ItemIdentifier == id);
-		if (item != null && int.TryParse(item.ItemValue, out amount)) {
+		if (TryGetPackValue(m_lstOfStoreItem, id, out amount)) {
 			m_userProfile.setUserCurrency(amount);
 		}
+		else if (TryGetPackValue(m_lstOfReRollItem, id, out amount)) {
+			m_userProfile.setUserRerolls(amount);
+		}
 		else {
-			item = m_lstOfReRollItem.Find(x => x.ItemIdentifier == id);
-			if (item != null && int.TryParse(item.ItemValue, out amount)) {
-				m_userProfile.setUserRerolls(amount);
-			}
-			else {
-				Debug.Log("Purchase of unknown product " + id);
-				return PurchaseProcessingResult.Complete;
-			}
+			Debug.Log("Purchase of unknown product " + id);
+			return PurchaseProcessingResult.Complete;
 		}
 		m_userProfile.numberOfPurchases++;
 		SerializedSave.Save<CPlayerProfile>("PlayerProfile", m_userProfile);
 		UploadUserProfile();
 		return PurchaseProcessingResult.Complete;
+	}
+
+	/// <summary>
+	/// The ItemValue of the catalogue's pack with that product id, when there is one and it is a number.
+	/// </summary>
+	private static bool TryGetPackValue(List<CBoardItemAsPlatform> a_items, string a_productId, out int a_amount)
+	{
+		CBoardItemAsPlatform item = a_items.Find(x => x.ItemIdentifier == a_productId);
+		a_amount = 0;
+		return item != null && int.TryParse(item.ItemValue, out a_amount);
 	}
 
 	public void OnPurchaseFailed(Product i, PurchaseFailureReason p)
