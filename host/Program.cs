@@ -6,12 +6,16 @@
 //   screen                    print the state, the visible pages and their texts
 //   type <Component>.<field> <text>  type into that input field
 //   key <KeyCode>             press a key (Escape) for one frame
+//   net off | net on          the network goes away (the connection drops, connecting fails) or comes back
 // `<Component>#<n>` picks the n-th live one (rows, avatars); a Button field's name presses that button.
-// Flags: --auto (the game's AI plays every seat), --url <link> (the link the app was opened with).
+// A press of a wired button (GameScene.ButtonHandlers) or its handler is refused while the button is off.
+// Flags: --auto (the game's AI plays every seat), --url <link> (the link the app was opened with),
+// --page <id> (the page id a push notification opened the app with).
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -22,6 +26,8 @@ public static class Program
 		bool auto = Array.IndexOf(args, "--auto") >= 0;
 		int url = Array.IndexOf(args, "--url");
 		if (url >= 0 && url + 1 < args.Length) Engine.LaunchUrl = args[url + 1]; // the link the app was opened with
+		int page = Array.IndexOf(args, "--page");
+		if (page >= 0 && page + 1 < args.Length) ObscuredPrefs.SetInt("PNPAGE_ID", int.Parse(args[page + 1])); // as the push plug-in stores it
 		GameScene scene = Array.IndexOf(args, "Main") >= 0 ? GameScene.BuildMain()
 			: Array.IndexOf(args, "TestScript") >= 0 ? GameScene.BuildTestScript()
 			: GameScene.Build(auto);
@@ -65,6 +71,8 @@ public class Hand
 			else if (w[0] == "tap") Tap(string.Join(" ", w, 1, w.Length - 1));
 			else if (w[0] == "key") { Engine.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1])); Step(); }
 			else if (w[0] == "type") Press(new[] { w[1], string.Join(" ", w, 2, w.Length - 2) });
+			else if (line == "net off") { PhotonNetwork.RefuseConnections = true; PhotonNetwork.SimulateConnectionLoss(); }
+			else if (line == "net on") PhotonNetwork.RefuseConnections = false;
 			else if (w[0].Contains(".")) Press(w);
 			else output.WriteLine("unknown command: " + line);
 		}
@@ -137,8 +145,10 @@ public class Hand
 		if (target == null) { output.WriteLine("no live active " + t.Name); return; }
 		FieldInfo field = t.GetField(methodName, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
 		object value = field != null ? field.GetValue(target) : null;
-		if (value is Button && w.Length == 1) { ((Button)value).onClick.Invoke(); Report(); return; }
+		if (value is Button && w.Length == 1) { if (!Refused(w[0], new List<Button> { (Button)value })) { ((Button)value).onClick.Invoke(); Report(); } return; }
 		if (value is InputField && w.Length == 2) { ((InputField)value).text = w[1]; return; }
+		List<Button> wired;
+		if (scene.Wired.TryGetValue((target, methodName), out wired) && Refused(w[0], wired)) return;
 		foreach (MethodInfo m in t.GetMethods(BindingFlags.Public | BindingFlags.Instance))
 		{
 			if (m.Name != methodName || m.GetParameters().Length != w.Length - 1) continue;
@@ -154,6 +164,14 @@ public class Hand
 			return;
 		}
 		output.WriteLine("no public " + t.Name + "." + methodName + " with " + (w.Length - 1) + " argument(s)");
+	}
+
+	/// <summary>True, with a line saying so, when none of the buttons can be pressed: each is not interactable or not active.</summary>
+	bool Refused(string what, List<Button> buttons)
+	{
+		if (buttons.Exists(b => b.interactable && b.gameObject.activeInHierarchy)) return false;
+		output.WriteLine("refused: " + what + ": its button is " + (buttons[0].gameObject.activeInHierarchy ? "not interactable" : "not active"));
+		return true;
 	}
 
 	static IEnumerable<Component> Live(Type t)

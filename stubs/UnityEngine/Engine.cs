@@ -191,8 +191,8 @@ namespace UnityEngine
 
         /// <summary>
         /// Destroys every object (without sending messages), drops coroutines, timers, deferred destroys,
-        /// the actions waiting for Later, Camera.main, input, resets the clock, Time.timeScale, Screen,
-        /// Random's seed and QuitRequested, reloads PlayerPrefs from disk (GAME_DATA_PATH read afresh), then
+        /// the actions waiting for Later, Camera.main, input, resets the clock, Time.timeScale, Screen
+        /// and QuitRequested, seeds Random afresh, reloads PlayerPrefs from disk (GAME_DATA_PATH read afresh), then
         /// raises Resetting.
         /// </summary>
         public static void Reset()
@@ -214,7 +214,7 @@ namespace UnityEngine
             Input.ResetState();
             Camera.s_Main = null;
             Screen.ResetState();
-            Random.InitState(Random.DefaultSeed);
+            Random.Reseed();
             QuitRequested = false;
             PlayerPrefs.Reload();
             Action r = Resetting;

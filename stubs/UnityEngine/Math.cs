@@ -260,16 +260,17 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// Unity's Random: a xorshift128 generator, deterministic (seeded with a fixed value at start and by
-    /// Engine.Reset; Random.InitState re-seeds). Range(int,int) excludes max; Range(float,float) and value
-    /// include it.
+    /// Unity's Random: a xorshift128 generator, seeded afresh at start and by Engine.Reset (as Unity seeds
+    /// it differently on each start); Random.InitState re-seeds. Range(int,int) excludes max;
+    /// Range(float,float) and value include it.
     /// </summary>
     public static class Random
     {
-        internal const int DefaultSeed = 12345;
         static uint s0, s1, s2, s3;
 
-        static Random() { InitState(DefaultSeed); }
+        static Random() { Reseed(); }
+
+        internal static void Reseed() { InitState(System.Random.Shared.Next()); }
 
         public static void InitState(int seed)
         {

@@ -162,24 +162,28 @@ public class OnlineTests
 	}
 
 	/// <summary>
-	/// Job 34: the connection drops (the test's call) on the online menu: after 5 s the no-internet
-	/// page shows. With the network back, OK leads to the main menu and the online button connects
-	/// again: the menu is up, connected, the page gone. In a match, leaving the room while still
-	/// playing ends the match as a forced loss (OnLeftRoom, loseByForce) on the result page.
+	/// Job 34: with the network off (the host's `net off`) the online button leads to the online menu,
+	/// which cannot connect: after 5 s the no-internet page shows. With the network on again, OK leads
+	/// to the main menu and the online button connects: the menu is up, connected, the page gone. In a
+	/// match, leaving the room while still playing ends the match as a forced loss (OnLeftRoom,
+	/// loseByForce) on the result page.
 	/// </summary>
 	[Fact]
 	public void LostConnectionShowsNoInternetAndReconnects()
 	{
-		Hand hand = Online.ToOnlineMenu(out GameScene scene);
+		Hand hand = Flow.ToMainMenu(out GameScene scene);
 		RI_UIPage noInternet = scene.Page(RI_UIPage.EUIPageId.NO_INTERNET_PAGE);
-		PhotonNetwork.RefuseConnections = true;
-		PhotonNetwork.SimulateConnectionLoss();
+		hand.Do("net off");
+		hand.Do("CMainMenuPage.OnOnlineMultiplayerClick");
+		hand.Wait(1f);
+		hand.Do("CFBBonusScreenPage.OnNoThanksClick");
 		hand.Wait(4f);
+		Assert.IsType<CMultiPlayerMenuState>(scene.Fsm.CurrentState);
 		Assert.False(noInternet.Active);
 		hand.Wait(2f);
 		Assert.True(noInternet.Active);
 
-		PhotonNetwork.RefuseConnections = false;
+		hand.Do("net on");
 		hand.Do("CNoInternetConnectionPage.OnOkClick");
 		hand.Wait(2f);
 		Assert.IsType<CMainMenuState>(scene.Fsm.CurrentState);
@@ -261,7 +265,7 @@ public class OnlineTests
 	}
 
 	/// <summary>
-	/// Jobs 4 and 36: play with friends. Create makes a room on the server whose 4-digit code the create
+	/// Jobs 4 and 36: play with friends. Create makes a room on the server whose code (up to 4 digits) the create
 	/// page shows and the share button sends in the invite link; with nobody joined the play button
 	/// stays off. Back leaves the room; joining an unknown code shows "no such room"; joining a
 	/// friend's room by its code goes to the join page and waits there.
@@ -282,7 +286,7 @@ public class OnlineTests
 		Assert.True(create.Active);
 		Assert.NotNull(PhotonNetwork.room);
 		string code = PhotonNetwork.room.Name;
-		Assert.Matches("^[0-9]{4}$", code);
+		Assert.Matches("^[0-9]{1,4}$", code);
 		Assert.Equal(code, create.shareCodeText.text);
 		string shared = Flow.Printed(() => hand.Do("CCreateMenuPage.OnShareButtonClicked"));
 		Assert.Contains("Share: ", shared);
@@ -294,6 +298,7 @@ public class OnlineTests
 		Assert.Empty(PhotonNetwork.ServerRooms);
 		CPlayWithFriendMenuPage menu = scene.Page<CPlayWithFriendMenuPage>(RI_UIPage.EUIPageId.PLAYWITHFRIENDMENU_PAGE);
 		menu.inputObj.text = code;
+		hand.Wait(0.1f);
 		hand.Do("CPlayWithFriendMenuPage.OnJoinClick");
 		hand.Wait(0.5f);
 		Assert.Equal(I2.Loc.ScriptLocalization.NosuchroomexistText, menu.joinAndConnectedText.text);
@@ -302,6 +307,7 @@ public class OnlineTests
 		hand.Wait(3f);
 		Online.FriendsRoom("4321", 100);
 		menu.inputObj.text = "4321";
+		hand.Wait(0.1f);
 		hand.Do("CPlayWithFriendMenuPage.OnJoinClick");
 		hand.Wait(1f);
 		Assert.Equal("4321", PhotonNetwork.room.Name);

@@ -42,7 +42,8 @@ public class RewardsShopTests
 	/// <summary>
 	/// Job 15 and its rule: the hourly bonus button opens the page; with no claim yet collect credits the
 	/// first bonus (50) and returns to the menu. Within NoOfHours (3) of a claim both claim buttons are
-	/// off; once it has passed they are on and the next bonus (100) is given.
+	/// off and a press of collect is refused (the coins stay); once it has passed they are on and the
+	/// next bonus (100) is given.
 	/// </summary>
 	[Fact]
 	public void HourlyBonusIsGivenOnceInItsHours()
@@ -65,6 +66,8 @@ public class RewardsShopTests
 		hand.Wait(1f);
 		Assert.False(page.m_CollectButton.interactable);
 		Assert.False(page.m_WatchAdButton.interactable);
+		hand.Do("CHourlyBonusMenuPage.collectBonus");
+		Assert.Equal(coins + 50, profile.m_Coins);
 		hand.Do("CHourlyBonusMenuPage.CloseDBPage");
 		hand.Wait(1f);
 
