@@ -813,7 +813,7 @@ public class CPawnMove : CInGameState {
                 }
 
                 // The first pawn that can capture is returned at once, before any safety scoring.
-                if (getOpponentPawnAtPosition(InGameFSM.CurrentPlayer.m_lstOfPawn[i].globalTileIndex + diceNo))
+                if (getOpponentPawnAtPosition(InGameFSM.CurrentPlayer.m_lstOfPawn[i].globalTileIndex + diceNo) && InGameFSM.CurrentPlayer.m_lstOfPawn[i].currentTileIndex + diceNo <= 56)
                 {
                     return i;
                 }
@@ -831,7 +831,7 @@ public class CPawnMove : CInGameState {
                 // every pawn that can legally move just scores 1.
                 if (CGameFSM.Instance.speedLudoIsOn == false && InGameFSM.CurrentPlayer.m_lstOfPawn[i].currentTileIndex < 51)
                 {
-                    if (isPawnAtSafeTile(InGameFSM.CurrentPlayer.m_lstOfPawn[i].globalTileIndex + diceNo))
+                    if (isPawnAtSafeTile(InGameFSM.CurrentPlayer.m_lstOfPawn[i].globalTileIndex + diceNo) && InGameFSM.CurrentPlayer.m_lstOfPawn[i].currentTileIndex + diceNo <= 56)
                     {
                         return i;
                     }

@@ -220,6 +220,32 @@ public class OfflineVariantTests
 		if (speed) Assert.Equal(0, scene.Fsm.playerWinList[0]);
 	}
 
+	/// <summary>Job 6, four seats: a computer pawn that its roll of 11 would take past home is not
+	/// chosen for the capture or the safe square the roll points at; another pawn moves, play goes on.</summary>
+	[Theory]
+	[InlineData(48, true)]
+	[InlineData(49, false)]                     // 49 + 11 points at a safe square
+	public void DoubleDiceComputerSkipsAPawnThatCannotMove(int at, bool capture)
+	{
+		Hand hand = Flow.ToMainMenu(out GameScene scene);
+		Flow.StartGame(hand, "OnDoubleDiceClick", "CDoubleDiceMenuPage.OnYellowPawnClick", "CDoubleDiceMenuPage.OnFourPlayerClick");
+		CInGameFSM ig = scene.InGame;
+		Flow.Roll(hand, 6, 5);
+		Assert.True(Flow.WaitFor(hand, () => ig.CurrentPlayer.myId == 1, 10f));
+		List<CPawn> pawns = ig.m_lstOfPlayers[1].m_lstOfPawn;
+		Flow.Put(pawns[0], at);
+		Flow.Put(pawns[1], 10);
+		if (capture)
+		{
+			CPawn prey = ig.m_lstOfPlayers[0].m_lstOfPawn[0];
+			Flow.Put(prey, (pawns[0].globalTileIndex + 11 - prey.initialGlobalTileIndexVal + 52) % 52);
+		}
+		UnityEngine.Random.InitState(9);             // the computer rolls 6 and 5
+		Assert.True(Flow.WaitFor(hand, () => ig.CurrentPlayer.myId == 2, 20f), "seat 1's move never ended");
+		Assert.Equal(at, pawns[0].currentTileIndex);
+		Assert.Equal(21, pawns[1].currentTileIndex);
+	}
+
 	/// <summary>Double dice: two dice must make 12 to leave the base; after "one dice", a 6.</summary>
 	[Theory]
 	[InlineData(false, new[] { 6, 5 }, false)]
