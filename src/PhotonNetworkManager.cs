@@ -145,6 +145,7 @@ public class PhotonNetworkManager : Photon.PunBehaviour, IPunTurnManagerCallback
         {
             Debug.Log("OnPhoton   JoinRoom     Failed - SHARE INVITE NO SUCH ROOM");
             CGameFSM.Instance.shareInviteNoSuchRoom = true;
+            CGameFSM.Instance.shareInviteJoinRoomOn = false;
             CGameFSM.Instance.ChangeToMainMenu();
         }
 

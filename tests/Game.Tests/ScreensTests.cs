@@ -287,6 +287,27 @@ public class ScreensTests
 		finally { Engine.LaunchUrl = null; }
 	}
 
+	/// <summary>Job 37: a link to a room that is gone brings the main menu; the online button then
+	/// reaches the online menu and stays there.</summary>
+	[Fact]
+	public void ARefusedInviteLinkLeavesOnlinePlayWorking()
+	{
+		Engine.LaunchUrl = "https://www.boardgame.example/friends.html?q=4321";
+		try
+		{
+			Hand hand = Flow.ToMainMenu(out GameScene scene);
+			hand.Wait(3f);
+			Assert.IsType<CMainMenuState>(scene.Fsm.CurrentState);
+			hand.Do("CMainMenuPage.OnOnlineMultiplayerClick");
+			hand.Wait(1f);
+			hand.Do("CFBBonusScreenPage.OnNoThanksClick");
+			hand.Wait(3f);
+			Assert.IsType<CMultiPlayerMenuState>(scene.Fsm.CurrentState);
+			Assert.True(scene.Page(RI_UIPage.EUIPageId.MULTIPLAYERMENU_PAGE).Active);
+		}
+		finally { Engine.LaunchUrl = null; }
+	}
+
 	/// <summary>Job 37: a start from a notification (page id written by the push plug-in) opens that page once.</summary>
 	[Fact]
 	public void AStartFromANotificationOpensItsPage()
