@@ -125,10 +125,7 @@ public class CPlayWithFriendMenuPage : RI_UIPage
 		dictionary.Add("tier2", CGameFSM.Instance.DataManager.m_userProfile.m_Coins);
 		dictionary.Add("tier3", CGameFSM.Instance.DataManager.m_userProfile.m_noOfReroll);
 		dictionary.Add("context", GameSettings.m_NoOfPlayer);
-		// Reads GameSettings.bidRoomData, which is set above only when the balance check passes,
-		// so on the insufficient branch this reports whatever room data was stored before, or
-		// fails if none was ever stored.
-		dictionary.Add("tier4", GameSettings.bidRoomData.RoomBidAmount);
+		dictionary.Add("tier4", CGameFSM.Instance.DataManager.GetRoomData(this.amount).RoomBidAmount);
 		CGameFSM.Instance.DataManager.LogSwrveAction("action.pwif.createroom", dictionary);
 	}
 

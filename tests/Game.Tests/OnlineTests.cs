@@ -260,6 +260,25 @@ public class OnlineTests
 		Assert.Equal(99, scene.Fsm.DataManager.m_userProfile.m_Coins);
 	}
 
+	/// <summary>Rule (job 4): Create with fewer coins than the chosen stake (the highest, 1000, on a
+	/// first start) shows the not-enough-coins page and makes no room.</summary>
+	[Fact]
+	public void TooFewCoinsToCreateAFriendsRoomShowsNotSufficientCoinPage()
+	{
+		Hand hand = Flow.ToMainMenu(out GameScene scene);
+		hand.Do("CMainMenuPage.OnPlayWithFriendsClick");
+		hand.Wait(1f);
+		hand.Do("CFBBonusScreenPage.OnNoThanksClick");
+		hand.Wait(2f);
+		hand.Do("CPlayWithFriend_CreateInfo.OnOKClick");
+		hand.Do("CPlayWithFriendMenuPage.OnMinusClick");
+		scene.Page<CPlayWithFriendMenuPage>(RI_UIPage.EUIPageId.PLAYWITHFRIENDMENU_PAGE).OnCreateClick();
+		hand.Wait(1f);
+		Assert.True(scene.Page(RI_UIPage.EUIPageId.NOT_SUFFICIENT_COIN_Page).Active);
+		Assert.IsType<CPlayWithFriendMenuState>(scene.Fsm.CurrentState);
+		Assert.Null(PhotonNetwork.room);
+	}
+
 	/// <summary>
 	/// Jobs 4 and 36: play with friends. Create makes a room on the server whose 4-digit code the create
 	/// page shows and the share button sends in the invite link; with nobody joined the play button
