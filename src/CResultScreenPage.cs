@@ -1013,8 +1013,7 @@ public class CResultScreenPage : RI_UIPage
         CGameFSM.Instance.m_RTDisconnectedText.SetActive(false);
         CGameFSM.Instance.m_RBDisconnectedText.SetActive(false);
         // Both times are strings written with DateTime.ToString() and parsed with DateTime.Parse()
-        // on the same device, so they must share a culture format. Parsing fails if matchStartTime
-        // was never set.
+        // on the same device, so they must share a culture format.
         DateTime matchStart = DateTime.Parse(CGameFSM.Instance.m_matchData.matchStartTime);
         // The end time is stamped again here so that the duration covers everything up to this
         // point.

@@ -30,6 +30,7 @@ public class CSetUpBoard : CInGameState
         CGameFSM.Instance.playerDisconnected = new bool[4];
 
         CGameFSM.Instance.m_matchData = new MatchData();
+        CGameFSM.Instance.m_matchData.matchStartTime = System.DateTime.UtcNow.ToString();
 
         Debug.Log("Change State To SetupBoard State");
         foreach (CPlayer player in InGameFSM.m_lstOfPlayers)
@@ -57,7 +58,6 @@ public class CSetUpBoard : CInGameState
             CGameFSM.Instance.m_matchData.gameMode = (int)CGameFSM.Instance.CurrentGameMode;
             CGameFSM.Instance.m_matchData.noOfPlayers = InGameFSM.m_lstOfPlayers.Count;
             CGameFSM.Instance.m_matchData.totalMoves = 0;
-            CGameFSM.Instance.m_matchData.matchStartTime = System.DateTime.UtcNow.ToString();
 
             // A missing key reads as 0, so the first recorded match gets ID 1.
             PlayerPrefs.SetInt("MatchID", PlayerPrefs.GetInt("MatchID") + 1);

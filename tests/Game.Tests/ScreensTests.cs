@@ -200,7 +200,7 @@ public class ScreensTests
 		return at;
 	}
 
-	/// <summary>Job 28: a quit match is posted to the match-data store; loading it by user and match id replays it to the same board.</summary>
+	/// <summary>Job 28: a quit match is posted to the match-data store; loading it by user and match id replays it to the same board, then the result page.</summary>
 	[Fact]
 	public void AQuitMatchIsStoredAndReplaysToTheSameBoard()
 	{
@@ -232,6 +232,9 @@ public class ScreensTests
 		Assert.True(scene.Fsm.loadGameOver);
 		Assert.Equal(moves, GameSettings.CurrentMove);
 		Assert.Equal(atQuit, Positions(scene));
+		hand.Wait(4f);
+		Assert.IsType<CResultState>(scene.Fsm.CurrentState);
+		Assert.True(scene.Page(RI_UIPage.EUIPageId.RESULT_PAGE).Active);
 	}
 
 	/// <summary>Job 32: Escape on the main menu asks; No closes the question, Yes quits.</summary>
