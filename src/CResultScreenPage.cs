@@ -993,7 +993,7 @@ public class CResultScreenPage : RI_UIPage
         this.Lose_Mode_XPText.text = GameSettings.CurrentMatchXP.ToString();
         // This is a placeholder that the win or loss branch below always overwrites.
         this.m_ResultState.text = "Win or Loss?";
-        this.m_Level.text = CGameFSM.Instance.DataManager.m_userProfile.m_Level.ToString();
+        this.m_Level.text = (CGameFSM.Instance.DataManager.m_userProfile.m_Level + 1).ToString();
         this.m_Coins.text = CGameFSM.Instance.DataManager.m_userProfile.m_Coins.ToString();
         // Disconnect flags for all four seats are cleared so that the next match starts clean.
         for (int index = 0; index < 4; ++index)

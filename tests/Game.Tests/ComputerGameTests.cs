@@ -43,7 +43,7 @@ public class ComputerGameTests
 		Assert.Equal(matches + 1, saved.m_ComputerMatchs_CL);
 		Assert.Equal(95 + xp, saved.m_XP);
 		Assert.Equal(95 + xp >= 100 ? 1 : 0, saved.m_Level);
-		Assert.Equal("" + saved.m_Level, page.m_Level.text);
+		Assert.Equal("" + (saved.m_Level + 1), page.m_Level.text);
 
 		hand.Do("CResultScreenPage.OnMenuClick");
 		hand.Wait(2f);
