@@ -86,6 +86,7 @@ public class CRestoreProfilePage : RI_UIPage
 
 		CGameFSM.Instance.DataManager.m_profileStatus = CShephertzDataManager.profileStatus.Pending;
 		
+		SerializedSave.Save<CPlayerProfile>("PlayerProfile", CGameFSM.Instance.DataManager.m_userProfile);
 		CGameFSM.Instance.DataManager.UploadUserProfile();
 
 		RI_UIManager.Instance.HidePage(RI_UIPage.EUIPageId.RESTOREPROFILE_PAGE);

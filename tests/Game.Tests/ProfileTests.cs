@@ -145,7 +145,7 @@ public class ProfileTests
 
 	/// <summary>
 	/// Job 13: a profile stored for this Facebook id (another device's) differs from the local one: after the
-	/// login the restore page offers both, and OK takes the one chosen.
+	/// login the restore page offers both, and OK takes the one chosen, kept on the device for the next start.
 	/// </summary>
 	[Theory]
 	[InlineData(true)]
@@ -173,5 +173,9 @@ public class ProfileTests
 		Assert.Equal(stored ? 9000 : localCoins, dm.m_userProfile.m_Coins);
 		Assert.Equal(stored ? 300 : 0, dm.m_userProfile.m_XP);
 		Assert.Equal(5, dm.m_userProfile.m_Gems);
+
+		Flow.Restart(out scene);
+		Assert.Equal(stored ? 9000 : localCoins, scene.Fsm.DataManager.m_userProfile.m_Coins);
+		Assert.Equal(stored ? 300 : 0, scene.Fsm.DataManager.m_userProfile.m_XP);
 	}
 }
