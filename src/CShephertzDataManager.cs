@@ -842,7 +842,7 @@ public class CShephertzDataManager : MonoBehaviour, IStoreListener
 			ShowPage(RI_UIPage.EUIPageId.MOBILE_NUMBER_POPUP);
 			return;
 		}
-		if (Manager == null) {
+		if (Manager == null || m_RedeemableCash <= 0) {
 			ShowPage(RI_UIPage.EUIPageId.REDEMPTION_FAILURE_MESSAGE_PAGE);
 			return;
 		}

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using CodeStage.AntiCheat.ObscuredTypes;
+using com.shephertz.app42.paas.sdk.csharp;
 using UnityEngine;
 using Xunit;
 
@@ -32,7 +33,8 @@ public class ScreensTests
 		Assert.Equal(scene.GamePlay.m_BoardPrefab.name + "(Clone)", scene.GamePlay.board.name);
 	}
 
-	/// <summary>Job 20: a number, the code by SMS, the right code saves it; a redemption is stored and then shown as pending.</summary>
+	/// <summary>Job 20: a number, the code by SMS, the right code saves it; with no cash won a redemption fails and
+	/// stores nothing; with cash won (a server reward) it is stored and then shown as pending.</summary>
 	[Fact]
 	public void RedemptionVerifiesTheNumberStoresItAndShowsItPending()
 	{
@@ -57,6 +59,17 @@ public class ScreensTests
 		Assert.True(scene.Page(RI_UIPage.EUIPageId.REDEMPTION_CONFORMATION_MESSAGE_PAGE).Active);
 		hand.Do("CRedemptionConformationMsgPage.OnOkClick");
 
+		hand.Do("CPlayerProfileMenuPage.OnRedeemClick");
+		hand.Wait(1f);
+		hand.Do("CRedemptionConformationPage.OnYesClick");
+		hand.Wait(1f);
+		Assert.True(scene.Page(RI_UIPage.EUIPageId.REDEMPTION_FAILURE_MESSAGE_PAGE).Active); // no cash won
+		hand.Do("CRedemptionFailureMsgPage.OnOkClick");
+
+		string cash = "{\"ListOfRewardMessages\":[{\"uid\":\"" + scene.Fsm.DataManager.m_userProfile.uid + "\",\"RewardAmount\":500,\"RewardType\":1,\"RewardClaimed\":0}]}";
+		App42API.BuildStorageService().UpdateDocumentByKeyValue(App42Manager.DATABASE, App42Manager.COLLECTION_REWARDCOLLECTOR, "ListOfRewardMessages", "[]", cash, null);
+		scene.Fsm.m_App42Manager.GetRemoteData(App42Manager.COLLECTION_REWARDCOLLECTOR);
+		hand.Wait(0.2f);
 		hand.Do("CPlayerProfileMenuPage.OnRedeemClick");
 		hand.Wait(1f);
 		Assert.True(scene.Page(RI_UIPage.EUIPageId.REDEMPTION_CONFORMATION_PAGE).Active); // nothing pending yet
