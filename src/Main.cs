@@ -333,10 +333,20 @@ public class Main : MonoBehaviour
 
 	public void RollDice1Clicked()
 	{
-
-
-
-
+		// Reset so a check made during the animation sees no roll.
+		diceNo = 0;
+		dice1AnimObj.SetActive(true);
+		dice1EndObj.SetActive(false);
+		StartCoroutine(DelayedCall(1.0f, () =>
+		{
+			dice1AnimObj.SetActive(false);
+			dice1EndObj.SetActive(true);
+			// The upper bound is exclusive in Random.Range(int,int), so this gives 1 to 6.
+			diceNo = Random.Range(1, 7);
+			dice1EndText.text = diceNo.ToString();
+			AfterDiceRollLogic();
+		}));
+		dice1AnimObj.GetComponent<Animator>().Play("dice");
 	}
 
 
@@ -393,6 +403,7 @@ public class Main : MonoBehaviour
 			diceNo += diceNo1;
 
 			dice2EndText.text = diceNo1.ToString();
+			AfterDiceRollLogic();
 		}));
 
 
