@@ -333,7 +333,6 @@ public class Main : MonoBehaviour
 
 	public void RollDice1Clicked()
 	{
-		// Reset so a check made during the animation sees no roll.
 		diceNo = 0;
 		dice1AnimObj.SetActive(true);
 		dice1EndObj.SetActive(false);
@@ -341,7 +340,6 @@ public class Main : MonoBehaviour
 		{
 			dice1AnimObj.SetActive(false);
 			dice1EndObj.SetActive(true);
-			// The upper bound is exclusive in Random.Range(int,int), so this gives 1 to 6.
 			diceNo = Random.Range(1, 7);
 			dice1EndText.text = diceNo.ToString();
 			AfterDiceRollLogic();
