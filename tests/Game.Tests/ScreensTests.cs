@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using CodeStage.AntiCheat.ObscuredTypes;
+using com.shephertz.app42.paas.sdk.csharp;
 using UnityEngine;
 using Xunit;
 
@@ -32,7 +33,8 @@ public class ScreensTests
 		Assert.Equal(scene.GamePlay.m_BoardPrefab.name + "(Clone)", scene.GamePlay.board.name);
 	}
 
-	/// <summary>Job 20: a number, the code by SMS, the right code saves it; a redemption is stored and then shown as pending.</summary>
+	/// <summary>Job 20: a number, the code by SMS, the right code saves it; with no cash won a redemption fails and
+	/// stores nothing; with cash won (a server reward) it is stored and then shown as pending.</summary>
 	[Fact]
 	public void RedemptionVerifiesTheNumberStoresItAndShowsItPending()
 	{
@@ -57,6 +59,17 @@ public class ScreensTests
 		Assert.True(scene.Page(RI_UIPage.EUIPageId.REDEMPTION_CONFORMATION_MESSAGE_PAGE).Active);
 		hand.Do("CRedemptionConformationMsgPage.OnOkClick");
 
+		hand.Do("CPlayerProfileMenuPage.OnRedeemClick");
+		hand.Wait(1f);
+		hand.Do("CRedemptionConformationPage.OnYesClick");
+		hand.Wait(1f);
+		Assert.True(scene.Page(RI_UIPage.EUIPageId.REDEMPTION_FAILURE_MESSAGE_PAGE).Active); // no cash won
+		hand.Do("CRedemptionFailureMsgPage.OnOkClick");
+
+		string cash = "{\"ListOfRewardMessages\":[{\"uid\":\"" + scene.Fsm.DataManager.m_userProfile.uid + "\",\"RewardAmount\":500,\"RewardType\":1,\"RewardClaimed\":0}]}";
+		App42API.BuildStorageService().UpdateDocumentByKeyValue(App42Manager.DATABASE, App42Manager.COLLECTION_REWARDCOLLECTOR, "ListOfRewardMessages", "[]", cash, null);
+		scene.Fsm.m_App42Manager.GetRemoteData(App42Manager.COLLECTION_REWARDCOLLECTOR);
+		hand.Wait(0.2f);
 		hand.Do("CPlayerProfileMenuPage.OnRedeemClick");
 		hand.Wait(1f);
 		Assert.True(scene.Page(RI_UIPage.EUIPageId.REDEMPTION_CONFORMATION_PAGE).Active); // nothing pending yet
@@ -200,7 +213,7 @@ public class ScreensTests
 		return at;
 	}
 
-	/// <summary>Job 28: a quit match is posted to the match-data store; loading it by user and match id replays it to the same board.</summary>
+	/// <summary>Job 28: a quit match is posted to the match-data store; loading it by user and match id replays it to the same board, then the result page.</summary>
 	[Fact]
 	public void AQuitMatchIsStoredAndReplaysToTheSameBoard()
 	{
@@ -232,6 +245,9 @@ public class ScreensTests
 		Assert.True(scene.Fsm.loadGameOver);
 		Assert.Equal(moves, GameSettings.CurrentMove);
 		Assert.Equal(atQuit, Positions(scene));
+		hand.Wait(4f);
+		Assert.IsType<CResultState>(scene.Fsm.CurrentState);
+		Assert.True(scene.Page(RI_UIPage.EUIPageId.RESULT_PAGE).Active);
 	}
 
 	/// <summary>Job 32: Escape on the main menu asks; No closes the question, Yes quits.</summary>
@@ -283,6 +299,27 @@ public class ScreensTests
 			Assert.Equal(CGameFSM.EGameMode.PLAY_WITH_FRIEND, scene.Fsm.CurrentGameMode);
 			Assert.True(scene.Page(RI_UIPage.EUIPageId.JOIN_PAGE).Active);
 			Assert.Equal("4321", (scene.Page<CJoinMenuPage>(RI_UIPage.EUIPageId.JOIN_PAGE)).m_RoomCode.text);
+		}
+		finally { Engine.LaunchUrl = null; }
+	}
+
+	/// <summary>Job 37: a link to a room that is gone brings the main menu; the online button then
+	/// reaches the online menu and stays there.</summary>
+	[Fact]
+	public void ARefusedInviteLinkLeavesOnlinePlayWorking()
+	{
+		Engine.LaunchUrl = "https://www.boardgame.example/friends.html?q=4321";
+		try
+		{
+			Hand hand = Flow.ToMainMenu(out GameScene scene);
+			hand.Wait(3f);
+			Assert.IsType<CMainMenuState>(scene.Fsm.CurrentState);
+			hand.Do("CMainMenuPage.OnOnlineMultiplayerClick");
+			hand.Wait(1f);
+			hand.Do("CFBBonusScreenPage.OnNoThanksClick");
+			hand.Wait(3f);
+			Assert.IsType<CMultiPlayerMenuState>(scene.Fsm.CurrentState);
+			Assert.True(scene.Page(RI_UIPage.EUIPageId.MULTIPLAYERMENU_PAGE).Active);
 		}
 		finally { Engine.LaunchUrl = null; }
 	}
