@@ -1,4 +1,4 @@
-// Stand-in for Photon PUN classic (in-process server for one client): ExitGames' Hashtable,
+// Stand-in for Photon PUN classic: ExitGames' Hashtable,
 // the property table of rooms and players, a Dictionary<object, object> as in the real library.
 using System.Collections.Generic;
 

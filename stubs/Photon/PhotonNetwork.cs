@@ -1,6 +1,6 @@
-// Stand-in for Photon PUN classic (in-process server for one client): the static client API.
-// Operations are answered on a later frame by the in-process server (PhotonServer), through PUN's
-// callbacks. Besides PUN's members it offers three for tests: RefuseConnections,
+// Stand-in for Photon PUN classic: the static client API. Operations are answered on a later frame
+// by the game server (PhotonClient: in process, or the shared one named by PHOTON_SERVER), through
+// PUN's callbacks. Besides PUN's members it offers three for tests: RefuseConnections,
 // SimulateConnectionLoss() and ServerRooms.
 using ExitGames.Client.Photon;
 
@@ -9,7 +9,7 @@ public static class PhotonNetwork
     static PhotonNetwork()
     {
         // Listen to the engine's frames and reset from the first use on.
-        PhotonServer.Hook();
+        PhotonClient.Hook();
     }
 
     // Plain settings the game writes; nothing in this stand-in depends on them.
@@ -19,34 +19,34 @@ public static class PhotonNetwork
     /// <summary>Test switch: while true, ConnectUsingSettings fails with OnFailedToConnectToPhoton (no internet). Cleared by Engine.Reset.</summary>
     public static bool RefuseConnections;
 
-    /// <summary>Test call: the connection drops now. A player in a room stays there as inactive for the room's PlayerTtl (so ReJoinRoom works); OnConnectionFail and OnDisconnectedFromPhoton follow on a later frame.</summary>
+    /// <summary>Test call: the connection drops now (a shared server sees its socket closed). A player in a room stays there as inactive for the room's PlayerTtl (so ReJoinRoom works); OnConnectionFail and OnDisconnectedFromPhoton follow on a later frame.</summary>
     public static void SimulateConnectionLoss(DisconnectCause cause = DisconnectCause.DisconnectByClientTimeout)
     {
-        PhotonServer.LoseConnection(cause);
+        PhotonClient.LoseConnection(cause);
     }
 
-    /// <summary>Test access: the rooms the server holds now, in creation order.</summary>
-    public static Room[] ServerRooms
+    /// <summary>Test access: the names of the rooms the in-process server holds now, in creation order.</summary>
+    public static string[] ServerRooms
     {
-        get { return PhotonServer.rooms.ToArray(); }
+        get { return PhotonClient.server.RoomNames; }
     }
 
     /// <summary>Connects to the master server; OnConnectedToMaster follows on a later frame. False (and no callback) unless disconnected.</summary>
     public static bool ConnectUsingSettings(string gameVersion)
     {
-        return PhotonServer.Connect();
+        return PhotonClient.Connect();
     }
 
     public static void Disconnect()
     {
-        PhotonServer.Disconnect();
+        PhotonClient.Disconnect();
     }
 
     public static bool connected
     {
         get
         {
-            PhotonClientState s = PhotonServer.state;
+            PhotonClientState s = PhotonClient.state;
             return s != PhotonClientState.Disconnected && s != PhotonClientState.Connecting;
         }
     }
@@ -56,53 +56,53 @@ public static class PhotonNetwork
     {
         get
         {
-            PhotonClientState s = PhotonServer.state;
+            PhotonClientState s = PhotonClient.state;
             return s == PhotonClientState.ConnectedToMaster || s == PhotonClientState.Joined;
         }
     }
 
     public static bool CreateRoom(string roomName, RoomOptions roomOptions, TypedLobby typedLobby)
     {
-        return PhotonServer.CreateRoom(roomName, roomOptions, typedLobby);
+        return PhotonClient.CreateRoom(roomName, roomOptions, typedLobby);
     }
 
     public static bool JoinRoom(string roomName)
     {
-        return PhotonServer.JoinRoom(roomName);
+        return PhotonClient.JoinRoom(roomName);
     }
 
     public static bool ReJoinRoom(string roomName)
     {
-        return PhotonServer.ReJoinRoom(roomName);
+        return PhotonClient.ReJoinRoom(roomName);
     }
 
     /// <summary>Joins the first open, visible room of that lobby that has room and matches the expected properties and, in an SQL lobby, the filter.</summary>
     public static bool JoinRandomRoom(Hashtable expectedCustomRoomProperties, byte expectedMaxPlayers, MatchmakingMode matchingType, TypedLobby typedLobby, string sqlLobbyFilter)
     {
-        return PhotonServer.JoinRandomRoom(expectedCustomRoomProperties, expectedMaxPlayers, typedLobby, sqlLobbyFilter);
+        return PhotonClient.JoinRandomRoom(expectedCustomRoomProperties, expectedMaxPlayers, typedLobby, sqlLobbyFilter);
     }
 
     public static bool LeaveRoom()
     {
-        return PhotonServer.LeaveRoom();
+        return PhotonClient.LeaveRoom();
     }
 
     /// <summary>The visible rooms, as a lobby lists them (only their lobby-listed properties).</summary>
     public static RoomInfo[] GetRoomList()
     {
-        return PhotonServer.GetRoomList();
+        return PhotonClient.GetRoomList();
     }
 
     /// <summary>The room the local player is in, or null.</summary>
     public static Room room
     {
-        get { return PhotonServer.currentRoom; }
+        get { return PhotonClient.currentRoom; }
     }
 
     /// <summary>The local player, never null.</summary>
     public static PhotonPlayer player
     {
-        get { return PhotonServer.localPlayer; }
+        get { return PhotonClient.localPlayer; }
     }
 
     /// <summary>The players of the current room by actor number (the local one included); outside a room, the local player alone.</summary>
@@ -110,40 +110,35 @@ public static class PhotonNetwork
     {
         get
         {
-            if (PhotonServer.currentRoom == null)
+            if (PhotonClient.currentRoom == null)
             {
-                return new PhotonPlayer[] { PhotonServer.localPlayer };
+                return new PhotonPlayer[] { PhotonClient.localPlayer };
             }
-            return PhotonServer.currentRoom.actors.ToArray();
+            return PhotonClient.currentRoom.actors.ToArray();
         }
     }
 
     public static bool isMasterClient
     {
-        get { return PhotonServer.IsMasterClient; }
+        get { return PhotonClient.IsMasterClient; }
     }
 
     public static int countOfRooms
     {
-        get { return PhotonServer.rooms.Count; }
+        get { return PhotonClient.server.RoomNames.Length; }
     }
 
     public static int countOfPlayersInRooms
     {
         get
         {
-            int n = 0;
-            foreach (Room r in PhotonServer.rooms)
-            {
-                n += r.ActivePlayerCount;
-            }
-            return n;
+            return PhotonClient.server.PlayersInRooms;
         }
     }
 
     public static int countOfPlayersOnMaster
     {
-        get { return connected && PhotonServer.currentRoom == null ? 1 : 0; }
+        get { return connected && PhotonClient.currentRoom == null ? 1 : 0; }
     }
 
     public static int countOfPlayers

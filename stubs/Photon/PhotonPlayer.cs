@@ -1,4 +1,4 @@
-// Stand-in for Photon PUN classic (in-process server for one client): a player. The local player
+// Stand-in for Photon PUN classic: a player. The local player
 // (PhotonNetwork.player) is one object for the whole session; its ID is its actor number in the
 // room it is in (1, 2, ... in join order) and -1 outside a room.
 using ExitGames.Client.Photon;
@@ -22,25 +22,14 @@ public class PhotonPlayer
     public bool IsInactive { get; internal set; }
     public Hashtable CustomProperties { get { return customProperties; } }
 
-    // Server-side: when an inactive player's seat is given up (Time.realtimeSinceStartup).
-    internal float inactiveUntil;
-
-    /// <summary>Merged into the player's properties at once, also before joining a room; a null value removes its key.</summary>
+    /// <summary>Merged into the player's properties at once, also before joining a room; a null value removes its key. The local player's go to the room's others.</summary>
     public void SetCustomProperties(Hashtable propertiesToSet)
     {
-        PhotonServer.Merge(customProperties, propertiesToSet);
-    }
-
-    // A copy left in a room by a local player who dropped out: the seat it may rejoin.
-    internal PhotonPlayer InactiveCopy(float until)
-    {
-        PhotonPlayer copy = new PhotonPlayer(false, ID);
-        copy.NickName = NickName;
-        copy.UserId = UserId;
-        copy.IsInactive = true;
-        copy.inactiveUntil = until;
-        PhotonServer.Merge(copy.customProperties, customProperties);
-        return copy;
+        PhotonClient.Merge(customProperties, propertiesToSet);
+        if (isLocal)
+        {
+            PhotonClient.PlayerPropertiesChanged(propertiesToSet);
+        }
     }
 
     public override string ToString()

@@ -1,6 +1,6 @@
-// Stand-in for Photon PUN classic (in-process server for one client): the base of the game's
+// Stand-in for Photon PUN classic: the base of the game's
 // Photon scripts. PUN calls its callbacks by name (the most-derived method, private ones
-// included) on a later frame; see PhotonServer.Raise. Only the callbacks the game overrides are
+// included) on a later frame; see PhotonClient.Raise. Only the callbacks the game overrides are
 // declared here; the others are found on the derived class by name.
 using UnityEngine;
 

@@ -1,7 +1,7 @@
-// Stand-in for Photon PUN classic (in-process server for one client): the turn manager component
-// and its listener. SendMove hands the move to the sender's own listener at once (PUN calls it
-// locally, since the server does not echo events to their sender) and to every other client in
-// the room; this server has no other client, so nobody else receives it.
+// Stand-in for Photon PUN classic: the turn manager component and its listener. SendMove hands the
+// move to the sender's own listener at once (PUN calls it locally, since the server does not echo
+// events to their sender) and, through the server, to every other client in the room; BeginTurn
+// likewise starts the turn here and on the others.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -39,19 +39,8 @@ public class PunTurnManager : MonoBehaviour
         room.turn++;
         room.turnStart = Time.time;
         int turn = room.turn;
-        PhotonServer.Enqueue(() =>
-        {
-            if (this == null)
-            {
-                return;
-            }
-            isOverCallProcessed = false;
-            finishedPlayers.Clear();
-            if (TurnManagerListener != null)
-            {
-                TurnManagerListener.OnTurnBegins(turn);
-            }
-        });
+        PhotonClient.Send(new PhotonMessage { Op = "turn", Turn = turn });
+        PhotonClient.Enqueue(() => Received(true, null, turn, null, false));
     }
 
     /// <summary>
@@ -69,8 +58,28 @@ public class PunTurnManager : MonoBehaviour
         }
 
         int turn = Turn;
-        if (TurnManagerListener == null)
+        PhotonClient.Send(new PhotonMessage { Op = "move", Turn = turn, Move = PhotonMessage.Encode(move), Finished = finished });
+        Received(false, sender, turn, move, finished);
+    }
+
+    // A turn begun or a move sent, here or by another client in the room.
+    internal void Received(bool turnBegins, PhotonPlayer sender, int turn, object move, bool finished)
+    {
+        Room room = PhotonNetwork.room;
+        if (this == null || TurnManagerListener == null)
         {
+            return;
+        }
+        if (turnBegins)
+        {
+            isOverCallProcessed = false;
+            finishedPlayers.Clear();
+            if (room != null && room.turn != turn)
+            {
+                room.turn = turn;
+                room.turnStart = Time.time;
+            }
+            TurnManagerListener.OnTurnBegins(turn);
             return;
         }
         if (!finished)
@@ -81,7 +90,6 @@ public class PunTurnManager : MonoBehaviour
 
         finishedPlayers.Add(sender.ID);
         TurnManagerListener.OnPlayerFinished(sender, turn, move);
-        Room room = PhotonNetwork.room;
         if (room != null && turn > 0 && finishedPlayers.Count == room.PlayerCount)
         {
             TurnManagerListener.OnTurnCompleted(turn);

@@ -1,6 +1,5 @@
-// Stand-in for Photon PUN classic (in-process server for one client): RoomInfo (a room as listed
-// by GetRoomList) and Room (a room held by the server; PhotonNetwork.room is the one the local
-// player is in).
+// Stand-in for Photon PUN classic: RoomInfo (a room as listed by GetRoomList) and Room (the room the
+// local player is in, PhotonNetwork.room, as the server told it: its players and properties).
 using System.Collections.Generic;
 using ExitGames.Client.Photon;
 
@@ -13,32 +12,20 @@ public class RoomInfo
     protected bool isVisible = true;
     protected Hashtable customProperties = new Hashtable();
 
-    internal RoomInfo()
+    internal RoomInfo(PhotonMessage m)
     {
+        name = m.Room;
+        maxPlayers = (byte)m.MaxPlayers;
+        playerCount = m.Actor;
+        isOpen = m.IsOpen;
+        isVisible = m.IsVisible;
+        customProperties = PhotonClient.Decode(m.Props);
     }
 
     public string Name { get { return name; } }
     public byte MaxPlayers { get { return maxPlayers; } }
     public int PlayerCount { get { return playerCount; } }
     public Hashtable CustomProperties { get { return customProperties; } }
-
-    internal void Fill(Room room)
-    {
-        name = room.Name;
-        maxPlayers = room.MaxPlayers;
-        playerCount = room.PlayerCount;
-        isOpen = room.IsOpen;
-        isVisible = room.IsVisible;
-        customProperties = new Hashtable();
-        foreach (string key in room.propertiesListedInLobby)
-        {
-            object value;
-            if (key != null && room.CustomProperties.TryGetValue(key, out value))
-            {
-                customProperties[key] = value;
-            }
-        }
-    }
 }
 
 public class Room : RoomInfo
@@ -47,65 +34,35 @@ public class Room : RoomInfo
     internal readonly List<PhotonPlayer> actors = new List<PhotonPlayer>();
     internal readonly TypedLobby lobby;
     internal readonly string[] propertiesListedInLobby;
-    internal int nextActorNumber = 1;
     internal int masterClientId;
     internal int turn;
     internal float turnStart;
 
-    internal Room(string roomName, RoomOptions options, TypedLobby typedLobby)
+    internal Room(PhotonMessage m) : base(m)
     {
-        name = roomName;
-        lobby = typedLobby;
-        if (options == null)
-        {
-            options = new RoomOptions();
-        }
-        maxPlayers = options.MaxPlayers;
-        PlayerTtl = options.PlayerTtl;
-        PhotonServer.Merge(customProperties, options.CustomRoomProperties);
-        propertiesListedInLobby = options.CustomRoomPropertiesForLobby ?? new string[0];
+        lobby = m.Lobby == null ? null : new TypedLobby(m.Lobby, (LobbyType)m.LobbyType);
+        propertiesListedInLobby = m.Listed ?? new string[0];
+        PlayerTtl = m.PlayerTtl;
+        masterClientId = m.Master;
+        turn = m.Turn;
     }
 
     public new int PlayerCount { get { return actors.Count; } }
-    public bool IsOpen { get { return isOpen; } set { isOpen = value; } }
-    public bool IsVisible { get { return isVisible; } set { isVisible = value; } }
+    /// <summary>Set by a client, the flag goes to the server (and the room's other players).</summary>
+    public bool IsOpen { get { return isOpen; } set { isOpen = value; PhotonClient.RoomFlagsChanged(this); } }
+    public bool IsVisible { get { return isVisible; } set { isVisible = value; PhotonClient.RoomFlagsChanged(this); } }
 
     /// <summary>Milliseconds a player who drops out stays in the room, able to rejoin (-1: forever).</summary>
     public int PlayerTtl { get; set; }
 
-    internal int ActivePlayerCount
+    internal void SetFlags(bool open, bool visible)
     {
-        get
-        {
-            int n = 0;
-            foreach (PhotonPlayer p in actors)
-            {
-                if (!p.IsInactive)
-                {
-                    n++;
-                }
-            }
-            return n;
-        }
+        isOpen = open;
+        isVisible = visible;
     }
 
-    internal PhotonPlayer FindInactive(string userId)
+    internal PhotonPlayer Find(int id)
     {
-        foreach (PhotonPlayer p in actors)
-        {
-            if (p.IsInactive && userId != null && p.UserId == userId)
-            {
-                return p;
-            }
-        }
-        return null;
-    }
-
-    /// <summary>What a lobby shows of this room: its counts and only the properties listed in the lobby.</summary>
-    internal RoomInfo ToRoomInfo()
-    {
-        RoomInfo info = new RoomInfo();
-        info.Fill(this);
-        return info;
+        return actors.Find(p => p.ID == id);
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for Photon PUN classic (in-process server for one client): the options a room is
+// Stand-in for Photon PUN classic: the options a room is
 // created with. MaxPlayers 0 means no limit; the times are in milliseconds.
 using ExitGames.Client.Photon;
 

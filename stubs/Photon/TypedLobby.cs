@@ -1,4 +1,4 @@
-// Stand-in for Photon PUN classic (in-process server for one client): a lobby, named and typed.
+// Stand-in for Photon PUN classic: a lobby, named and typed.
 // Rooms live in one lobby; a null lobby, or one with no name, is the default lobby.
 public class TypedLobby
 {

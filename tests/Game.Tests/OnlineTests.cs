@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -216,16 +217,10 @@ public class OnlineTests
 		GameSettings.bidRoomData = scene.Fsm.DataManager.GetRoomData(1);
 		scene.Fsm.photonNetworkManager.JoinRoomOnlineMultiplayer();
 		hand.Wait(1f);
-		Room first = PhotonNetwork.room;
-		Assert.NotNull(first);
-		// That player stays in the room (its kept seat made active again), and this client comes
-		// back as someone else.
-		PhotonNetwork.SimulateConnectionLoss();
-		hand.Wait(0.5f);
-		foreach (PhotonPlayer p in (System.Collections.IEnumerable)typeof(Room).GetField("actors", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(first))
-			typeof(PhotonPlayer).GetProperty("IsInactive").SetValue(p, false);
-		typeof(PhotonPlayer).GetProperty("UserId").SetValue(PhotonNetwork.player, "second-player");
-		PhotonNetwork.ConnectUsingSettings("v");
+		string first = PhotonNetwork.room.Name;
+		// Another player joins that room and this client leaves it to them.
+		Online.Peer(new PhotonMessage { Op = "connect" }, new PhotonMessage { Op = "join", Room = first });
+		PhotonNetwork.LeaveRoom();
 		hand.Wait(0.5f);
 
 		for (int i = 0; i < bid; i++) hand.Do("COnlinePlayerMenuPage.OnPlusClick");
@@ -235,7 +230,7 @@ public class OnlineTests
 		hand.Wait(2f);
 		Assert.IsType<CMatchMakingMenuState>(scene.Fsm.CurrentState);
 		Assert.NotNull(PhotonNetwork.room);
-		Assert.Equal(joins, ReferenceEquals(first, PhotonNetwork.room));
+		Assert.Equal(joins, first == PhotonNetwork.room.Name);
 		Assert.Equal(joins ? 1 : 2, PhotonNetwork.ServerRooms.Length);
 		ExitGames.Client.Photon.Hashtable props = PhotonNetwork.room.CustomProperties;
 		Assert.Equal(bid, Convert.ToInt32(props["C0"]));
@@ -338,18 +333,20 @@ public static class Online
 	/// <summary>A friend's play-with-friends room on the server (as CreateRoomPlayWithFriends makes it), with the friend in it.</summary>
 	public static void FriendsRoom(string code, int bid)
 	{
-		const BindingFlags any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
-		RoomOptions options = new RoomOptions();
-		options.PlayerTtl = 10000;
-		options.CustomRoomProperties = new ExitGames.Client.Photon.Hashtable { { "bidamount", bid }, { "gamemode", "CLASSIC" } };
-		Room room = (Room)Activator.CreateInstance(typeof(Room), any, null, new object[] { code, options, null }, null);
-		PhotonPlayer friend = (PhotonPlayer)Activator.CreateInstance(typeof(PhotonPlayer), any, null, new object[] { false, 1 }, null);
-		friend.SetCustomProperties(new ExitGames.Client.Photon.Hashtable { { "name", "Friend" }, { "picid", "1" }, { "xp", 0 }, { "coins", 500 } });
-		Type server = typeof(Room).Assembly.GetType("PhotonServer");
-		((System.Collections.IList)typeof(Room).GetField("actors", any).GetValue(room)).Add(friend);
-		typeof(Room).GetField("nextActorNumber", any).SetValue(room, 2);
-		typeof(Room).GetField("masterClientId", any).SetValue(room, 1);
-		((System.Collections.IList)server.GetField("rooms", any).GetValue(null)).Add(room);
+		Peer(new PhotonMessage { Op = "connect" }, new PhotonMessage
+		{
+			Op = "create", Room = code, PlayerTtl = 10000,
+			Props = new Dictionary<string, string> { { "bidamount", PhotonMessage.Encode(bid) }, { "gamemode", "s:CLASSIC" } },
+			PlayerProps = new Dictionary<string, string> { { "name", "s:Friend" }, { "picid", "s:1" }, { "xp", "i:0" }, { "coins", "i:500" } },
+		});
+	}
+
+	/// <summary>Another player on the in-process server: a peer sending these operations (their answers dropped).</summary>
+	public static void Peer(params PhotonMessage[] operations)
+	{
+		PhotonRooms server = (PhotonRooms)typeof(Room).Assembly.GetType("PhotonClient").GetField("server", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+		PhotonRooms.Peer peer = new PhotonRooms.Peer { Send = m => { } };
+		foreach (PhotonMessage m in operations) server.Handle(peer, m, Time.realtimeSinceStartup);
 	}
 
 	class Answer : com.shephertz.app42.paas.sdk.csharp.App42CallBack
