@@ -8,6 +8,9 @@
 //   key <KeyCode>             press a key (Escape) for one frame
 // `<Component>#<n>` picks the n-th live one (rows, avatars); a Button field's name presses that button.
 // Flags: --auto (the game's AI plays every seat), --url <link> (the link the app was opened with).
+// Settings: GAME_DATA_PATH (the save folder, one device each), PHOTON_SERVER=localhost:<port> (the
+// shared game server, stubs/PhotonCloud; game time then runs at the clock's pace), GAME_SPEED (a
+// multiple of that pace).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -48,6 +51,11 @@ public class Hand
 	readonly TextWriter output;
 	object lastState, lastInGame;
 	readonly HashSet<RI_UIPage> shown = new HashSet<RI_UIPage>();
+	// On a shared game server (PHOTON_SERVER) the game runs at the clock's pace, GAME_SPEED times it, so hosts meet in time.
+	readonly double speed = Environment.GetEnvironmentVariable("PHOTON_SERVER") == null ? 0
+		: double.Parse(Environment.GetEnvironmentVariable("GAME_SPEED") ?? "1", System.Globalization.CultureInfo.InvariantCulture);
+	readonly System.Diagnostics.Stopwatch watch = System.Diagnostics.Stopwatch.StartNew();
+	double due;
 
 	public Hand(GameScene scene, TextWriter output)
 	{
@@ -85,6 +93,7 @@ public class Hand
 	/// <summary>One frame of the player loop, then the changes of state and page.</summary>
 	public void Step()
 	{
+		if (speed > 0) Pace();
 		try { Engine.Step(Dt); }
 		catch (Exception e)
 		{
@@ -93,6 +102,15 @@ public class Hand
 		}
 		Clock += Dt;
 		Report();
+	}
+
+	// Sleeps until this frame is due; after a pause (no command) the pace starts afresh.
+	void Pace()
+	{
+		double now = watch.Elapsed.TotalSeconds;
+		if (due > now) System.Threading.Thread.Sleep(TimeSpan.FromSeconds(due - now));
+		else due = now;
+		due += Dt / speed;
 	}
 
 	void Report()

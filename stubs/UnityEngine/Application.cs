@@ -67,16 +67,18 @@ namespace UnityEngine
 
     public static class SystemInfo
     {
-        static string s_Id;
-        /// <summary>Stable per machine: the SHA-1 of the machine name, in hex (40 characters).</summary>
+        static string s_Id, s_Path;
+        /// <summary>Stable per device, and each save folder (GAME_DATA_PATH) is its own device: the SHA-1 of the folder's path, in hex (40 characters).</summary>
         public static string deviceUniqueIdentifier
         {
             get
             {
-                if (s_Id == null)
+                string path = Application.persistentDataPath;
+                if (s_Id == null || s_Path != path)
                 {
-                    byte[] h = System.Security.Cryptography.SHA1.HashData(System.Text.Encoding.UTF8.GetBytes("ludo:" + Environment.MachineName));
+                    byte[] h = System.Security.Cryptography.SHA1.HashData(System.Text.Encoding.UTF8.GetBytes("ludo:" + path));
                     s_Id = Convert.ToHexString(h).ToLowerInvariant();
+                    s_Path = path;
                 }
                 return s_Id;
             }

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -303,6 +305,57 @@ public class OnlineTests
 		Assert.Equal(2, PhotonNetwork.player.ID);
 		Assert.True(scene.Page(RI_UIPage.EUIPageId.JOIN_PAGE).Active);
 	}
+
+	/// <summary>
+	/// Job 4 between two devices on the shared game server (stubs/PhotonCloud): this scene creates the
+	/// friends' room, a second host as the friend types its code and joins, this one's play button
+	/// comes on and Play starts the match on both.
+	/// </summary>
+	[Fact]
+	public void FriendsMatchThroughSharedServerStartsOnBoth()
+	{
+		string bin = AppContext.BaseDirectory, address = Environment.GetEnvironmentVariable("PHOTON_SERVER");
+		Process server = null, friend = null;
+		System.Text.StringBuilder printed = new System.Text.StringBuilder();
+		try
+		{
+			server = Online.Start(bin.Replace(Path.Combine("tests", "Game.Tests", "bin"), Path.Combine("stubs", "PhotonCloud", "bin")) + "PhotonCloud.dll 0");
+			string listening = server.StandardOutput.ReadLine();
+			Environment.SetEnvironmentVariable("PHOTON_SERVER", "localhost:" + listening.Substring(listening.LastIndexOf(':') + 1));
+			Environment.SetEnvironmentVariable("GAME_SPEED", "5");
+			string mine = Flow.NewDataPath();
+			Flow.NewDataPath();
+			friend = Online.Start(Path.Combine(bin, "Host.dll"));
+			friend.OutputDataReceived += (o, e) => { lock (printed) printed.AppendLine(e.Data); };
+			friend.BeginOutputReadLine();
+			Environment.SetEnvironmentVariable("GAME_DATA_PATH", mine);
+			friend.StandardInput.WriteLine("wait 3\nCLanguageSelectionPage.OnEnglishClick\nCLanguageSelectionPage.OnOkClick\nwait 2\nCDailyBonusMenuPage.CloseDBPage\n"
+				+ "CMainMenuPage.OnPlayWithFriendsClick\nwait 1\nCFBBonusScreenPage.OnNoThanksClick\nwait 2\nCPlayWithFriend_CreateInfo.OnOKClick");
+
+			Hand hand = Flow.ToMainMenu(out GameScene scene);
+			hand.Do("CMainMenuPage.OnPlayWithFriendsClick");
+			hand.Wait(1f);
+			hand.Do("CFBBonusScreenPage.OnNoThanksClick");
+			hand.Wait(2f);
+			hand.Do("CPlayWithFriend_CreateInfo.OnOKClick");
+			hand.Do("CPlayWithFriendMenuPage.OnCreateClick");
+			hand.Wait(1f);
+			CCreateMenuPage create = scene.Page<CCreateMenuPage>(RI_UIPage.EUIPageId.CREATEROOM_PAGE);
+			friend.StandardInput.WriteLine("type CPlayWithFriendMenuPage.inputObj " + create.shareCodeText.text + "\nCPlayWithFriendMenuPage.OnJoinClick\nwait 30");
+			Assert.True(Flow.WaitFor(hand, () => create.playButtonObj.GetComponent<UnityEngine.UI.Button>().interactable, 30f), "the friend never came");
+			hand.Do("CCreateMenuPage.OnPlayButtonClicked");
+			Assert.True(Flow.WaitFor(hand, Flow.MayTapDice, 20f), "no match here");
+			Assert.Equal(2, CInGameFSM.InGameFSM.m_lstOfPlayers.Count);
+			Assert.True(Flow.WaitFor(hand, () => { lock (printed) return printed.ToString().Contains("state CGamePlayState"); }, 10f), "no match on the friend's side");
+		}
+		finally
+		{
+			Environment.SetEnvironmentVariable("PHOTON_SERVER", address);
+			Environment.SetEnvironmentVariable("GAME_SPEED", null);
+			foreach (Process p in new[] { friend, server })
+				if (p != null && !p.HasExited) p.Kill(true);
+		}
+	}
 }
 
 /// <summary>Small helpers for the online jobs.</summary>
@@ -347,6 +400,13 @@ public static class Online
 		PhotonRooms server = (PhotonRooms)typeof(Room).Assembly.GetType("PhotonClient").GetField("server", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
 		PhotonRooms.Peer peer = new PhotonRooms.Peer { Send = m => { } };
 		foreach (PhotonMessage m in operations) server.Handle(peer, m, Time.realtimeSinceStartup);
+	}
+
+	/// <summary>Starts `dotnet` with these arguments, its standard input and output redirected (the environment is this process's).</summary>
+	public static Process Start(string arguments)
+	{
+		ProcessStartInfo info = new ProcessStartInfo("dotnet", arguments) { RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false };
+		return Process.Start(info);
 	}
 
 	class Answer : com.shephertz.app42.paas.sdk.csharp.App42CallBack
