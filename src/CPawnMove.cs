@@ -1028,7 +1028,7 @@ public class CPawnMove : CInGameState {
                 }
                 else
                 {
-                    if (InGameFSM.currentTurnIndex == InGameFSM.CurrentPlayer.myId)
+                    if (InGameFSM.IsLocalPlayerTurn)
                     {
                         CGameFSM.Instance.delayTurnStartTimer = true;
                         CGameFSM.Instance.photonNetworkManager.SendMoveMessage(diceNo, pawn.m_ID);
