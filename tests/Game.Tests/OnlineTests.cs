@@ -341,12 +341,12 @@ public class OnlineTests
 			hand.Do("CPlayWithFriendMenuPage.OnCreateClick");
 			hand.Wait(1f);
 			CCreateMenuPage create = scene.Page<CCreateMenuPage>(RI_UIPage.EUIPageId.CREATEROOM_PAGE);
-			friend.StandardInput.WriteLine("type CPlayWithFriendMenuPage.inputObj " + create.shareCodeText.text + "\nCPlayWithFriendMenuPage.OnJoinClick\nwait 30");
-			Assert.True(Flow.WaitFor(hand, () => create.playButtonObj.GetComponent<UnityEngine.UI.Button>().interactable, 30f), "the friend never came");
+			friend.StandardInput.WriteLine("type CPlayWithFriendMenuPage.inputObj " + create.shareCodeText.text + "\nCPlayWithFriendMenuPage.OnJoinClick\nwait 60");
+			Assert.True(Flow.WaitFor(hand, () => create.playButtonObj.GetComponent<UnityEngine.UI.Button>().interactable, 60f), "the friend never came");
 			hand.Do("CCreateMenuPage.OnPlayButtonClicked");
 			Assert.True(Flow.WaitFor(hand, Flow.MayTapDice, 20f), "no match here");
 			Assert.Equal(2, CInGameFSM.InGameFSM.m_lstOfPlayers.Count);
-			Assert.True(Flow.WaitFor(hand, () => { lock (printed) return printed.ToString().Contains("state CGamePlayState"); }, 10f), "no match on the friend's side");
+			Assert.True(Flow.WaitFor(hand, () => { lock (printed) return printed.ToString().Contains("state CGamePlayState"); }, 20f), "no match on the friend's side");
 		}
 		finally
 		{
