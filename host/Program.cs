@@ -8,9 +8,6 @@
 //   key <KeyCode>             press a key (Escape) for one frame
 // `<Component>#<n>` picks the n-th live one (rows, avatars); a Button field's name presses that button.
 // Flags: --auto (the game's AI plays every seat), --url <link> (the link the app was opened with).
-// Settings: GAME_DATA_PATH (the save folder, one device each), PHOTON_SERVER=localhost:<port> (the
-// shared game server, stubs/PhotonCloud; game time then runs at the clock's pace), GAME_SPEED (a
-// multiple of that pace).
 using System;
 using System.Collections.Generic;
 using System.IO;
