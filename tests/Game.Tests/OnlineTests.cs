@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -220,16 +223,10 @@ public class OnlineTests
 		GameSettings.bidRoomData = scene.Fsm.DataManager.GetRoomData(1);
 		scene.Fsm.photonNetworkManager.JoinRoomOnlineMultiplayer();
 		hand.Wait(1f);
-		Room first = PhotonNetwork.room;
-		Assert.NotNull(first);
-		// That player stays in the room (its kept seat made active again), and this client comes
-		// back as someone else.
-		PhotonNetwork.SimulateConnectionLoss();
-		hand.Wait(0.5f);
-		foreach (PhotonPlayer p in (System.Collections.IEnumerable)typeof(Room).GetField("actors", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(first))
-			typeof(PhotonPlayer).GetProperty("IsInactive").SetValue(p, false);
-		typeof(PhotonPlayer).GetProperty("UserId").SetValue(PhotonNetwork.player, "second-player");
-		PhotonNetwork.ConnectUsingSettings("v");
+		string first = PhotonNetwork.room.Name;
+		// Another player joins that room and this client leaves it to them.
+		Online.Peer(new PhotonMessage { Op = "connect" }, new PhotonMessage { Op = "join", Room = first });
+		PhotonNetwork.LeaveRoom();
 		hand.Wait(0.5f);
 
 		for (int i = 0; i < bid; i++) hand.Do("COnlinePlayerMenuPage.OnPlusClick");
@@ -239,7 +236,7 @@ public class OnlineTests
 		hand.Wait(2f);
 		Assert.IsType<CMatchMakingMenuState>(scene.Fsm.CurrentState);
 		Assert.NotNull(PhotonNetwork.room);
-		Assert.Equal(joins, ReferenceEquals(first, PhotonNetwork.room));
+		Assert.Equal(joins, first == PhotonNetwork.room.Name);
 		Assert.Equal(joins ? 1 : 2, PhotonNetwork.ServerRooms.Length);
 		ExitGames.Client.Photon.Hashtable props = PhotonNetwork.room.CustomProperties;
 		Assert.Equal(bid, Convert.ToInt32(props["C0"]));
@@ -333,6 +330,57 @@ public class OnlineTests
 		Assert.Equal(2, PhotonNetwork.player.ID);
 		Assert.True(scene.Page(RI_UIPage.EUIPageId.JOIN_PAGE).Active);
 	}
+
+	/// <summary>
+	/// Job 4 between two devices on the shared game server (stubs/PhotonCloud): this scene creates the
+	/// friends' room, a second host as the friend types its code and joins, this one's play button
+	/// comes on and Play starts the match on both.
+	/// </summary>
+	[Fact]
+	public void FriendsMatchThroughSharedServerStartsOnBoth()
+	{
+		string bin = AppContext.BaseDirectory, address = Environment.GetEnvironmentVariable("PHOTON_SERVER");
+		Process server = null, friend = null;
+		System.Text.StringBuilder printed = new System.Text.StringBuilder();
+		try
+		{
+			server = Online.Start(bin.Replace(Path.Combine("tests", "Game.Tests", "bin"), Path.Combine("stubs", "PhotonCloud", "bin")) + "PhotonCloud.dll 0");
+			string listening = server.StandardOutput.ReadLine();
+			Environment.SetEnvironmentVariable("PHOTON_SERVER", "localhost:" + listening.Substring(listening.LastIndexOf(':') + 1));
+			Environment.SetEnvironmentVariable("GAME_SPEED", "5");
+			string mine = Flow.NewDataPath();
+			Flow.NewDataPath();
+			friend = Online.Start(Path.Combine(bin, "Host.dll"));
+			friend.OutputDataReceived += (o, e) => { lock (printed) printed.AppendLine(e.Data); };
+			friend.BeginOutputReadLine();
+			Environment.SetEnvironmentVariable("GAME_DATA_PATH", mine);
+			friend.StandardInput.WriteLine("wait 3\nCLanguageSelectionPage.OnEnglishClick\nCLanguageSelectionPage.OnOkClick\nwait 2\nCDailyBonusMenuPage.CloseDBPage\n"
+				+ "CMainMenuPage.OnPlayWithFriendsClick\nwait 1\nCFBBonusScreenPage.OnNoThanksClick\nwait 2\nCPlayWithFriend_CreateInfo.OnOKClick");
+
+			Hand hand = Flow.ToMainMenu(out GameScene scene);
+			hand.Do("CMainMenuPage.OnPlayWithFriendsClick");
+			hand.Wait(1f);
+			hand.Do("CFBBonusScreenPage.OnNoThanksClick");
+			hand.Wait(2f);
+			hand.Do("CPlayWithFriend_CreateInfo.OnOKClick");
+			hand.Do("CPlayWithFriendMenuPage.OnCreateClick");
+			hand.Wait(1f);
+			CCreateMenuPage create = scene.Page<CCreateMenuPage>(RI_UIPage.EUIPageId.CREATEROOM_PAGE);
+			friend.StandardInput.WriteLine("type CPlayWithFriendMenuPage.inputObj " + create.shareCodeText.text + "\nCPlayWithFriendMenuPage.OnJoinClick\nwait 60");
+			Assert.True(Flow.WaitFor(hand, () => create.playButtonObj.GetComponent<UnityEngine.UI.Button>().interactable, 60f), "the friend never came");
+			hand.Do("CCreateMenuPage.OnPlayButtonClicked");
+			Assert.True(Flow.WaitFor(hand, Flow.MayTapDice, 20f), "no match here");
+			Assert.Equal(2, CInGameFSM.InGameFSM.m_lstOfPlayers.Count);
+			Assert.True(Flow.WaitFor(hand, () => { lock (printed) return printed.ToString().Contains("state CGamePlayState"); }, 20f), "no match on the friend's side");
+		}
+		finally
+		{
+			Environment.SetEnvironmentVariable("PHOTON_SERVER", address);
+			Environment.SetEnvironmentVariable("GAME_SPEED", null);
+			foreach (Process p in new[] { friend, server })
+				if (p != null && !p.HasExited) p.Kill(true);
+		}
+	}
 }
 
 /// <summary>Small helpers for the online jobs.</summary>
@@ -363,18 +411,27 @@ public static class Online
 	/// <summary>A friend's play-with-friends room on the server (as CreateRoomPlayWithFriends makes it), with the friend in it.</summary>
 	public static void FriendsRoom(string code, int bid)
 	{
-		const BindingFlags any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
-		RoomOptions options = new RoomOptions();
-		options.PlayerTtl = 10000;
-		options.CustomRoomProperties = new ExitGames.Client.Photon.Hashtable { { "bidamount", bid }, { "gamemode", "CLASSIC" } };
-		Room room = (Room)Activator.CreateInstance(typeof(Room), any, null, new object[] { code, options, null }, null);
-		PhotonPlayer friend = (PhotonPlayer)Activator.CreateInstance(typeof(PhotonPlayer), any, null, new object[] { false, 1 }, null);
-		friend.SetCustomProperties(new ExitGames.Client.Photon.Hashtable { { "name", "Friend" }, { "picid", "1" }, { "xp", 0 }, { "coins", 500 } });
-		Type server = typeof(Room).Assembly.GetType("PhotonServer");
-		((System.Collections.IList)typeof(Room).GetField("actors", any).GetValue(room)).Add(friend);
-		typeof(Room).GetField("nextActorNumber", any).SetValue(room, 2);
-		typeof(Room).GetField("masterClientId", any).SetValue(room, 1);
-		((System.Collections.IList)server.GetField("rooms", any).GetValue(null)).Add(room);
+		Peer(new PhotonMessage { Op = "connect" }, new PhotonMessage
+		{
+			Op = "create", Room = code, PlayerTtl = 10000,
+			Props = new Dictionary<string, string> { { "bidamount", PhotonMessage.Encode(bid) }, { "gamemode", "s:CLASSIC" } },
+			PlayerProps = new Dictionary<string, string> { { "name", "s:Friend" }, { "picid", "s:1" }, { "xp", "i:0" }, { "coins", "i:500" } },
+		});
+	}
+
+	/// <summary>Another player on the in-process server: a peer sending these operations (their answers dropped).</summary>
+	public static void Peer(params PhotonMessage[] operations)
+	{
+		PhotonRooms server = (PhotonRooms)typeof(Room).Assembly.GetType("PhotonClient").GetField("server", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+		PhotonRooms.Peer peer = new PhotonRooms.Peer { Send = m => { } };
+		foreach (PhotonMessage m in operations) server.Handle(peer, m, Time.realtimeSinceStartup);
+	}
+
+	/// <summary>Starts `dotnet` with these arguments, its standard input and output redirected (the environment is this process's).</summary>
+	public static Process Start(string arguments)
+	{
+		ProcessStartInfo info = new ProcessStartInfo("dotnet", arguments) { RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false };
+		return Process.Start(info);
 	}
 
 	class Answer : com.shephertz.app42.paas.sdk.csharp.App42CallBack
