@@ -1005,7 +1005,7 @@ public class CPawnMove : CInGameState {
             UnityEngine.Debug.Log("PawnIndexClicked : Youcant Move " + CGameFSM.Instance.photonNetworkManager.requestReceivedForMasterToTriggerTurn);
             return;
         }
-        UnityEngine.Debug.Log("PawnIndexClicked:" + CGameFSM.Instance.selectPawn + ":selectedTokenOn:" + selectTokenOn + ":isThisTurnMasterTriggeredTurn:" + CGameFSM.Instance.isThisTurnMasterTriggeredTurn + ":currentTurnIndex:" + InGameFSM.currentTurnIndex + ":myid:" + InGameFSM.CurrentPlayer.myId +" req "+ CGameFSM.Instance.photonNetworkManager.requestReceivedForMasterToTriggerTurn + " youCantMove " + CGameFSM.Instance.youCantMove);
+        UnityEngine.Debug.Log("PawnIndexClicked:" + CGameFSM.Instance.selectPawn + ":selectedTokenOn:" + selectTokenOn + ":isThisTurnMasterTriggeredTurn:" + CGameFSM.Instance.isThisTurnMasterTriggeredTurn + ":currentTurnIndex:" + currentTurnIndex + ":myid:" + InGameFSM.CurrentPlayer.myId +" req "+ CGameFSM.Instance.photonNetworkManager.requestReceivedForMasterToTriggerTurn + " youCantMove " + CGameFSM.Instance.youCantMove);
         if (CGameFSM.Instance.selectPawn)
         {           
             CGameFSM.Instance.selectPawn = false;
@@ -1028,7 +1028,7 @@ public class CPawnMove : CInGameState {
                 }
                 else
                 {
-                    if (InGameFSM.IsLocalPlayerTurn)
+                    if (currentTurnIndex == InGameFSM.CurrentPlayer.myId)
                     {
                         CGameFSM.Instance.delayTurnStartTimer = true;
                         CGameFSM.Instance.photonNetworkManager.SendMoveMessage(diceNo, pawn.m_ID);

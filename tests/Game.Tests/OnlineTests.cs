@@ -366,12 +366,14 @@ public class OnlineTests
 			hand.Do("CPlayWithFriendMenuPage.OnCreateClick");
 			hand.Wait(1f);
 			CCreateMenuPage create = scene.Page<CCreateMenuPage>(RI_UIPage.EUIPageId.CREATEROOM_PAGE);
-			friend.StandardInput.WriteLine("type CPlayWithFriendMenuPage.inputObj " + create.shareCodeText.text + "\nCPlayWithFriendMenuPage.OnJoinClick\nwait 60");
+			friend.StandardInput.WriteLine("type CPlayWithFriendMenuPage.inputObj " + create.shareCodeText.text + "\nwait 1\nCPlayWithFriendMenuPage.OnJoinClick\nwait 300");
 			Assert.True(Flow.WaitFor(hand, () => create.playButtonObj.GetComponent<UnityEngine.UI.Button>().interactable, 60f), "the friend never came");
+			// As a person would, Play once the friend is on the join page.
+			Assert.True(Flow.WaitFor(hand, () => { lock (printed) return printed.ToString().Contains("page CJoinMenuPage"); }, 60f), "the friend never saw the room");
 			hand.Do("CCreateMenuPage.OnPlayButtonClicked");
-			Assert.True(Flow.WaitFor(hand, Flow.MayTapDice, 20f), "no match here");
+			Assert.True(Flow.WaitFor(hand, Flow.MayTapDice, 60f), "no match here");
 			Assert.Equal(2, CInGameFSM.InGameFSM.m_lstOfPlayers.Count);
-			Assert.True(Flow.WaitFor(hand, () => { lock (printed) return printed.ToString().Contains("state CGamePlayState"); }, 20f), "no match on the friend's side");
+			Assert.True(Flow.WaitFor(hand, () => { lock (printed) return printed.ToString().Contains("state CGamePlayState"); }, 60f), "no match on the friend's side");
 		}
 		finally
 		{

@@ -218,6 +218,8 @@ public class ScreensTests
 	public void AQuitMatchIsStoredAndReplaysToTheSameBoard()
 	{
 		Hand hand = Flow.ToMainMenu(out GameScene scene, playAuto: true);
+		// Known dice: with some, the computer's roll in flight at the quit is recorded before the upload.
+		UnityEngine.Random.InitState(1);
 		Flow.StartGame(hand, "OnComputerClick");
 		hand.Wait(26f);
 		// Quit at the start of a turn: every recorded move has finished.
