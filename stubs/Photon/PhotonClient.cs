@@ -510,7 +510,7 @@ internal static class PhotonClient
             case "player":
                 if (other != null)
                 {
-                    Merge(other.CustomProperties, Decode(m.PlayerProps));
+                    PhotonRooms.Merge(other.CustomProperties, Decode(m.PlayerProps));
                 }
                 break;
             case "turn":
@@ -529,7 +529,7 @@ internal static class PhotonClient
         player.NickName = p.Nick ?? "";
         player.UserId = p.UserId;
         player.IsInactive = p.Inactive;
-        Merge(player.CustomProperties, Decode(p.PlayerProps));
+        PhotonRooms.Merge(player.CustomProperties, Decode(p.PlayerProps));
         return player;
     }
 
@@ -560,25 +560,5 @@ internal static class PhotonClient
             }
         }
         return table;
-    }
-
-    /// <summary>Photon's property update: values are set, a null value removes its key.</summary>
-    internal static void Merge(Hashtable target, Hashtable source)
-    {
-        if (source == null)
-        {
-            return;
-        }
-        foreach (KeyValuePair<object, object> pair in source)
-        {
-            if (pair.Value == null)
-            {
-                target.Remove(pair.Key);
-            }
-            else
-            {
-                target[pair.Key] = pair.Value;
-            }
-        }
     }
 }

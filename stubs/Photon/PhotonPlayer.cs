@@ -25,7 +25,7 @@ public class PhotonPlayer
     /// <summary>Merged into the player's properties at once, also before joining a room; a null value removes its key. The local player's go to the room's others.</summary>
     public void SetCustomProperties(Hashtable propertiesToSet)
     {
-        PhotonClient.Merge(customProperties, propertiesToSet);
+        PhotonRooms.Merge(customProperties, propertiesToSet);
         if (isLocal)
         {
             PhotonClient.PlayerPropertiesChanged(propertiesToSet);

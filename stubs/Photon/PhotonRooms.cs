@@ -449,13 +449,13 @@ public sealed class PhotonRooms
     }
 
     /// <summary>Photon's property update: values are set, a null value removes its key.</summary>
-    static void Merge(Dictionary<string, string> target, Dictionary<string, string> source)
+    internal static void Merge<TKey, TValue>(Dictionary<TKey, TValue> target, Dictionary<TKey, TValue> source)
     {
         if (source == null)
         {
             return;
         }
-        foreach (KeyValuePair<string, string> pair in source)
+        foreach (KeyValuePair<TKey, TValue> pair in source)
         {
             if (pair.Value == null)
             {

@@ -266,12 +266,7 @@ public class OnlineTests
 	[Fact]
 	public void TooFewCoinsToCreateAFriendsRoomShowsNotSufficientCoinPage()
 	{
-		Hand hand = Flow.ToMainMenu(out GameScene scene);
-		hand.Do("CMainMenuPage.OnPlayWithFriendsClick");
-		hand.Wait(1f);
-		hand.Do("CFBBonusScreenPage.OnNoThanksClick");
-		hand.Wait(2f);
-		hand.Do("CPlayWithFriend_CreateInfo.OnOKClick");
+		Hand hand = Online.ToFriendsMenu(out GameScene scene);
 		hand.Do("CPlayWithFriendMenuPage.OnMinusClick");
 		scene.Page<CPlayWithFriendMenuPage>(RI_UIPage.EUIPageId.PLAYWITHFRIENDMENU_PAGE).OnCreateClick();
 		hand.Wait(1f);
@@ -289,12 +284,7 @@ public class OnlineTests
 	[Fact]
 	public void PlayWithFriendsCreateShareAndJoinByCode()
 	{
-		Hand hand = Flow.ToMainMenu(out GameScene scene);
-		hand.Do("CMainMenuPage.OnPlayWithFriendsClick");
-		hand.Wait(1f);
-		hand.Do("CFBBonusScreenPage.OnNoThanksClick");
-		hand.Wait(2f);
-		hand.Do("CPlayWithFriend_CreateInfo.OnOKClick");
+		Hand hand = Online.ToFriendsMenu(out GameScene scene);
 		Assert.IsType<CPlayWithFriendMenuState>(scene.Fsm.CurrentState);
 		hand.Do("CPlayWithFriendMenuPage.OnCreateClick");
 		hand.Wait(2f);
@@ -357,12 +347,7 @@ public class OnlineTests
 			friend.StandardInput.WriteLine("wait 3\nCLanguageSelectionPage.OnEnglishClick\nCLanguageSelectionPage.OnOkClick\nwait 2\nCDailyBonusMenuPage.CloseDBPage\n"
 				+ "CMainMenuPage.OnPlayWithFriendsClick\nwait 1\nCFBBonusScreenPage.OnNoThanksClick\nwait 2\nCPlayWithFriend_CreateInfo.OnOKClick");
 
-			Hand hand = Flow.ToMainMenu(out GameScene scene);
-			hand.Do("CMainMenuPage.OnPlayWithFriendsClick");
-			hand.Wait(1f);
-			hand.Do("CFBBonusScreenPage.OnNoThanksClick");
-			hand.Wait(2f);
-			hand.Do("CPlayWithFriend_CreateInfo.OnOKClick");
+			Hand hand = Online.ToFriendsMenu(out GameScene scene);
 			hand.Do("CPlayWithFriendMenuPage.OnCreateClick");
 			hand.Wait(1f);
 			CCreateMenuPage create = scene.Page<CCreateMenuPage>(RI_UIPage.EUIPageId.CREATEROOM_PAGE);
@@ -388,6 +373,18 @@ public class OnlineTests
 /// <summary>Small helpers for the online jobs.</summary>
 public static class Online
 {
+	/// <summary>Main menu → play with friends (through the FB popup's no-thanks and the create/join info) → the friends' menu.</summary>
+	public static Hand ToFriendsMenu(out GameScene scene)
+	{
+		Hand hand = Flow.ToMainMenu(out scene);
+		hand.Do("CMainMenuPage.OnPlayWithFriendsClick");
+		hand.Wait(1f);
+		hand.Do("CFBBonusScreenPage.OnNoThanksClick");
+		hand.Wait(2f);
+		hand.Do("CPlayWithFriend_CreateInfo.OnOKClick");
+		return hand;
+	}
+
 	/// <summary>Main menu → online multiplayer (through the FB popup's no-thanks) → connected menu.</summary>
 	public static Hand ToOnlineMenu(out GameScene scene)
 	{
