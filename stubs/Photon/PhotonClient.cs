@@ -10,8 +10,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Net.Sockets;
 using System.Reflection;
-using System.Text.Json;
-using System.Text.Json.Serialization;
 using System.Threading;
 using ExitGames.Client.Photon;
 using UnityEngine;
@@ -46,7 +44,6 @@ internal static class PhotonClient
     // Bumped whenever the connection drops, so a failure to connect of an older connection is dropped.
     static int session;
     static readonly ConcurrentQueue<KeyValuePair<Link, PhotonMessage>> inbox = new ConcurrentQueue<KeyValuePair<Link, PhotonMessage>>();
-    static readonly JsonSerializerOptions json = new JsonSerializerOptions { IncludeFields = true, DefaultIgnoreCondition = JsonIgnoreCondition.WhenWritingDefault };
     static readonly Dictionary<string, MethodInfo> methodCache = new Dictionary<string, MethodInfo>();
 
     // ---------------------------------------------------------------- frames and reset
@@ -244,7 +241,7 @@ internal static class PhotonClient
             string line;
             while ((line = reader.ReadLine()) != null)
             {
-                inbox.Enqueue(new KeyValuePair<Link, PhotonMessage>(l, JsonSerializer.Deserialize<PhotonMessage>(line, json)));
+                inbox.Enqueue(new KeyValuePair<Link, PhotonMessage>(l, PhotonMessage.FromLine(line)));
             }
         }
         catch (Exception)
@@ -268,7 +265,7 @@ internal static class PhotonClient
         }
         try
         {
-            l.writer.WriteLine(JsonSerializer.Serialize(m, json));
+            l.writer.WriteLine(m.ToLine());
         }
         catch (Exception)
         {

@@ -6,6 +6,8 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Text.Json;
+using System.Text.Json.Serialization;
 using System.Text.RegularExpressions;
 
 /// <summary>An operation of a peer or an event to it; one JSON line on a socket. Unused fields stay empty.</summary>
@@ -34,6 +36,19 @@ public sealed class PhotonMessage
     public short Code;
     public string Text;
     public PhotonMessage[] Players;
+
+    static readonly JsonSerializerOptions json = new JsonSerializerOptions { IncludeFields = true, DefaultIgnoreCondition = JsonIgnoreCondition.WhenWritingDefault };
+
+    /// <summary>The message as its line on a socket.</summary>
+    public string ToLine()
+    {
+        return JsonSerializer.Serialize(this, json);
+    }
+
+    public static PhotonMessage FromLine(string line)
+    {
+        return JsonSerializer.Deserialize<PhotonMessage>(line, json);
+    }
 
     /// <summary>A property value as text that keeps its type: "i:5", "s:CL", ...</summary>
     public static string Encode(object value)
@@ -162,7 +177,7 @@ public sealed class PhotonRooms
                 }
                 ServerRoom created = new ServerRoom
                 {
-                    Name = m.Room ?? NewId(), Lobby = string.IsNullOrEmpty(m.Lobby) && m.LobbyType == 0 ? null : m.Lobby, LobbyType = m.LobbyType,
+                    Name = m.Room ?? NewId(), Lobby = LobbyOf(m), LobbyType = m.LobbyType,
                     MaxPlayers = m.MaxPlayers, PlayerTtl = m.PlayerTtl, Props = m.Props ?? new Dictionary<string, string>(), Listed = m.Listed ?? new string[0],
                 };
                 rooms.Add(created);
@@ -242,7 +257,7 @@ public sealed class PhotonRooms
                 return;
             }
         }
-        string lobby = string.IsNullOrEmpty(m.Lobby) && m.LobbyType == 0 ? null : m.Lobby;
+        string lobby = LobbyOf(m);
         foreach (ServerRoom room in rooms)
         {
             if (room.Lobby != lobby || (lobby != null && room.LobbyType != m.LobbyType) || !room.IsOpen || !room.IsVisible || room.IsFull)
@@ -299,6 +314,12 @@ public sealed class PhotonRooms
         };
         peer.Send(snapshot);
         ToOthers(peer, new PhotonMessage { Op = "entered", Players = new[] { Describe(seat) }, Master = room.Master });
+    }
+
+    // The lobby an operation names: null for the default one.
+    static string LobbyOf(PhotonMessage m)
+    {
+        return string.IsNullOrEmpty(m.Lobby) && m.LobbyType == 0 ? null : m.Lobby;
     }
 
     static PhotonMessage Describe(Seat s)

@@ -8,15 +8,12 @@ using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
-using System.Text.Json;
-using System.Text.Json.Serialization;
 using System.Threading;
 
 public static class Program
 {
     static readonly PhotonRooms rooms = new PhotonRooms();
     static readonly Stopwatch clock = Stopwatch.StartNew();
-    static readonly JsonSerializerOptions json = new JsonSerializerOptions { IncludeFields = true, DefaultIgnoreCondition = JsonIgnoreCondition.WhenWritingDefault };
 
     public static int Main(string[] args)
     {
@@ -49,7 +46,7 @@ public static class Program
         {
             try
             {
-                writer.WriteLine(JsonSerializer.Serialize(m, json));
+                writer.WriteLine(m.ToLine());
             }
             catch (Exception)
             {
@@ -61,7 +58,7 @@ public static class Program
             string line;
             while ((line = reader.ReadLine()) != null)
             {
-                PhotonMessage m = JsonSerializer.Deserialize<PhotonMessage>(line, json);
+                PhotonMessage m = PhotonMessage.FromLine(line);
                 lock (rooms)
                 {
                     rooms.Handle(peer, m, Now);

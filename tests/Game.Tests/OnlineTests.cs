@@ -343,6 +343,7 @@ public class OnlineTests
 			friend = Online.Start(Path.Combine(bin, "Host.dll"));
 			friend.OutputDataReceived += (o, e) => { lock (printed) printed.AppendLine(e.Data); };
 			friend.BeginOutputReadLine();
+			Func<string, bool> friendPrinted = text => { lock (printed) return printed.ToString().Contains(text); };
 			Environment.SetEnvironmentVariable("GAME_DATA_PATH", mine);
 			friend.StandardInput.WriteLine("wait 3\nCLanguageSelectionPage.OnEnglishClick\nCLanguageSelectionPage.OnOkClick\nwait 2\nCDailyBonusMenuPage.CloseDBPage\n"
 				+ "CMainMenuPage.OnPlayWithFriendsClick\nwait 1\nCFBBonusScreenPage.OnNoThanksClick\nwait 2\nCPlayWithFriend_CreateInfo.OnOKClick");
@@ -354,11 +355,11 @@ public class OnlineTests
 			friend.StandardInput.WriteLine("type CPlayWithFriendMenuPage.inputObj " + create.shareCodeText.text + "\nwait 1\nCPlayWithFriendMenuPage.OnJoinClick\nwait 300");
 			Assert.True(Flow.WaitFor(hand, () => create.playButtonObj.GetComponent<UnityEngine.UI.Button>().interactable, 60f), "the friend never came");
 			// As a person would, Play once the friend is on the join page.
-			Assert.True(Flow.WaitFor(hand, () => { lock (printed) return printed.ToString().Contains("page CJoinMenuPage"); }, 60f), "the friend never saw the room");
+			Assert.True(Flow.WaitFor(hand, () => friendPrinted("page CJoinMenuPage"), 60f), "the friend never saw the room");
 			hand.Do("CCreateMenuPage.OnPlayButtonClicked");
 			Assert.True(Flow.WaitFor(hand, Flow.MayTapDice, 60f), "no match here");
 			Assert.Equal(2, CInGameFSM.InGameFSM.m_lstOfPlayers.Count);
-			Assert.True(Flow.WaitFor(hand, () => { lock (printed) return printed.ToString().Contains("state CGamePlayState"); }, 60f), "no match on the friend's side");
+			Assert.True(Flow.WaitFor(hand, () => friendPrinted("state CGamePlayState"), 60f), "no match on the friend's side");
 		}
 		finally
 		{
