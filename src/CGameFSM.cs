@@ -1668,7 +1668,9 @@ public class CGameFSM : CFSM
 		{
 			Instance.DataManager.initializeAdPlacementPart1 ();
 			Instance.DataManager.initializeAdPlacementPart2 ();
-			switch (ObscuredPrefs.GetInt ("PNPAGE_ID")) {
+			int pageId = ObscuredPrefs.GetInt ("PNPAGE_ID");
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.DeleteKey ("PNPAGE_ID");
+			switch (pageId) {
 			case 1: 
 				{
 					photonNetworkManager.ConnectToPhoton ();
@@ -1886,7 +1888,6 @@ public class CGameFSM : CFSM
 					break;
 				}
 			}
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.DeleteKey ("PNPAGE_ID");
 		}
 		else 
 		{

@@ -1,7 +1,8 @@
 // Stand-in for Photon PUN classic: the turn manager component and its listener. SendMove hands the
 // move to the sender's own listener at once (PUN calls it locally, since the server does not echo
 // events to their sender) and, through the server, to every other client in the room; BeginTurn
-// likewise starts the turn here and on the others.
+// likewise starts the turn here and on the others. Outside a room (also while disconnected) neither
+// goes anywhere.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -44,13 +45,17 @@ public class PunTurnManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Sends a move of this turn. finished=true ends the player's turn: the listeners get
+    /// Sends a move of this turn (outside a room, nothing). finished=true ends the player's turn: the listeners get
     /// OnPlayerFinished instead of OnPlayerMove (and OnTurnCompleted once every player in the room
     /// has finished), and further moves in this turn are refused.
     /// </summary>
     public void SendMove(object move, bool finished)
     {
         PhotonPlayer sender = PhotonNetwork.player;
+        if (PhotonNetwork.room == null)
+        {
+            return;
+        }
         if (finishedPlayers.Contains(sender.ID))
         {
             Debug.LogWarning("Can't SendMove. Turn is finished by this player.");

@@ -336,4 +336,19 @@ public class ScreensTests
 		Assert.IsType<CGamePlayState>(scene.Fsm.CurrentState);
 		Assert.False(ObscuredPrefs.HasKey("PNPAGE_ID"));
 	}
+
+	/// <summary>The tournament's page id while no tournament runs: the main menu, the id acted on once.</summary>
+	[Fact]
+	public void ATournamentNotificationWithNoTournamentRunningOpensTheMainMenu()
+	{
+		Flow.ToMainMenu(out GameScene scene);
+		ObscuredPrefs.SetInt("PNPAGE_ID", 20);
+		scene = GameScene.Build(false);
+		Hand hand = new Hand(scene, TextWriter.Null);
+		Assert.True(Flow.WaitFor(hand, () => GameSettings.tournamentData != null, 2f));
+		GameSettings.tournamentData = null; // the server has no tournament this week
+		hand.Wait(3f);
+		Assert.IsType<CMainMenuState>(scene.Fsm.CurrentState);
+		Assert.False(ObscuredPrefs.HasKey("PNPAGE_ID"));
+	}
 }
