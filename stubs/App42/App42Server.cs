@@ -1,11 +1,14 @@
 // Stand-in for the App42 (Shephertz) backend SDK and server, in-process: the server's memory
 // (JSON documents by database and collection, scores, games), the answers delivered on a later
 // frame (Engine.Later), and the load of the remote configuration from the data/ folder next to
-// the program.
+// the program. With the setting APP42_DATA=<folder> (an environment variable) what the server
+// stores is kept in the file app42.json there: read before each request and written after it,
+// opened exclusively meanwhile, so hosts given one folder share one backend.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text.Json;
+using System.Threading;
 using UnityEngine;
 
 namespace com.shephertz.app42.paas.sdk.csharp
@@ -25,6 +28,16 @@ namespace com.shephertz.app42.paas.sdk.csharp
 		public long Order;   // save order, breaks ties between equal values (earlier first)
 	}
 
+	/// <summary>What the server stores (the configuration aside).</summary>
+	internal class StoredState
+	{
+		public Dictionary<string, Dictionary<string, List<StoredDocument>>> Databases =   // db -> collection -> documents in insertion order
+			new Dictionary<string, Dictionary<string, List<StoredDocument>>>();
+		public List<StoredScore> Scores = new List<StoredScore>();
+		public Dictionary<string, string> Games = new Dictionary<string, string>();   // name -> description
+		public long Counter;        // ids and save order
+	}
+
 	internal static class App42Server
 	{
 		public const string ConfigDatabase = "LudoDB";
@@ -33,18 +46,21 @@ namespace com.shephertz.app42.paas.sdk.csharp
 		public static readonly JsonSerializerOptions JsonText =
 			new JsonSerializerOptions { Encoder = System.Text.Encodings.Web.JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
 
+		static readonly JsonSerializerOptions Kept = new JsonSerializerOptions { IncludeFields = true, Encoder = JsonText.Encoder };
+
 		static bool hooked;
 		static bool loaded;
-		static long counter;        // ids and save order
+		static StoredState state = new StoredState();
+		static FileStream held;     // the APP42_DATA file, open from a request's start to its answer
 
-		// db -> collection -> documents in insertion order
-		public static readonly Dictionary<string, Dictionary<string, List<StoredDocument>>> Databases =
-			new Dictionary<string, Dictionary<string, List<StoredDocument>>>();
-		public static readonly List<StoredScore> Scores = new List<StoredScore>();
-		public static readonly Dictionary<string, string> Games = new Dictionary<string, string>();   // name -> description
+		// collection -> documents of the configuration (database LudoDB)
+		static readonly Dictionary<string, List<StoredDocument>> Configuration = new Dictionary<string, List<StoredDocument>>();
 
-		/// <summary>Called at the start of every request: hooks the engine once and loads the remote
-		/// configuration at first use after start or reset.</summary>
+		public static List<StoredScore> Scores { get { return state.Scores; } }
+		public static Dictionary<string, string> Games { get { return state.Games; } }
+
+		/// <summary>Called at the start of every request: hooks the engine once, loads the remote
+		/// configuration at first use after start or reset and, with APP42_DATA, reads what is stored.</summary>
 		public static void Use()
 		{
 			if (!hooked) {
@@ -55,39 +71,65 @@ namespace com.shephertz.app42.paas.sdk.csharp
 				loaded = true;
 				LoadConfiguration();
 			}
+			string folder = Environment.GetEnvironmentVariable("APP42_DATA");
+			if (string.IsNullOrEmpty(folder))
+				return;
+			Release();
+			Directory.CreateDirectory(folder);
+			while (held == null) {
+				try {
+					held = new FileStream(Path.Combine(folder, "app42.json"), FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.None);
+				} catch (IOException) {
+					Thread.Sleep(5);   // another host's request
+				}
+			}
+			if (held.Length > 0)
+				state = JsonSerializer.Deserialize<StoredState>(held, Kept);
 		}
 
 		public static string NewId()
 		{
-			counter++;
-			return counter.ToString("x24");
+			state.Counter++;
+			return state.Counter.ToString("x24");
 		}
 
 		public static long NextOrder()
 		{
-			counter++;
-			return counter;
+			state.Counter++;
+			return state.Counter;
 		}
 
 		/// <summary>The answer reaches the callback on a later frame (Engine.Later).</summary>
 		public static void Succeed(App42CallBack callback, object response)
 		{
+			Release();
 			if (callback != null)
 				Engine.Later(() => callback.OnSuccess(response));
 		}
 
 		public static void Fail(App42CallBack callback, App42Exception error)
 		{
+			Release();
 			if (callback != null)
 				Engine.Later(() => callback.OnException(error));
 		}
 
+		// The request is done: with APP42_DATA, what is stored is written back and the file let go.
+		static void Release()
+		{
+			if (held == null)
+				return;
+			held.SetLength(0);
+			JsonSerializer.Serialize(held, state, Kept);
+			held.Dispose();
+			held = null;
+		}
+
 		static void OnResetting()
 		{
-			Databases.Clear();
-			Scores.Clear();
-			Games.Clear();
-			counter = 0;
+			Release();
+			state = new StoredState();
+			Configuration.Clear();
 			loaded = false;
 		}
 
@@ -107,20 +149,22 @@ namespace com.shephertz.app42.paas.sdk.csharp
 					continue;
 				}
 				string collection = Path.GetFileNameWithoutExtension(file);
-				Collection(ConfigDatabase, collection, true).Add(new StoredDocument { Id = NewId(), Json = json });
+				Configuration[collection] = new List<StoredDocument> { new StoredDocument { Id = NewId(), Json = json } };
 			}
 		}
 
 		public static List<StoredDocument> Collection(string db, string collection, bool create)
 		{
+			List<StoredDocument> docs;
+			if (db == ConfigDatabase && Configuration.TryGetValue(collection ?? "", out docs))
+				return docs;
 			Dictionary<string, List<StoredDocument>> collections;
-			if (!Databases.TryGetValue(db ?? "", out collections)) {
+			if (!state.Databases.TryGetValue(db ?? "", out collections)) {
 				if (!create)
 					return null;
 				collections = new Dictionary<string, List<StoredDocument>>();
-				Databases[db ?? ""] = collections;
+				state.Databases[db ?? ""] = collections;
 			}
-			List<StoredDocument> docs;
 			if (!collections.TryGetValue(collection ?? "", out docs)) {
 				if (!create)
 					return null;

@@ -1,8 +1,9 @@
-// Stand-in for Prime31's Facebook social plug-in (headless sign-in): no one is signed in, so logins
-// are cancelled and profile pictures never arrive. Only a test's own call
-// (Facebook.SetSignedInUserForTest) may set a signed-in user; then login succeeds and that user's
-// picture arrives as a blank Texture2D. Every answer comes on a later frame (Engine.Later),
-// never inside the call.
+// Stand-in for Prime31's Facebook social plug-in (headless sign-in): the device's Facebook account
+// is the setting FB_ACCOUNT=<id>:<name> (an environment variable); without it there is none, so
+// logins are cancelled and profile pictures never arrive. A test's own call
+// (Facebook.SetSignedInUserForTest) may set a signed-in user. With an account, login succeeds as it
+// and its own picture arrives as a blank Texture2D; logout ends the session. Every answer comes on
+// a later frame (Engine.Later), never inside the call.
 using System;
 using UnityEngine;
 
@@ -15,14 +16,18 @@ namespace Prime31
         private static string s_AccountName;
         private static bool s_SessionValid;
 
-        static Facebook() { Engine.Resetting += OnResetting; }
+        static Facebook()
+        {
+            Engine.Resetting += OnResetting;
+            OnResetting();
+        }
 
         public static Facebook instance { get { return s_Instance; } }
 
         /// <summary>
         /// Test-facing: makes a Facebook account (id, name) available and signed in, as if the person
-        /// had logged in on the device. Pass null to remove it. Engine.Reset removes it too, so set it
-        /// after the scene is built.
+        /// had logged in on the device. Pass null to remove it. Engine.Reset puts back the device's
+        /// account (FB_ACCOUNT), so set it after the scene is built.
         /// </summary>
         public static void SetSignedInUserForTest(string id, string name)
         {
@@ -35,7 +40,7 @@ namespace Prime31
 
         public string userName { get { return s_SessionValid ? s_AccountName : null; } }
 
-        /// <summary>Answers true on a later frame if a test set an account, false (cancelled) otherwise.</summary>
+        /// <summary>Answers true on a later frame if the device has an account, false (cancelled) otherwise.</summary>
         public void login(Action<bool> completionHandler)
         {
             Engine.Later(() =>
@@ -68,8 +73,9 @@ namespace Prime31
 
         private static void OnResetting()
         {
-            s_AccountId = null;
-            s_AccountName = null;
+            string[] account = (Environment.GetEnvironmentVariable("FB_ACCOUNT") ?? "").Split(new[] { ':' }, 2);
+            s_AccountId = account[0].Length > 0 ? account[0] : null;
+            s_AccountName = s_AccountId != null && account.Length > 1 ? account[1] : null;
             s_SessionValid = false;
         }
     }
