@@ -3,7 +3,7 @@
 //   wait <seconds>            run that much game time
 //   <Component>.<Method> [args]  press a button: call that public handler on the live, active component
 //   tap <object>              click it through input, camera and raycast (`dice`, `pawn <n>`, or a name)
-//   screen                    print the state, the visible pages and their texts
+//   screen                    print the state, the visible pages and their texts (rows made from prefabs too)
 //   type <Component>.<field> <text>  type into that input field
 //   key <KeyCode>             press a key (Escape) for one frame
 //   net off | net on          the network goes away (the connection drops, connecting fails) or comes back
@@ -269,7 +269,25 @@ public class Hand
 				foreach (Text x in texts)
 					if (x != null && x.gameObject.activeInHierarchy && !string.IsNullOrEmpty(x.text))
 						output.WriteLine("    " + f.Name + ": " + x.text.Replace("\n", " / "));
+				if (v is GameObject && ((GameObject)v).activeInHierarchy)
+					foreach (Transform row in ((GameObject)v).transform)
+						if (row.name.EndsWith("(Clone)"))
+							output.WriteLine("    " + f.Name + ": " + RowTexts(row));
 			}
+	}
+
+	// The texts of a row the game made from a prefab (a leaderboard row): its own and its children's.
+	static string RowTexts(Transform t)
+	{
+		List<string> parts = new List<string>();
+		Text x = t.GetComponent<Text>();
+		if (x != null && !string.IsNullOrEmpty(x.text)) parts.Add(x.text.Replace("\n", " / "));
+		foreach (Transform child in t)
+		{
+			string texts = RowTexts(child);
+			if (texts.Length > 0) parts.Add(texts);
+		}
+		return string.Join(" | ", parts);
 	}
 
 	static string FirstLines(string s, int n)

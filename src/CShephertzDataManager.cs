@@ -99,6 +99,7 @@ public class CShephertzDataManager : MonoBehaviour, IStoreListener
 	private float							m_ServerTimeStamp;
 
 	private bool							m_bProfileChecked;		// the stored profile has been looked up
+	private bool							m_bTournamentPageShown;
 	private bool							m_bProfileOnServer;		// a stored profile exists (update, not insert)
 	private bool							m_bUploadInFlight;
 	private bool							m_bUploadAgain;
@@ -224,6 +225,13 @@ public class CShephertzDataManager : MonoBehaviour, IStoreListener
 		if (GameSettings.tournamentData != null && m_TournamentSchedule != null) {
 			UpdateTournamentTime();
 		}
+		// The standings are asked for again each time the tournament page opens.
+		CWeekTourMenuPage page = WeekTourPage;
+		bool shown = page != null && page.Active;
+		if (shown && !m_bTournamentPageShown) {
+			RefreshLeaderBoard();
+		}
+		m_bTournamentPageShown = shown;
 	}
 	#endregion
 
@@ -733,7 +741,8 @@ public class CShephertzDataManager : MonoBehaviour, IStoreListener
 	}
 
 	/// <summary>
-	/// The weekly tournament page builds its rows from LeaderBoardPlayerData and userData at Init.
+	/// The weekly tournament page builds its rows from LeaderBoardPlayerData and userData at Init,
+	/// and again here while it is shown.
 	/// </summary>
 	private void PushLeaderBoardToPage()
 	{
@@ -744,6 +753,10 @@ public class CShephertzDataManager : MonoBehaviour, IStoreListener
 		if (page == null) return;
 		page.LeaderBoardPlayerData = new List<CTournamentPlayerData>(m_lstOfLeaderBoardData);
 		page.userData = m_UserRankData;
+		if (page.Active) {
+			page.SetUserData();
+			page.setLeaderBoardData();
+		}
 	}
 
 	/// <summary>

@@ -275,6 +275,13 @@ public class CWeekTourMenuPage : RI_UIPage {
     {
         // A picid that is not numeric leaves fbId at 0 and picks the picture for ID 0.
         int fbId = 0;
+        if (leaderboardEntries != null)
+        {
+            foreach (GameObject entry in leaderboardEntries)
+            {
+                DestroyImmediate(entry);
+            }
+        }
         leaderboardEntries = new List<GameObject>();
         for (int i = 0; i < LeaderBoardPlayerData.Count; i++)
         {

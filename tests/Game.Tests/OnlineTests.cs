@@ -76,6 +76,28 @@ public class OnlineTests
 		Assert.Equal(bubbles, mine.childCount);
 	}
 
+	/// <summary>The tournament page shows the standings stored when it opens (another player's wins too), one row a player each time.</summary>
+	[Fact]
+	public void TournamentPageShowsTheStandingsStoredWhenItOpens()
+	{
+		Hand hand = Flow.ToMainMenu(out GameScene scene);
+		com.shephertz.app42.paas.sdk.csharp.App42API.BuildScoreBoardService().SaveUserScore(GameSettings.tournamentData.CurrentLeaderboardID, "uid-of-another-device", 3, null);
+		hand.Do("CMainMenuPage.OnWeekTourClick");
+		hand.Wait(1f);
+		hand.Do("CRedemptionTermsConditionPage.OnIagreeClick");
+		hand.Do("CRedemptionTermsConditionPage.OnOkClick");
+		hand.Wait(3f);
+		CWeekTourMenuPage page = scene.Page<CWeekTourMenuPage>(RI_UIPage.EUIPageId.WEEKLYTOURMENU_PAGE);
+		Assert.Equal("3", Assert.Single(page.LeaderBoardPlayerData).Wins);
+		Assert.Equal(1, page.tournamentLeaderboardParent.transform.childCount);
+
+		hand.Do("CWeekTourMenuPage.OnBackClick");
+		hand.Wait(2f);
+		hand.Do("CMainMenuPage.OnWeekTourClick");
+		hand.Wait(3f);
+		Assert.Equal(1, page.tournamentLeaderboardParent.transform.childCount);
+	}
+
 	/// <summary>
 	/// Jobs 7, 8, 22: weekly tournament. The terms page comes first (agreed once, then remembered), the
 	/// tournament page shows the remote tournament (players, prizes, time left) and the player's row
