@@ -99,7 +99,6 @@ public class CShephertzDataManager : MonoBehaviour, IStoreListener
 	private float							m_ServerTimeStamp;
 
 	private bool							m_bProfileChecked;		// the stored profile has been looked up
-	private bool							m_bTournamentPageShown;
 	private bool							m_bProfileOnServer;		// a stored profile exists (update, not insert)
 	private bool							m_bUploadInFlight;
 	private bool							m_bUploadAgain;
@@ -225,13 +224,6 @@ public class CShephertzDataManager : MonoBehaviour, IStoreListener
 		if (GameSettings.tournamentData != null && m_TournamentSchedule != null) {
 			UpdateTournamentTime();
 		}
-		// The standings are asked for again each time the tournament page opens.
-		CWeekTourMenuPage page = WeekTourPage;
-		bool shown = page != null && page.Active;
-		if (shown && !m_bTournamentPageShown) {
-			RefreshLeaderBoard();
-		}
-		m_bTournamentPageShown = shown;
 	}
 	#endregion
 
@@ -668,7 +660,7 @@ public class CShephertzDataManager : MonoBehaviour, IStoreListener
 	/// <summary>
 	/// Asks for the tournament rows (with the players' names and pictures) and the player's own rank.
 	/// </summary>
-	private void RefreshLeaderBoard()
+	public void RefreshLeaderBoard()
 	{
 		App42Manager manager = Manager;
 		if (manager == null || GameSettings.tournamentData == null) return;

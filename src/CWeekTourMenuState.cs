@@ -24,6 +24,8 @@ public class CWeekTourMenuState : CGameState
         base.OnEnter();
 
         UIManager.ShowPage(RI_UIPage.EUIPageId.WEEKLYTOURMENU_PAGE);
+        // The standings are asked for again each time the tournament menu opens.
+        GameFSM.DataManager.RefreshLeaderBoard();
     }
     
     public override void OnExit()

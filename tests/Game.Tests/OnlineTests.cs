@@ -396,14 +396,21 @@ public class OnlineTests
 /// <summary>Small helpers for the online jobs.</summary>
 public static class Online
 {
-	/// <summary>Main menu → play with friends (through the FB popup's no-thanks and the create/join info) → the friends' menu.</summary>
-	public static Hand ToFriendsMenu(out GameScene scene)
+	/// <summary>Main menu → the online mode's button → the FB popup's no-thanks → the mode's menu.</summary>
+	static Hand PastTheFBPopup(out GameScene scene, string mainMenuButton)
 	{
 		Hand hand = Flow.ToMainMenu(out scene);
-		hand.Do("CMainMenuPage.OnPlayWithFriendsClick");
+		hand.Do("CMainMenuPage." + mainMenuButton);
 		hand.Wait(1f);
 		hand.Do("CFBBonusScreenPage.OnNoThanksClick");
 		hand.Wait(2f);
+		return hand;
+	}
+
+	/// <summary>Main menu → play with friends (through the FB popup's no-thanks and the create/join info) → the friends' menu.</summary>
+	public static Hand ToFriendsMenu(out GameScene scene)
+	{
+		Hand hand = PastTheFBPopup(out scene, "OnPlayWithFriendsClick");
 		hand.Do("CPlayWithFriend_CreateInfo.OnOKClick");
 		return hand;
 	}
@@ -411,11 +418,7 @@ public static class Online
 	/// <summary>Main menu → online multiplayer (through the FB popup's no-thanks) → connected menu.</summary>
 	public static Hand ToOnlineMenu(out GameScene scene)
 	{
-		Hand hand = Flow.ToMainMenu(out scene);
-		hand.Do("CMainMenuPage.OnOnlineMultiplayerClick");
-		hand.Wait(1f);
-		hand.Do("CFBBonusScreenPage.OnNoThanksClick");
-		hand.Wait(2f);
+		Hand hand = PastTheFBPopup(out scene, "OnOnlineMultiplayerClick");
 		Assert.IsType<CMultiPlayerMenuState>(scene.Fsm.CurrentState);
 		Assert.True(PhotonNetwork.connectedAndReady);
 		return hand;
