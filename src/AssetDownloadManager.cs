@@ -49,7 +49,7 @@ public class AssetDownloadManager : MonoBehaviour
         {
             if (assetDownloadManager == null)
             {
-                assetDownloadManager = new AssetDownloadManager();
+                assetDownloadManager = new GameObject("AssetDownloadManager").AddComponent<AssetDownloadManager>();
             }
 
             return assetDownloadManager;
