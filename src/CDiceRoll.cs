@@ -9,6 +9,7 @@ public class CDiceRoll : CInGameState
     public float m_timer;
     private bool showAnimatedDice;
     private bool m_AITurn;
+    private int m_delayedCallId = -1;
 
     public float m_waittime = 5f;
     public float m_skipTime = 10f;
@@ -31,6 +32,7 @@ public class CDiceRoll : CInGameState
     }
     public override void OnEnter()
     {
+        showAnimatedDice = true;
         if (CGameFSM.Instance.CurrentGameMode == CGameFSM.EGameMode.COMPUTER)
         {
             if (CGameFSM.Instance.speedLudoIsOn && !PlayerPrefs.HasKey("ShowSpeedLudoComputerPopupOnce"))
@@ -58,9 +60,9 @@ public class CDiceRoll : CInGameState
             }
         }
 
-        // Everything below runs 0.5 seconds after entry, so a transition made during that half
-        // second still gets this callback afterwards.
-        LeanTween.delayedCall(0.5f, () =>
+        // Everything below runs 0.5 seconds after entry; OnExit cancels it if a transition is made
+        // during that half second.
+        m_delayedCallId = LeanTween.delayedCall(0.5f, () =>
         {
             base.OnEnter();
 
@@ -93,11 +95,12 @@ public class CDiceRoll : CInGameState
                 RollDice1Clicked();
             }
             
-        });
+        }).id;
     }
 
     public override void OnExit()
     {
+        LeanTween.cancel(m_delayedCallId);
         base.OnExit();
     }
 

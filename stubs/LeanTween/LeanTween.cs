@@ -21,6 +21,7 @@ public enum LeanTweenType
 public static class LeanTween
 {
 	static readonly List<LTDescr> tweens = new List<LTDescr>();
+	static int lastId;
 
 	static LeanTween()
 	{
@@ -72,6 +73,14 @@ public static class LeanTween
 		return d;
 	}
 
+	/// <summary>Ends the tween with that id without its callback, if it is still running.</summary>
+	public static void cancel(int uniqueId)
+	{
+		LTDescr d = tweens.Find(t => t.id == uniqueId);
+		if (d != null)
+			Finish(d);
+	}
+
 	/// <summary>Pauses the tweens alive now; tweens made later run normally.</summary>
 	public static void pauseAll()
 	{
@@ -88,6 +97,7 @@ public static class LeanTween
 	static LTDescr Add(LTDescr.Kind kind, GameObject target, float time)
 	{
 		LTDescr d = new LTDescr(kind, target, time, Time.frameCount);
+		d.id = ++lastId;
 		tweens.Add(d);
 		return d;
 	}
@@ -153,6 +163,8 @@ public class LTDescr
 	internal Action onComplete;
 	internal bool paused;
 	internal bool done;
+
+	public int id { get; internal set; }
 
 	internal Vector3 toVector;
 	internal Color toColor;
