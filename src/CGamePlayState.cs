@@ -717,7 +717,8 @@ public class CGamePlayState : CGameState
 	/// <summary>
 	/// Binds players to board sides by player count. With two players the second one sits opposite
 	/// at index 2 (Right_Top). Three-player seating differs for local play and friend play, and
-	/// depends on player 0's photonId there. Other modes get no seating for three players.
+	/// depends on player 0's photonId there. Computer play seats like local play, and other modes
+	/// get no seating for three players.
 	/// </summary>
 	private void SetLudoBoardSideForPlayers()
 	{
@@ -767,7 +768,7 @@ public class CGamePlayState : CGameState
 
 			break;
 		case 3:
-		if(CGameFSM.Instance.CurrentGameMode == CGameFSM.EGameMode.LOCAL_PLAYER)
+		if(CGameFSM.Instance.CurrentGameMode == CGameFSM.EGameMode.LOCAL_PLAYER || CGameFSM.Instance.CurrentGameMode == CGameFSM.EGameMode.COMPUTER)
 		{
 			for(int i = 0; i < m_lstOfPlayers.Count; i++)
 			{
@@ -936,6 +937,14 @@ public class CGamePlayState : CGameState
 		// the match ends.
 		CGameFSM.Instance.playersRemainingCount = NoOfPlayers;
 		Debug.Log("NoOfPlayers : " + NoOfPlayers);
+		foreach(CPlayer oldPlayer in m_lstOfPlayers)
+		{
+			if(oldPlayer != null)
+			{
+				DestroyImmediate(oldPlayer.gameObject);
+			}
+		}
+		m_lstOfPlayers.Clear();
 		for (int i = 0; i < NoOfPlayers; i++)
 		{
 			GameObject go = Instantiate(m_PlayerObject);
@@ -1816,13 +1825,14 @@ public class CGamePlayState : CGameState
 		}
 	
 		// A bonus turn is used up here. If anyone has finished this turn, the bonus is dropped and
-		// play passes on. The flag is not cleared in that branch, so it carries over to the next
-		// call.
+		// play passes on. The flag is cleared in that branch too, so it does not carry over to
+		// the next call.
 		if(m_AnotherTurnForSamePlayer && !hasAnyPlayerWon)
 		{
 			m_AnotherTurnForSamePlayer = false;
 		}else
 		{
+			m_AnotherTurnForSamePlayer = false;
 			GetNextTurnIndex();
 		}
 

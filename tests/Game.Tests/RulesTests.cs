@@ -171,6 +171,21 @@ public class RulesTests
 		}
 	}
 
+	/// <summary>A bonus turn dropped because some seat has finished is not carried to the next seat's move.</summary>
+	[Fact]
+	public void ADroppedBonusTurnIsNotGivenToTheNextSeat()
+	{
+		Hand hand = Start(out GameScene scene, true);
+		foreach (CPawn p in Seat(1).m_lstOfPawn) Flow.Put(p, 56);
+		Flow.Put(Seat(0).m_lstOfPawn[0], 55);
+		CPawn next = Seat(2).m_lstOfPawn[0];
+		Flow.Put(next, 10);
+		Seat(2).diceProbability = new[] { 100, 0, 0, 0, 0, 0 };
+		Flow.Roll(hand, 1); // into the centre: a bonus, dropped as seat 1 has finished
+		Assert.True(Flow.WaitFor(hand, () => CInGameFSM.InGameFSM.currentTurnIndex == 3, 30f), "seat 3 never got the turn");
+		Assert.Equal(11, next.currentTileIndex);
+	}
+
 	// ---------------------------------------------------------------- helpers
 
 	/// <summary>Main menu → computer menu (2 or 4 players) → the game, until seat 0 may roll; no re-roll offers.</summary>

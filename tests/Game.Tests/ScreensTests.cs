@@ -213,14 +213,16 @@ public class ScreensTests
 		return at;
 	}
 
-	/// <summary>Job 28: a quit match is posted to the match-data store; loading it by user and match id replays it to the same board, then the result page.</summary>
-	[Fact]
-	public void AQuitMatchIsStoredAndReplaysToTheSameBoard()
+	/// <summary>Job 28: a quit match is posted to the match-data store; loading it by user and match id replays it to the same board, then the result page. A replay runs as a game against the computer, a three-player local match too.</summary>
+	[Theory]
+	[InlineData("OnComputerClick")]
+	[InlineData("OnLocalMultiPlayerClick", "CLocalPlayerMenuPage.OnThreePlayerClick")]
+	public void AQuitMatchIsStoredAndReplaysToTheSameBoard(string mode, params string[] choices)
 	{
 		Hand hand = Flow.ToMainMenu(out GameScene scene, playAuto: true);
 		// Known dice: with some, the computer's roll in flight at the quit is recorded before the upload.
 		UnityEngine.Random.InitState(1);
-		Flow.StartGame(hand, "OnComputerClick");
+		Flow.StartGame(hand, mode, choices);
 		hand.Wait(26f);
 		// Quit at the start of a turn: every recorded move has finished.
 		while (scene.InGame.m_currentInGameState.m_stateEvent != CInGameState.StateEvents.RollDice) hand.Step();
