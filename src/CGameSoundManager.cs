@@ -259,9 +259,8 @@ public class CGameSoundManager : CIGGameManager {
                         
                         m_Sounds[i].m_Source.rolloffMode = AudioRolloffMode.Linear;
 
-                        // A looping entry paused by StopSound resumes here. While the settings
-                        // page is active, Play is also called, which restarts the clip from the
-                        // beginning.
+                        // A looping entry paused by StopSound resumes here. Play is called in
+                        // both cases, which restarts the clip from the beginning.
                         if (m_Sounds[i].m_pause && m_Sounds[i].m_bLoop)
                         {
                             m_Sounds[i].m_pause = false;
@@ -272,7 +271,7 @@ public class CGameSoundManager : CIGGameManager {
                             }
                             else
                             {
-                                m_Sounds[i].m_Source.UnPause();
+                                m_Sounds[i].m_Source.Play();
                             }
                             
                         }
