@@ -57,9 +57,13 @@ public class CHourlyBonusMenuPage : RI_UIPage
         if (!HourlyBonusData.LastDeviceTime.Equals(String.Empty))
         {
             // Parsed with the current culture, matching how collectBonus and OnClickWatchAd write
-            // it with DateTime.UtcNow.ToString(); a culture change between save and load can make
-            // this throw.
-            LocalTime_BonusEnd = DateTime.Parse(this.HourlyBonusData.LastDeviceTime);
+            // it with DateTime.UtcNow.ToString(); a value that no longer parses after a culture
+            // change keeps the fallback start point.
+            DateTime savedTime;
+            if (DateTime.TryParse(this.HourlyBonusData.LastDeviceTime, out savedTime))
+            {
+                LocalTime_BonusEnd = savedTime;
+            }
         }
 
         // NoOfHours comes from config as a string; a non-numeric value throws here before any row
