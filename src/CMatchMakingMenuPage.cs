@@ -912,6 +912,7 @@ public class CMatchMakingMenuPage : RI_UIPage
 
             string url = CGameFSM.Instance.photonNetworkManager.GetPlayerPicId(CGameFSM.Instance.photonNetworkManager.idListDisplay[1]);
 
+            opponentPic1.gameObject.SetActive(true);
             opponentPic2.gameObject.SetActive(true);
             m_AvatarParaent1_4P.gameObject.SetActive(false);
 
