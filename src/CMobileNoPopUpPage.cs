@@ -119,6 +119,7 @@ public class CMobileNoPopUpPage : RI_UIPage
 
     IEnumerator sendOTPToPlayer() {
 
+        otpCode = string.Empty;
         int _nd = NextDigit(1, 9);
         otpCode += string.Empty + _nd;
         _nd = NextDigit(0, 9);
