@@ -36,30 +36,30 @@ public class CMultiplayerMenuPage : RI_UIPage
 	protected override void OnGameUpdate( float a_fDeltaTime )
 	{
 		base.OnGameUpdate( a_fDeltaTime );
-        // Emulates a radio group by polling. The checks run in order, so if several toggles are on
-        // together the last one (blue) wins and turns the others off.
-        if (redToggle.isOn)
+        // Emulates a radio group by polling. A toggle that is on and is not the current choice was
+        // just switched on, so it wins and turns the others off.
+        if (redToggle.isOn && GameSettings.m_playerColor != CPlayer.PawnColor.Red)
         {
             GameSettings.m_playerColor = CPlayer.PawnColor.Red;
             greenToggle.isOn = false;
             yellowToggle.isOn = false;
             blueToggle.isOn = false;
         }
-        if (greenToggle.isOn)
+        if (greenToggle.isOn && GameSettings.m_playerColor != CPlayer.PawnColor.green)
         {
             GameSettings.m_playerColor = CPlayer.PawnColor.green;
             redToggle.isOn = false;
             yellowToggle.isOn = false;
             blueToggle.isOn = false;
         }
-        if (yellowToggle.isOn)
+        if (yellowToggle.isOn && GameSettings.m_playerColor != CPlayer.PawnColor.Yellow)
         {
             GameSettings.m_playerColor = CPlayer.PawnColor.Yellow;
             redToggle.isOn = false;
             greenToggle.isOn = false;
             blueToggle.isOn = false;
         }
-        if (blueToggle.isOn)
+        if (blueToggle.isOn && GameSettings.m_playerColor != CPlayer.PawnColor.blue)
         {
             redToggle.isOn = false;
             greenToggle.isOn = false;
@@ -67,14 +67,14 @@ public class CMultiplayerMenuPage : RI_UIPage
             GameSettings.m_playerColor = CPlayer.PawnColor.blue;
         }
 
-        // Same rule for player count: if both are on, four players wins.
-        if (twoPLayerToggle.isOn)
+        // Same rule for player count.
+        if (twoPLayerToggle.isOn && GameSettings.m_NoOfPlayer != GameSettings.NoOfPlayer.TwoPlayer)
         {
             fourPlayerToggle.isOn = false;
             GameSettings.m_NoOfPlayer = GameSettings.NoOfPlayer.TwoPlayer;
         }
 
-        if (fourPlayerToggle.isOn)
+        if (fourPlayerToggle.isOn && GameSettings.m_NoOfPlayer != GameSettings.NoOfPlayer.FourPlayer)
         {
             twoPLayerToggle.isOn = false;
             GameSettings.m_NoOfPlayer = GameSettings.NoOfPlayer.FourPlayer;
