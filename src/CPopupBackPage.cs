@@ -100,9 +100,10 @@ public class CPopupBackPage : RI_UIPage
                             CGameFSM.Instance.playerQuitFromMultiplayer = true;
                             CGameFSM.Instance.playersRank = 1;
                         }
-                        // In a four-player game this clears playerWon even when one player
-                        // remained, overriding the assignment above.
-                        CGameFSM.Instance.playerWon = false;
+                        // In a four-player game this clears playerWon unless only one player
+                        // remained.
+                        if (CGameFSM.Instance.playersRemainingCount != 1)
+                            CGameFSM.Instance.playerWon = false;
                     }
                     Debug.Log( "PlayerRemaining " + CGameFSM.Instance.playersRemainingCount);
                     // The remaining count is lowered after the rank is decided, so the rank
