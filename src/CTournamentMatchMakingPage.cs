@@ -472,10 +472,11 @@ public class CTournamentMatchMakingPage : RI_UIPage
     /// </summary>
     void AssigningNamesAndPic()
     {
-        // A lone player sees the scrolling avatar strips again. Name texts are blanked here, but
-        // the back button is not re-enabled.
+        // A lone player sees the scrolling avatar strips again. Name texts are blanked here, and
+        // the back button is re-enabled.
         if (CGameFSM.Instance.photonNetworkManager.GetPlayerCountsConnected() == 1)
         {
+            backButton4Player.GetComponent<Button>().interactable = true;
             opponentName1.text = " ";
             opponentName2.text = " ";
             opponentName3.text = " ";
@@ -680,11 +681,11 @@ public class CTournamentMatchMakingPage : RI_UIPage
     {
         Debug.Log("FB Profile Image received");
         // The Facebook image callbacks build a sprite from the full texture with its pivot at the
-        // pixel centre, then show the slot with avatar 0.
+        // pixel centre, then show the slot with that sprite.
         var rect = new Rect(0, 0, img.width, img.height);
         var sprite = Sprite.Create(img, rect, new Vector2(img.width / 2, img.height / 2));
         opponent1Pic2Panel.gameObject.SetActive(true);
-        opponent1Pic2Panel.GetComponent<Image>().sprite = CGameFSM.Instance.m_lstOfAvatar[0];
+        opponent1Pic2Panel.GetComponent<Image>().sprite = sprite;
     }
 
     void gotProfileImage4PlayerOppPic1(Texture2D img)
@@ -693,7 +694,7 @@ public class CTournamentMatchMakingPage : RI_UIPage
         var rect = new Rect(0, 0, img.width, img.height);
         var sprite = Sprite.Create(img, rect, new Vector2(img.width / 2, img.height / 2));
         opponentPic1.gameObject.SetActive(true);
-        opponentPic1.GetComponent<Image>().sprite = CGameFSM.Instance.m_lstOfAvatar[0];
+        opponentPic1.GetComponent<Image>().sprite = sprite;
     }
 
     void gotProfileImage4PlayerOppPic2(Texture2D img)
@@ -702,7 +703,7 @@ public class CTournamentMatchMakingPage : RI_UIPage
         var rect = new Rect(0, 0, img.width, img.height);
         var sprite = Sprite.Create(img, rect, new Vector2(img.width / 2, img.height / 2));
         opponentPic2.gameObject.SetActive(true);
-        opponentPic2.GetComponent<Image>().sprite = CGameFSM.Instance.m_lstOfAvatar[0];
+        opponentPic2.GetComponent<Image>().sprite = sprite;
     }
 
     void gotProfileImage4PlayerOppPic3(Texture2D img)
@@ -711,7 +712,7 @@ public class CTournamentMatchMakingPage : RI_UIPage
         var rect = new Rect(0, 0, img.width, img.height);
         var sprite = Sprite.Create(img, rect, new Vector2(img.width / 2, img.height / 2));
         opponentPic3.gameObject.SetActive(true);
-        opponentPic3.GetComponent<Image>().sprite = CGameFSM.Instance.m_lstOfAvatar[0];
+        opponentPic3.GetComponent<Image>().sprite = sprite;
     }
 
 }
