@@ -218,8 +218,8 @@ public class CDoubleDiceMenuState : CGameState
             LeanTween.delayedCall(1, () =>
             {
                 doonce = true;
-                // Back here asks for the double dice menu state itself, again after one second.
-                GameFSM.ChangeToDoubleDiceMenu();
+                // Back here returns to the main menu after one second.
+                GameFSM.ChangeToMainMenu();
             });
         }
     }
