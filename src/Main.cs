@@ -444,6 +444,10 @@ public class Main : MonoBehaviour
 				// lastTilePos and currentUpdatedTilePos record the start and end squares of the
 				// move, for CheckAndScaleObjectsOnSameTileAfterMove. The end index counter +
 				// diceNo must not exceed 56, or the array read throws.
+				if (pawnsObjCounter[_index] + diceNo > 56)
+				{
+					return;
+				}
 				lastTilePos = new Vector3(leftBottomNodeX[pawnsObjCounter[_index]], leftBottomNodeY[pawnsObjCounter[_index]], 15f);
 				currentUpdatedTilePos = new Vector3(leftBottomNodeX[pawnsObjCounter[_index] + diceNo], leftBottomNodeY[pawnsObjCounter[_index] + diceNo], 15f);
 
@@ -457,6 +461,10 @@ public class Main : MonoBehaviour
 			}
 			else
 			{
+				if (diceNo < 6)
+				{
+					return;
+				}
 				pawnsObj[_index].GetComponent<PawnScript>().iAmFree = true;
 				pawnsObj[_index].transform.localPosition = new Vector3(leftBottomNodeX[0], leftBottomNodeY[0], 15f);
 				// Setting 0 here, not -1, is what marks the pawn as on the track for every later
@@ -564,7 +572,7 @@ public class Main : MonoBehaviour
 					break;
 				}
 				if (pawnsObj[i].GetComponent<PawnScript>().iAmFree == true &&
-									playerCounter[currentTurnIndex] + diceNo <= 56)
+									pawnsObjCounter[i] + diceNo <= 56)
 				{
 					status = true;
 					break;
@@ -748,7 +756,7 @@ public class Main : MonoBehaviour
 			}
 			int pawnsMoveableCounter = 0;
 
-			for (int i = pawn1Index; i < pawn4Index; i++)
+			for (int i = pawn1Index; i <= pawn4Index; i++)
 			{
 				if (pawnsObjCounter[i] >= 0 && pawnsObjCounter[i] + diceNo <= 56)
 				{
@@ -780,7 +788,7 @@ public class Main : MonoBehaviour
 					int currAlivePawnCounter = 0;
 
 					int currAlivePawnIndex = 0;
-					for (int i = pawn1Index; i < pawn4Index; i++)
+					for (int i = pawn1Index; i <= pawn4Index; i++)
 					{
 						if (pawnsObjCounter[i] > -1 &&
 							pawnsObjCounter[i] < 56 &&
@@ -1055,7 +1063,7 @@ public class Main : MonoBehaviour
 					}
 
 
-					for (int k = GetCurrentPawn1Index(); k < GetCurrentPawn4Index(); k++)
+					for (int k = GetCurrentPawn1Index(); k <= GetCurrentPawn4Index(); k++)
 					{
 						if (pawnsObjCounter[k] < 0)
 						{
@@ -1396,7 +1404,7 @@ public class Main : MonoBehaviour
 
 		bool pawnsMoveableCounter = false;
 
-		for (int i = GetCurrentPawn1Index(); i < GetCurrentPawn4Index(); i++)
+		for (int i = GetCurrentPawn1Index(); i <= GetCurrentPawn4Index(); i++)
 		{
 			if (pawnsObjCounter[i] < 0)
 			{
@@ -1407,7 +1415,7 @@ public class Main : MonoBehaviour
 
 		if (!pawnsMoveableCounter)
 		{
-			for (int i = GetCurrentPawn1Index(); i < GetCurrentPawn4Index(); i++)
+			for (int i = GetCurrentPawn1Index(); i <= GetCurrentPawn4Index(); i++)
 			{
 				if (!aiPlayLastMove)
 				{
@@ -1439,7 +1447,7 @@ public class Main : MonoBehaviour
 
 
 				int currActivePawnCounter = 0;
-				for (int i = GetCurrentPawn1Index(); i < GetCurrentPawn4Index(); i++)
+				for (int i = GetCurrentPawn1Index(); i <= GetCurrentPawn4Index(); i++)
 				{
 					if (pawnsObjCounter[i] > -1)
 					{
@@ -1453,7 +1461,7 @@ public class Main : MonoBehaviour
 				{
 					if (currActivePawnCounter < 2 && diceNo >= 6)
 					{
-						for (int i = GetCurrentPawn1Index(); i < GetCurrentPawn4Index(); i++)
+						for (int i = GetCurrentPawn1Index(); i <= GetCurrentPawn4Index(); i++)
 						{
 							if (pawnsObjCounter[i] < 0)
 							{
@@ -1467,7 +1475,7 @@ public class Main : MonoBehaviour
 					}
 					else
 					{
-						for (int i = GetCurrentPawn1Index(); i < GetCurrentPawn4Index(); i++)
+						for (int i = GetCurrentPawn1Index(); i <= GetCurrentPawn4Index(); i++)
 						{
 							if (pawnsObjCounter[i] < 0 && diceNo >= 6)
 							{
@@ -1492,7 +1500,7 @@ public class Main : MonoBehaviour
 
 					if (diceNo >= 6 && currActivePawnCounter < 4)
 					{
-						for (int i = GetCurrentPawn1Index(); i < GetCurrentPawn4Index(); i++)
+						for (int i = GetCurrentPawn1Index(); i <= GetCurrentPawn4Index(); i++)
 						{
 							if (pawnsObjCounter[i] < 0 && diceNo >= 6)
 							{
@@ -1544,7 +1552,7 @@ public class Main : MonoBehaviour
 							tempXPos = rightBottomXposTemp;
 							tempYPos = rightBottomYposTemp;
 						}
-						for (int i = GetCurrentPawn1Index(); i < GetCurrentPawn4Index(); i++)
+						for (int i = GetCurrentPawn1Index(); i <= GetCurrentPawn4Index(); i++)
 						{
 							int pawnPos = pawnsObjCounter[i];
 
@@ -1584,7 +1592,7 @@ public class Main : MonoBehaviour
 
 					if (!outBaseToken && !outSafeZoneToken)
 					{
-						for (int i = GetCurrentPawn1Index(); i < GetCurrentPawn4Index(); i++)
+						for (int i = GetCurrentPawn1Index(); i <= GetCurrentPawn4Index(); i++)
 						{
 							if (pawnsObjCounter[i] < 0 && diceNo >= 6)
 							{
@@ -1643,7 +1651,7 @@ public class Main : MonoBehaviour
 						tempXPos = rightBottomXposTemp;
 						tempYPos = rightBottomYposTemp;
 					}
-					for (int i = GetCurrentPawn1Index(); i < GetCurrentPawn4Index(); i++)
+					for (int i = GetCurrentPawn1Index(); i <= GetCurrentPawn4Index(); i++)
 					{
 						int pawnPos = pawnsObjCounter[i];
 						int currPos = pawnPos + diceNo;
@@ -1676,7 +1684,7 @@ public class Main : MonoBehaviour
 
 					if (!outSafeZoneToken && diceNo >= 6 && currActivePawnCounter < 4)
 					{
-						for (int i = GetCurrentPawn1Index(); i < GetCurrentPawn4Index(); i++)
+						for (int i = GetCurrentPawn1Index(); i <= GetCurrentPawn4Index(); i++)
 						{
 							if (pawnsObjCounter[i] < 0 && diceNo >= 6)
 							{
@@ -1689,7 +1697,7 @@ public class Main : MonoBehaviour
 					}
 					if (!outBaseToken && !outSafeZoneToken)
 					{
-						for (int i = GetCurrentPawn1Index(); i < GetCurrentPawn4Index(); i++)
+						for (int i = GetCurrentPawn1Index(); i <= GetCurrentPawn4Index(); i++)
 						{
 							if (pawnsObjCounter[i] < 0 && diceNo >= 6)
 							{
