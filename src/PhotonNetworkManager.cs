@@ -1265,7 +1265,7 @@ public class PhotonNetworkManager : Photon.PunBehaviour, IPunTurnManagerCallback
             case "Rej":
                 if (photonPlayer.ID != myPlayerId)
                 {
-                    if (parsed_Data.Length < 25)
+                    if (parsed_Data.Length < 31)
                     {
                         break;
                     }
@@ -1372,18 +1372,18 @@ public class PhotonNetworkManager : Photon.PunBehaviour, IPunTurnManagerCallback
                         {
                             if (CGameFSM.Instance.InGameFSM.m_lstOfPlayers[i].photonId == 1)
                             {
-                                int _getpawnStatus = 0;
-                                int.TryParse(parsed_Data[16], out _getpawnStatus);
-                                if (_getpawnStatus == 0)
+                                bool _getpawnStatus = false;
+                                bool.TryParse(parsed_Data[22], out _getpawnStatus);
+                                if (!_getpawnStatus)
                                 {
-                                    CGameFSM.Instance.playerDisconnected[0] = false;
+                                    CGameFSM.Instance.playerDisconnected[i] = false;
                                 }
                                 else
                                 {
-                                    CGameFSM.Instance.playerDisconnected[0] = true;
+                                    CGameFSM.Instance.playerDisconnected[i] = true;
                                 }
                                 int _getPawnNumber = 0;
-                                int.TryParse(parsed_Data[20], out _getPawnNumber);
+                                int.TryParse(parsed_Data[26], out _getPawnNumber);
                                 CGameFSM.Instance.numberOfRedDots[i] = _getPawnNumber;
                                 for (int j = 0; j < CGameFSM.Instance.numberOfRedDots[i] && j < CGameFSM.Instance.InGameFSM.m_lstOfPlayers[i].m_myside.lifeDot.Count(); j++)
                                 {
@@ -1392,18 +1392,18 @@ public class PhotonNetworkManager : Photon.PunBehaviour, IPunTurnManagerCallback
                             }
                             if (CGameFSM.Instance.InGameFSM.m_lstOfPlayers[i].photonId == 2)
                             {
-                                int _getpawnStatus = 0;
-                                int.TryParse(parsed_Data[17], out _getpawnStatus);
-                                if (_getpawnStatus == 0)
+                                bool _getpawnStatus = false;
+                                bool.TryParse(parsed_Data[23], out _getpawnStatus);
+                                if (!_getpawnStatus)
                                 {
-                                    CGameFSM.Instance.playerDisconnected[0] = false;
+                                    CGameFSM.Instance.playerDisconnected[i] = false;
                                 }
                                 else
                                 {
-                                    CGameFSM.Instance.playerDisconnected[0] = true;
+                                    CGameFSM.Instance.playerDisconnected[i] = true;
                                 }
                                 int _getPawnNumber = 0;
-                                int.TryParse(parsed_Data[21], out _getPawnNumber);
+                                int.TryParse(parsed_Data[27], out _getPawnNumber);
                                 CGameFSM.Instance.numberOfRedDots[i] = _getPawnNumber;
 
                                 for (int j = 0; j < CGameFSM.Instance.numberOfRedDots[i] && j < CGameFSM.Instance.InGameFSM.m_lstOfPlayers[i].m_myside.lifeDot.Count(); j++)
@@ -1413,18 +1413,18 @@ public class PhotonNetworkManager : Photon.PunBehaviour, IPunTurnManagerCallback
                             }
                             if (CGameFSM.Instance.InGameFSM.m_lstOfPlayers[i].photonId == 3)
                             {
-                                int _getpawnStatus = 0;
-                                int.TryParse(parsed_Data[18], out _getpawnStatus);
-                                if (_getpawnStatus == 0)
+                                bool _getpawnStatus = false;
+                                bool.TryParse(parsed_Data[24], out _getpawnStatus);
+                                if (!_getpawnStatus)
                                 {
-                                    CGameFSM.Instance.playerDisconnected[0] = false;
+                                    CGameFSM.Instance.playerDisconnected[i] = false;
                                 }
                                 else
                                 {
-                                    CGameFSM.Instance.playerDisconnected[0] = true;
+                                    CGameFSM.Instance.playerDisconnected[i] = true;
                                 }
                                 int _getPawnNumber = 0;
-                                int.TryParse(parsed_Data[22], out _getPawnNumber);
+                                int.TryParse(parsed_Data[28], out _getPawnNumber);
                                 CGameFSM.Instance.numberOfRedDots[i] = _getPawnNumber;
 
                                 for (int j = 0; j < CGameFSM.Instance.numberOfRedDots[i] && j < CGameFSM.Instance.InGameFSM.m_lstOfPlayers[i].m_myside.lifeDot.Count(); j++)
@@ -1434,18 +1434,18 @@ public class PhotonNetworkManager : Photon.PunBehaviour, IPunTurnManagerCallback
                             }
                             if (CGameFSM.Instance.InGameFSM.m_lstOfPlayers[i].photonId == 4)
                             {
-                                int _getpawnStatus = 0;
-                                int.TryParse(parsed_Data[19], out _getpawnStatus);
-                                if (_getpawnStatus == 0)
+                                bool _getpawnStatus = false;
+                                bool.TryParse(parsed_Data[25], out _getpawnStatus);
+                                if (!_getpawnStatus)
                                 {
-                                    CGameFSM.Instance.playerDisconnected[0] = false;
+                                    CGameFSM.Instance.playerDisconnected[i] = false;
                                 }
                                 else
                                 {
-                                    CGameFSM.Instance.playerDisconnected[0] = true;
+                                    CGameFSM.Instance.playerDisconnected[i] = true;
                                 }
                                 int _getPawnNumber = 0;
-                                int.TryParse(parsed_Data[23], out _getPawnNumber);
+                                int.TryParse(parsed_Data[29], out _getPawnNumber);
                                 CGameFSM.Instance.numberOfRedDots[i] = _getPawnNumber;
 
                                 for (int j = 0; j < CGameFSM.Instance.numberOfRedDots[i] && j < CGameFSM.Instance.InGameFSM.m_lstOfPlayers[i].m_myside.lifeDot.Count(); j++)
@@ -1455,7 +1455,7 @@ public class PhotonNetworkManager : Photon.PunBehaviour, IPunTurnManagerCallback
                             }
                         }
 
-                        int.TryParse(parsed_Data[24], out CGameFSM.Instance.playersRemainingCount);
+                        int.TryParse(parsed_Data[30], out CGameFSM.Instance.playersRemainingCount);
                     }
                 }
                 break;
@@ -2019,7 +2019,14 @@ public class PhotonNetworkManager : Photon.PunBehaviour, IPunTurnManagerCallback
         {
             if (CGameFSM.Instance.CurrentGameMode == CGameFSM.EGameMode.PLAY_WITH_FRIEND)
             {
-                CGameFSM.Instance.numberOfPlayersPWF--;
+                object _coinsCheck;
+                otherPlayer.CustomProperties.TryGetValue("coins", out _coinsCheck);
+                int _coinValue;
+                int.TryParse(Convert.ToString(_coinsCheck), out _coinValue);
+                if (!PhotonNetwork.isMasterClient || GameSettings.bidRoomData.RoomBidAmount <= _coinValue)
+                {
+                    CGameFSM.Instance.numberOfPlayersPWF--;
+                }
                 if (PhotonNetwork.isMasterClient && CGameFSM.Instance.numberOfPlayersPWF < 4)
                 {
                     PhotonNetwork.room.IsOpen = true;
@@ -2151,7 +2158,7 @@ public class PhotonNetworkManager : Photon.PunBehaviour, IPunTurnManagerCallback
 
     public void ReJoinAttempt()
     {
-        CGameFSM.Instance.photonNetworkManager.ReJoinAttempt();
+        PhotonNetwork.ReJoinRoom(roomName);
     }
 
     public void UpdateIdList()
