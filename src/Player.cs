@@ -287,7 +287,7 @@ public class Player : MonoBehaviour {
 				j = rt_xCoordinate[ n - 1 ];
 
 				rt_xCoordinate[ n ] = j;
-				rt_yCoordinate[ n ] = k - i;
+				rt_yCoordinate[ n ] = k + i;
 
 				k = rt_yCoordinate[ n ];
 
