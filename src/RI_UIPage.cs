@@ -168,6 +168,7 @@ public class RI_UIPage : CObjectBehaviour
 			if(m_EntryAnimationName.Equals(string.Empty)==false)
 			{
 				m_PageAnimator.Play(m_EntryAnimationName);
+				m_PageAnimator.Update(0f);
 				float length = m_PageAnimator.GetCurrentAnimatorStateInfo(0).length;
 				LeanTween.delayedCall(length, ()=>{
 					m_dgEntryAnimationFunction();
@@ -191,6 +192,7 @@ public class RI_UIPage : CObjectBehaviour
 
 			if (m_ExitAnimationName.Equals (string.Empty) == false) {
 				m_PageAnimator.Play (m_ExitAnimationName);
+				m_PageAnimator.Update (0f);
 				float length = m_PageAnimator.GetCurrentAnimatorStateInfo (0).length;
 				LeanTween.delayedCall(length, ()=>{
 				m_dgExitAnimationFunction();

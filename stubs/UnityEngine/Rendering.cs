@@ -138,6 +138,7 @@ namespace UnityEngine
     {
         public void Play(string stateName) { }
         public void Play(int stateNameHash) { }
+        public void Update(float deltaTime) { }
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(); }
     }
