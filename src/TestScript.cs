@@ -188,40 +188,54 @@ public class TestScript : MonoBehaviour
 
 
 	/// <summary>
-	/// Pawns 0-3 are red, 4-7 green, 8-11 yellow and 12-15 blue. Only the upper bound is checked,
-	/// so a lower index also moves under the current colour's track.
+	/// Pawns 0-3 are red, 4-7 green, 8-11 yellow and 12-15 blue. Each branch checks both bounds,
+	/// so only the current colour's pawns move.
 	/// </summary>
 	public void PawnIndexClicked(int _index)
 	{
+		bool matched=false;
 		if (currentTurnIndex == 0 && _index < 4) {
-			// No cap on the sum; a counter above 56 throws IndexOutOfRange on the next line.
-			// Example: at 53, a roll of 5 gives 58.
-			pawnsObjCounter [_index] += endNumber;
+			// A sum above 56 would throw IndexOutOfRange on the next line, so such a roll leaves
+			// the pawn where it is. Example: at 53, a roll of 5 would give 58.
+			matched=true;
+			if (pawnsObjCounter [_index] + endNumber <= 56)
+				pawnsObjCounter [_index] += endNumber;
 			pawnsObj [_index].transform.localPosition = new Vector3 (redNodeX [pawnsObjCounter [_index]], redNodeY [pawnsObjCounter [_index]], 0);
 
 		
 		}
-		else if (currentTurnIndex == 1 && _index < 8) {
-			pawnsObjCounter [_index] += endNumber;
+		else if (currentTurnIndex == 1 && _index >= 4 && _index < 8) {
+			matched=true;
+			if (pawnsObjCounter [_index] + endNumber <= 56)
+				pawnsObjCounter [_index] += endNumber;
 			pawnsObj [_index].transform.localPosition = new Vector3 (greenNodeX [pawnsObjCounter [_index]], greenNodeY [pawnsObjCounter [_index]], 0);
 
 		}
 
-		else if (currentTurnIndex == 2 && _index < 12) {
-			pawnsObjCounter [_index] += endNumber;
+		else if (currentTurnIndex == 2 && _index >= 8 && _index < 12) {
+			matched=true;
+			if (pawnsObjCounter [_index] + endNumber <= 56)
+				pawnsObjCounter [_index] += endNumber;
 			pawnsObj [_index].transform.localPosition = new Vector3 (yellowNodeX [pawnsObjCounter [_index]], yellowNodeY [pawnsObjCounter [_index]], 0);
 
 		}
-		else if (currentTurnIndex == 3 && _index < 16) {
-			pawnsObjCounter [_index] += endNumber;
+		else if (currentTurnIndex == 3 && _index >= 12 && _index < 16) {
+			matched=true;
+			if (pawnsObjCounter [_index] + endNumber <= 56)
+				pawnsObjCounter [_index] += endNumber;
 			pawnsObj [_index].transform.localPosition = new Vector3 (blueNodeX [pawnsObjCounter [_index]], blueNodeY [pawnsObjCounter [_index]], 0);
 
 		}
 
 
-		// The turn passes even when no branch above matched, so a click on another colour's pawn
-		// skips the current player.
+		// The turn passes only when a branch above matched, so a click on another colour's pawn
+		// keeps the current player's turn.
+		if (!matched) {
+			return;
+		}
 		playerTurn[currentTurnIndex]=false;
+		// Clear the roll so the next player has to roll before moving.
+		endNumber=0;
 		currentTurnIndex++;
 		if (currentTurnIndex > 3) {
 			currentTurnIndex = 0;
@@ -435,7 +449,7 @@ public class TestScript : MonoBehaviour
 				prevYvel = yellowNodeY [i - 1] ;
 				prevXvel = yellowNodeX [i - 1] ;
 				yellowNodeX [i] = prevXvel;
-				yellowNodeY [i] = prevYvel -offseter;
+				yellowNodeY [i] = prevYvel + offseter;
 				prevYvel = yellowNodeY [i];
 			}
 			else if (i == 50) {
