@@ -45,7 +45,7 @@ public class UIEffects : MonoBehaviour
 	{
 		// Snapping first makes the tween start from fromScale whatever the current scale is.
 		obj.transform.localScale = fromScale;
-		LeanTween.scale (obj, toScale, scaleTime);
+		LeanTween.scale (obj, toScale, scaleTime).setDelay(delay);
 	}
 
 	public static void scaleElementFromZero(GameObject obj, Vector3 fromScale, Vector3 toScale, float scaleTime, float delay)
