@@ -778,6 +778,7 @@ public class CMatchMakingMenuPage : RI_UIPage
 
             else
             {
+                backButton4Player.GetComponent<Button>().interactable = true;
                 opponentName1.text = " ";
                 opponentName2.text = " ";
                 opponentName3.text = " ";
@@ -1153,27 +1154,27 @@ public class CMatchMakingMenuPage : RI_UIPage
         Debug.Log("FB Profile Image received");
         Sprite sp = Sprite.Create(img, new Rect(0, 0, img.width, img.height), new Vector2(img.width / 2, img.height / 2));
         opponent1Pic2Panel.gameObject.SetActive(true);
-        opponent1Pic2Panel.GetComponent<Image>().sprite = CGameFSM.Instance.m_lstOfAvatar[0];
+        opponent1Pic2Panel.GetComponent<Image>().sprite = sp;
     }
     void gotProfileImage4PlayerOppPic1(Texture2D img)
     {
         Debug.Log("FB Profile Image received");
         Sprite sp = Sprite.Create(img, new Rect(0, 0, img.width, img.height), new Vector2(img.width / 2, img.height / 2));
         opponentPic1.gameObject.SetActive(true);
-        opponentPic1.GetComponent<Image>().sprite = CGameFSM.Instance.m_lstOfAvatar[0];
+        opponentPic1.GetComponent<Image>().sprite = sp;
     }
     void gotProfileImage4PlayerOppPic2(Texture2D img)
     {
         Debug.Log("FB Profile Image received");
         Sprite sp = Sprite.Create(img, new Rect(0, 0, img.width, img.height), new Vector2(img.width / 2, img.height / 2));
         opponentPic2.gameObject.SetActive(true);
-        opponentPic2.GetComponent<Image>().sprite = CGameFSM.Instance.m_lstOfAvatar[0];
+        opponentPic2.GetComponent<Image>().sprite = sp;
     }
     void gotProfileImage4PlayerOppPic3(Texture2D img)
     {
         Debug.Log("FB Profile Image received");
         Sprite sp = Sprite.Create(img, new Rect(0, 0, img.width, img.height), new Vector2(img.width / 2, img.height / 2));
         opponentPic3.gameObject.SetActive(true);
-        opponentPic3.GetComponent<Image>().sprite = CGameFSM.Instance.m_lstOfAvatar[0];
+        opponentPic3.GetComponent<Image>().sprite = sp;
     }
 }
