@@ -88,9 +88,12 @@ public class CWeekTourMenuPage : RI_UIPage {
         DateTime date = new DateTime(2018, 12, 1);;
         if (!GemsBonusData.LastDeviceTime.Equals(string.Empty))
         {
-            // DateTime.Parse throws on text it cannot read, so the saved value must be a parseable
-            // date.
-            date = DateTime.Parse(GemsBonusData.LastDeviceTime);
+            // A value that no longer parses after a culture change keeps the fallback start time.
+            DateTime savedTime;
+            if (DateTime.TryParse(GemsBonusData.LastDeviceTime, out savedTime))
+            {
+                date = savedTime;
+            }
         }
 
         // NumberOfMinutes is text; double.Parse throws if it is not numeric. Example: 60 gives a
@@ -374,7 +377,7 @@ public class CWeekTourMenuPage : RI_UIPage {
         // comes only from Init or OnWatchAdClick.
         if (!GemsBonusData.LastDeviceTime.Equals(string.Empty))
         {
-            lastbonus_deviceTime = DateTime.Parse(GemsBonusData.LastDeviceTime);
+            DateTime.TryParse(GemsBonusData.LastDeviceTime, out lastbonus_deviceTime);
         }
         double minutes = double.Parse(GameSettings.tournamentData.NumberOfMinutes);
 
