@@ -1269,10 +1269,10 @@ public class PhotonNetworkManager : Photon.PunBehaviour, IPunTurnManagerCallback
                     {
                         break;
                     }
-                    int _playerRejoinId = 0;
-                    int _individualId = -1;
-                    int.TryParse(parsed_Data[1], out _playerRejoinId);
-                    int.TryParse(parsed_Data[2], out _individualId);
+                    int _diceNo = 0;
+                    int _pawnId = -1;
+                    int.TryParse(parsed_Data[1], out _diceNo);
+                    int.TryParse(parsed_Data[2], out _pawnId);
                     int _currentTurnPlayer = 0;
                     int.TryParse(parsed_Data[4], out _currentTurnPlayer);
                     if (_currentTurnPlayer < 0 || _currentTurnPlayer >= CGameFSM.Instance.InGameFSM.m_lstOfPlayers.Count)
@@ -1331,8 +1331,8 @@ public class PhotonNetworkManager : Photon.PunBehaviour, IPunTurnManagerCallback
                         }
 
                         CGameFSM.Instance.InGameFSM.currentTurnIndex = _currentTurnPlayer;
-                        diceNo = _playerRejoinId;
-                        pawnIdToMove = _individualId;
+                        diceNo = _diceNo;
+                        pawnIdToMove = _pawnId;
 
                         Debug.Log(parsed_Data[3] + " " + myPlayerId + "_currentTurnId " + _currentTurnPlayer + " " + diceNo + " " + pawnIdToMove);
 
@@ -1372,9 +1372,9 @@ public class PhotonNetworkManager : Photon.PunBehaviour, IPunTurnManagerCallback
                         {
                             if (CGameFSM.Instance.InGameFSM.m_lstOfPlayers[i].photonId == 1)
                             {
-                                bool _getpawnStatus = false;
-                                bool.TryParse(parsed_Data[22], out _getpawnStatus);
-                                if (!_getpawnStatus)
+                                bool _playerOff = false;
+                                bool.TryParse(parsed_Data[22], out _playerOff);
+                                if (!_playerOff)
                                 {
                                     CGameFSM.Instance.playerDisconnected[i] = false;
                                 }
@@ -1382,9 +1382,9 @@ public class PhotonNetworkManager : Photon.PunBehaviour, IPunTurnManagerCallback
                                 {
                                     CGameFSM.Instance.playerDisconnected[i] = true;
                                 }
-                                int _getPawnNumber = 0;
-                                int.TryParse(parsed_Data[26], out _getPawnNumber);
-                                CGameFSM.Instance.numberOfRedDots[i] = _getPawnNumber;
+                                int _redDotCount = 0;
+                                int.TryParse(parsed_Data[26], out _redDotCount);
+                                CGameFSM.Instance.numberOfRedDots[i] = _redDotCount;
                                 for (int j = 0; j < CGameFSM.Instance.numberOfRedDots[i] && j < CGameFSM.Instance.InGameFSM.m_lstOfPlayers[i].m_myside.lifeDot.Count(); j++)
                                 {
                                     CGameFSM.Instance.InGameFSM.m_lstOfPlayers[i].m_myside.lifeDot[j].GetComponent<SpriteRenderer>().materials[0].color = Color.red;
@@ -1392,9 +1392,9 @@ public class PhotonNetworkManager : Photon.PunBehaviour, IPunTurnManagerCallback
                             }
                             if (CGameFSM.Instance.InGameFSM.m_lstOfPlayers[i].photonId == 2)
                             {
-                                bool _getpawnStatus = false;
-                                bool.TryParse(parsed_Data[23], out _getpawnStatus);
-                                if (!_getpawnStatus)
+                                bool _playerOff = false;
+                                bool.TryParse(parsed_Data[23], out _playerOff);
+                                if (!_playerOff)
                                 {
                                     CGameFSM.Instance.playerDisconnected[i] = false;
                                 }
@@ -1402,9 +1402,9 @@ public class PhotonNetworkManager : Photon.PunBehaviour, IPunTurnManagerCallback
                                 {
                                     CGameFSM.Instance.playerDisconnected[i] = true;
                                 }
-                                int _getPawnNumber = 0;
-                                int.TryParse(parsed_Data[27], out _getPawnNumber);
-                                CGameFSM.Instance.numberOfRedDots[i] = _getPawnNumber;
+                                int _redDotCount = 0;
+                                int.TryParse(parsed_Data[27], out _redDotCount);
+                                CGameFSM.Instance.numberOfRedDots[i] = _redDotCount;
 
                                 for (int j = 0; j < CGameFSM.Instance.numberOfRedDots[i] && j < CGameFSM.Instance.InGameFSM.m_lstOfPlayers[i].m_myside.lifeDot.Count(); j++)
                                 {
@@ -1413,9 +1413,9 @@ public class PhotonNetworkManager : Photon.PunBehaviour, IPunTurnManagerCallback
                             }
                             if (CGameFSM.Instance.InGameFSM.m_lstOfPlayers[i].photonId == 3)
                             {
-                                bool _getpawnStatus = false;
-                                bool.TryParse(parsed_Data[24], out _getpawnStatus);
-                                if (!_getpawnStatus)
+                                bool _playerOff = false;
+                                bool.TryParse(parsed_Data[24], out _playerOff);
+                                if (!_playerOff)
                                 {
                                     CGameFSM.Instance.playerDisconnected[i] = false;
                                 }
@@ -1423,9 +1423,9 @@ public class PhotonNetworkManager : Photon.PunBehaviour, IPunTurnManagerCallback
                                 {
                                     CGameFSM.Instance.playerDisconnected[i] = true;
                                 }
-                                int _getPawnNumber = 0;
-                                int.TryParse(parsed_Data[28], out _getPawnNumber);
-                                CGameFSM.Instance.numberOfRedDots[i] = _getPawnNumber;
+                                int _redDotCount = 0;
+                                int.TryParse(parsed_Data[28], out _redDotCount);
+                                CGameFSM.Instance.numberOfRedDots[i] = _redDotCount;
 
                                 for (int j = 0; j < CGameFSM.Instance.numberOfRedDots[i] && j < CGameFSM.Instance.InGameFSM.m_lstOfPlayers[i].m_myside.lifeDot.Count(); j++)
                                 {
@@ -1434,9 +1434,9 @@ public class PhotonNetworkManager : Photon.PunBehaviour, IPunTurnManagerCallback
                             }
                             if (CGameFSM.Instance.InGameFSM.m_lstOfPlayers[i].photonId == 4)
                             {
-                                bool _getpawnStatus = false;
-                                bool.TryParse(parsed_Data[25], out _getpawnStatus);
-                                if (!_getpawnStatus)
+                                bool _playerOff = false;
+                                bool.TryParse(parsed_Data[25], out _playerOff);
+                                if (!_playerOff)
                                 {
                                     CGameFSM.Instance.playerDisconnected[i] = false;
                                 }
@@ -1444,9 +1444,9 @@ public class PhotonNetworkManager : Photon.PunBehaviour, IPunTurnManagerCallback
                                 {
                                     CGameFSM.Instance.playerDisconnected[i] = true;
                                 }
-                                int _getPawnNumber = 0;
-                                int.TryParse(parsed_Data[29], out _getPawnNumber);
-                                CGameFSM.Instance.numberOfRedDots[i] = _getPawnNumber;
+                                int _redDotCount = 0;
+                                int.TryParse(parsed_Data[29], out _redDotCount);
+                                CGameFSM.Instance.numberOfRedDots[i] = _redDotCount;
 
                                 for (int j = 0; j < CGameFSM.Instance.numberOfRedDots[i] && j < CGameFSM.Instance.InGameFSM.m_lstOfPlayers[i].m_myside.lifeDot.Count(); j++)
                                 {
