@@ -15,8 +15,6 @@ namespace UnityEngine
         static bool s_Dirty;
         static bool s_InStep;
 
-        class DeferredDestroy { public Object target; public float due; }
-        static readonly List<DeferredDestroy> s_Deferred = new List<DeferredDestroy>();
         static MonoBehaviour[] s_MouseDownTargets;
 
         /// <summary>Raised once per Step, after all Update calls (before coroutines, Invoke timers and LateUpdate).</summary>
@@ -71,7 +69,6 @@ namespace UnityEngine
                 RunCoroutines();
                 RunInvokes();
                 CallAll("LateUpdate");
-                RunDeferredDestroys();
             }
             finally
             {
@@ -205,7 +202,6 @@ namespace UnityEngine
             s_Behaviours.Clear();
             s_Coroutines.Clear();
             s_Invokes.Clear();
-            s_Deferred.Clear();
             s_Later.Clear();
             s_Resets++;
             s_MouseDownTargets = null;
@@ -260,18 +256,6 @@ namespace UnityEngine
                 foreach (Component c in go.m_Components) if (!c.m_Destroyed && type.IsInstanceOfType(c)) result.Add(c);
             }
             return result;
-        }
-
-        static void RunDeferredDestroys()
-        {
-            if (s_Deferred.Count == 0) return;
-            foreach (DeferredDestroy d in s_Deferred.ToArray())
-            {
-                if (d.due > Time.time + 1e-6f) continue;
-                s_Deferred.Remove(d);
-                try { Object.DestroyImmediate(d.target); }
-                catch (Exception e) { Debug.LogException(e); }
-            }
         }
     }
 
