@@ -90,7 +90,7 @@ public class CDailyBonusMenuPage : RI_UIPage
                     {
                         // Spawned tiles are kept in m_AllBonus so DeInit can destroy them;
                         // otherwise reopening the page would stack duplicates.
-                        GameObject uncollectableBonus = GameObject.Instantiate(m_Bonus) as GameObject;
+                        GameObject uncollectableBonus = GameObject.Instantiate(m_Bonus);
                         uncollectableBonus.transform.SetParent(m_BonusParent.transform);
                         m_AllBonus.Add(uncollectableBonus);
                         Vector3 pos = uncollectableBonus.transform.localPosition;

@@ -68,7 +68,7 @@ public class CEditProfileMenuPage : RI_UIPage
         }
 
         for (int i = 0; i < CGameFSM.Instance.m_lstOfAvatar.Count; i++) {
-            GameObject profilePic = GameObject.Instantiate(m_Avatar) as GameObject;
+            GameObject profilePic = GameObject.Instantiate(m_Avatar);
             profilePic.transform.SetParent (m_AvatarParaent.transform);
 			profilePic.transform.localScale = Vector3.one;
 

@@ -23,7 +23,7 @@ public class CEmojiChatWindowPage : RI_UIPage
 		{
 			if (chatItem != null && chatItem.ChatType == LudoChatItem.eChatType.emoji)
 			{
-				GameObject buttonEmoji = GameObject.Instantiate (m_EmojiPerfab) as GameObject;
+				GameObject buttonEmoji = GameObject.Instantiate (m_EmojiPerfab);
 				// Setting parent directly keeps world position, so local z and scale are reset
 				// afterwards.
 				buttonEmoji.transform.parent = m_Content.transform;

@@ -95,7 +95,7 @@ public class CHourlyBonusMenuPage : RI_UIPage
         {
             if (bonusData != null)
             {
-                GameObject bonuslist = Instantiate(m_Bonus) as GameObject;
+                GameObject bonuslist = Instantiate(m_Bonus);
                 bonuslist.transform.SetParent(m_BonusParent.transform);
                 m_AllBonus.Add(bonuslist);
                 Vector3 position = bonuslist.transform.localPosition;

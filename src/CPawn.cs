@@ -789,7 +789,7 @@ public class CPawn : MonoBehaviour
 					DestroyImmediate(tempXP_text);
 				}
 
-				tempXP_text = Instantiate(XP_text) as GameObject;
+				tempXP_text = Instantiate(XP_text);
 				tempXP_text.transform.SetParent(CGameFSM.Instance.GameCanvas.transform);
 				Vector3 tempPosition = Camera.main.WorldToScreenPoint(CurrentTile.gameObject.transform.position);
 				tempXP_text.transform.position = tempPosition;
@@ -820,7 +820,7 @@ public class CPawn : MonoBehaviour
 					DestroyImmediate(tempXP_text);
 				}
 
-				tempXP_text = Instantiate(XP_text) as GameObject;
+				tempXP_text = Instantiate(XP_text);
 				tempXP_text.transform.SetParent(CGameFSM.Instance.GameCanvas.transform);
 
 				Vector3 tempPosition = Camera.main.WorldToScreenPoint(CurrentTile.gameObject.transform.position);
