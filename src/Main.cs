@@ -412,7 +412,9 @@ public class Main : MonoBehaviour
 	/// <summary>
 	/// Handles a pick of pawn _index for the current player. Picks outside that player's four
 	/// indexes are ignored. A free pawn starts its step-by-step walk of diceNo squares. A pawn in
-	/// base is put on entry node 0 and the turn ends at once, with no extra move.
+	/// base is put on entry node 0 and the turn ends at once, with no extra move. On seat 0, the
+	/// human's, a walk past node 56 or a pawn leaving base on less than 6 is refused and the pick
+	/// stays open.
 	/// </summary>
 	public void PawnIndexClicked(int _index)
 	{
