@@ -414,11 +414,11 @@ public class CMatchMakingMenuPage : RI_UIPage
                         sendMatchFoundSwerve = false;
 
                         Dictionary<String, object> hm = new Dictionary<string, object>();
-                        hm.Add("level", (object)(CGameFSM.Instance.DataManager.m_userProfile.m_Level + 1));
-                        hm.Add("tier2", (object)(CGameFSM.Instance.DataManager.m_userProfile.m_Coins));
-                        hm.Add("context", (object)GameSettings.m_NoOfPlayer);
-                        hm.Add("tier4", (object)GameSettings.bidRoomData.RoomBidAmount);
-                        hm.Add("tier3", (object)( (int)CGameFSM.Instance.timeTakenToSearchOpp));
+                        hm.Add("level", CGameFSM.Instance.DataManager.m_userProfile.m_Level + 1);
+                        hm.Add("tier2", CGameFSM.Instance.DataManager.m_userProfile.m_Coins);
+                        hm.Add("context", GameSettings.m_NoOfPlayer);
+                        hm.Add("tier4", GameSettings.bidRoomData.RoomBidAmount);
+                        hm.Add("tier3", (int)CGameFSM.Instance.timeTakenToSearchOpp);
                         if (CGameFSM.Instance.speedLudoIsOn == false)
                         {
                             CGameFSM.Instance.DataManager.LogSwrveAction("action.onmu_cl.match_found", hm);
@@ -477,11 +477,11 @@ public class CMatchMakingMenuPage : RI_UIPage
                     if (timeCounter2Panel < -2)
                     {
                         Dictionary<String, object> hm = new Dictionary<string, object>();
-                        hm.Add("level", (object)(CGameFSM.Instance.DataManager.m_userProfile.m_Level + 1));
-                        hm.Add("tier2", (object)(CGameFSM.Instance.DataManager.m_userProfile.m_Coins));
-                        hm.Add("tier3", (object)(CGameFSM.Instance.DataManager.m_userProfile.m_noOfReroll));
-                        hm.Add("context", (object)GameSettings.m_NoOfPlayer);
-                        hm.Add("tier4", (object)GameSettings.bidRoomData.RoomBidAmount);
+                        hm.Add("level", CGameFSM.Instance.DataManager.m_userProfile.m_Level + 1);
+                        hm.Add("tier2", CGameFSM.Instance.DataManager.m_userProfile.m_Coins);
+                        hm.Add("tier3", CGameFSM.Instance.DataManager.m_userProfile.m_noOfReroll);
+                        hm.Add("context", GameSettings.m_NoOfPlayer);
+                        hm.Add("tier4", GameSettings.bidRoomData.RoomBidAmount);
                         if (CGameFSM.Instance.speedLudoIsOn == false)
                         {
                             CGameFSM.Instance.DataManager.LogSwrveAction("action.onmu_cl.nomatchfound", hm);
@@ -593,11 +593,11 @@ public class CMatchMakingMenuPage : RI_UIPage
                         sendMatchFoundSwerve = false;
 
                         Dictionary<String, object> hm = new Dictionary<string, object>();
-                        hm.Add("level", (object)(CGameFSM.Instance.DataManager.m_userProfile.m_Level + 1));
-                        hm.Add("tier2", (object)(CGameFSM.Instance.DataManager.m_userProfile.m_Coins));
-                        hm.Add("context", (object)GameSettings.m_NoOfPlayer);
-                        hm.Add("tier4", (object)GameSettings.bidRoomData.RoomBidAmount);
-                        hm.Add("tier3", (object)((int)CGameFSM.Instance.timeTakenToSearchOpp));
+                        hm.Add("level", CGameFSM.Instance.DataManager.m_userProfile.m_Level + 1);
+                        hm.Add("tier2", CGameFSM.Instance.DataManager.m_userProfile.m_Coins);
+                        hm.Add("context", GameSettings.m_NoOfPlayer);
+                        hm.Add("tier4", GameSettings.bidRoomData.RoomBidAmount);
+                        hm.Add("tier3", (int)CGameFSM.Instance.timeTakenToSearchOpp);
                         if (CGameFSM.Instance.speedLudoIsOn == false)
                         {
                             CGameFSM.Instance.DataManager.LogSwrveAction("action.onmu_cl.match_found", hm);
@@ -641,11 +641,11 @@ public class CMatchMakingMenuPage : RI_UIPage
                     if (timeCounter < -2)
                     {
                         Dictionary<String, object> hm = new Dictionary<string, object>();
-                        hm.Add("level", (object)(CGameFSM.Instance.DataManager.m_userProfile.m_Level + 1));
-                        hm.Add("tier2", (object)(CGameFSM.Instance.DataManager.m_userProfile.m_Coins));
-                        hm.Add("tier3", (object)(CGameFSM.Instance.DataManager.m_userProfile.m_noOfReroll));
-                        hm.Add("context", (object)GameSettings.m_NoOfPlayer);
-                        hm.Add("tier4", (object)GameSettings.bidRoomData.RoomBidAmount);
+                        hm.Add("level", CGameFSM.Instance.DataManager.m_userProfile.m_Level + 1);
+                        hm.Add("tier2", CGameFSM.Instance.DataManager.m_userProfile.m_Coins);
+                        hm.Add("tier3", CGameFSM.Instance.DataManager.m_userProfile.m_noOfReroll);
+                        hm.Add("context", GameSettings.m_NoOfPlayer);
+                        hm.Add("tier4", GameSettings.bidRoomData.RoomBidAmount);
                         if (CGameFSM.Instance.speedLudoIsOn == false)
                         {
                             CGameFSM.Instance.DataManager.LogSwrveAction("action.onmu_cl.nomatchfound", hm);

@@ -108,9 +108,9 @@ public class CResultScreenPage : RI_UIPage
         Dictionary<string, object> dictionary = new Dictionary<string, object>();
         // Analytics report the level as m_Level + 1 everywhere on this page. For example, a stored
         // m_Level of 4 is logged as 5.
-        dictionary.Add("level", (object) (CGameFSM.Instance.DataManager.m_userProfile.m_Level + 1));
-        dictionary.Add("tier2", (object) CGameFSM.Instance.DataManager.m_userProfile.m_Coins);
-        dictionary.Add("tier1", (object) "resultscreen");
+        dictionary.Add("level", CGameFSM.Instance.DataManager.m_userProfile.m_Level + 1);
+        dictionary.Add("tier2", CGameFSM.Instance.DataManager.m_userProfile.m_Coins);
+        dictionary.Add("tier1", "resultscreen");
         CGameFSM.Instance.DataManager.LogSwrveAction("action.back_to_main_menu", dictionary);
         // If a level-up is pending, the player goes to the level-up screen instead of the main
         // menu. The room is left either way.
@@ -251,50 +251,50 @@ public class CResultScreenPage : RI_UIPage
         if (CGameFSM.Instance.CurrentGameMode == CGameFSM.EGameMode.PLAY_WITH_FRIEND && GameFSM.photonNetworkManager.IsMasterClient())
         {
             Dictionary<string, object> dictionary = new Dictionary<string, object>();
-            dictionary.Add("level", (object) (CGameFSM.Instance.DataManager.m_userProfile.m_Level + 1));
-            dictionary.Add("tier2", (object) CGameFSM.Instance.DataManager.m_userProfile.m_Coins);
-            dictionary.Add("tier3", (object) CGameFSM.Instance.DataManager.m_userProfile.m_noOfReroll);
-            dictionary.Add("context", (object) GameSettings.m_NoOfPlayer);
-            dictionary.Add("tier4", (object) GameSettings.bidRoomData.RoomBidAmount);
+            dictionary.Add("level", CGameFSM.Instance.DataManager.m_userProfile.m_Level + 1);
+            dictionary.Add("tier2", CGameFSM.Instance.DataManager.m_userProfile.m_Coins);
+            dictionary.Add("tier3", CGameFSM.Instance.DataManager.m_userProfile.m_noOfReroll);
+            dictionary.Add("context", GameSettings.m_NoOfPlayer);
+            dictionary.Add("tier4", GameSettings.bidRoomData.RoomBidAmount);
             if (!CGameFSM.Instance.speedLudoIsOn)
                 CGameFSM.Instance.DataManager.LogSwrveAction("action.pwif_cl.match_end", dictionary);
             else
                 CGameFSM.Instance.DataManager.LogSwrveAction("action.pwif_sl.match_end", dictionary);
-            Debug.Log((object) "action.pwif.match_end");
+            Debug.Log("action.pwif.match_end");
         }
         if (CGameFSM.Instance.CurrentGameMode == CGameFSM.EGameMode.MULTI_PLAYER && GameFSM.photonNetworkManager.IsMasterClient())
         {
             Dictionary<string, object> dictionary = new Dictionary<string, object>();
-            dictionary.Add("level", (object) (CGameFSM.Instance.DataManager.m_userProfile.m_Level + 1));
+            dictionary.Add("level", CGameFSM.Instance.DataManager.m_userProfile.m_Level + 1);
             // The bot count is sent as tier1 and is also the first field of the message,
             // "bots|matchId". For example, 1 bot in match 8812 gives "1|8812".
-            dictionary.Add("tier1", (object) CGameFSM.Instance.numberOfBots.ToString());
-            dictionary.Add("tier2", (object) CGameFSM.Instance.DataManager.m_userProfile.m_Coins);
-            dictionary.Add("tier3", (object) CGameFSM.Instance.DataManager.m_userProfile.m_noOfReroll);
-            dictionary.Add("context", (object) GameSettings.m_NoOfPlayer);
-            dictionary.Add("tier4", (object) GameSettings.bidRoomData.RoomBidAmount);
-            dictionary.Add("message", (object) (CGameFSM.Instance.numberOfBots.ToString() + "|" + CGameFSM.Instance.matchId));
+            dictionary.Add("tier1", CGameFSM.Instance.numberOfBots.ToString());
+            dictionary.Add("tier2", CGameFSM.Instance.DataManager.m_userProfile.m_Coins);
+            dictionary.Add("tier3", CGameFSM.Instance.DataManager.m_userProfile.m_noOfReroll);
+            dictionary.Add("context", GameSettings.m_NoOfPlayer);
+            dictionary.Add("tier4", GameSettings.bidRoomData.RoomBidAmount);
+            dictionary.Add("message", CGameFSM.Instance.numberOfBots.ToString() + "|" + CGameFSM.Instance.matchId);
             if (!CGameFSM.Instance.speedLudoIsOn)
                 CGameFSM.Instance.DataManager.LogSwrveAction("action.onmu_cl.match_end", dictionary);
             else
                 CGameFSM.Instance.DataManager.LogSwrveAction("action.onmu_sl.match_end", dictionary);
-            Debug.Log((object) "action.onmu.match_end");
+            Debug.Log("action.onmu.match_end");
         }
         if (CGameFSM.Instance.CurrentGameMode == CGameFSM.EGameMode.TOURNAMENT && GameFSM.photonNetworkManager.IsMasterClient())
         {
             Dictionary<string, object> dictionary = new Dictionary<string, object>();
-            dictionary.Add("level", (object) (CGameFSM.Instance.DataManager.m_userProfile.m_Level + 1));
+            dictionary.Add("level", CGameFSM.Instance.DataManager.m_userProfile.m_Level + 1);
             // Tournaments report the player's gems as tier2 where the other modes report coins,
             // and report tournamentData.BaseValue instead of the room bid as tier4.
-            dictionary.Add("tier2", (object) CGameFSM.Instance.DataManager.m_userProfile.m_Gems);
-            dictionary.Add("tier3", (object) CGameFSM.Instance.DataManager.m_userProfile.m_noOfReroll);
-            dictionary.Add("context", (object) GameSettings.m_NoOfPlayer);
-            dictionary.Add("tier4", (object) GameSettings.tournamentData.BaseValue);
+            dictionary.Add("tier2", CGameFSM.Instance.DataManager.m_userProfile.m_Gems);
+            dictionary.Add("tier3", CGameFSM.Instance.DataManager.m_userProfile.m_noOfReroll);
+            dictionary.Add("context", GameSettings.m_NoOfPlayer);
+            dictionary.Add("tier4", GameSettings.tournamentData.BaseValue);
             if (!CGameFSM.Instance.speedLudoIsOn)
                 CGameFSM.Instance.DataManager.LogSwrveAction("action.tournament_cl.match_end", dictionary);
             else
                 CGameFSM.Instance.DataManager.LogSwrveAction("action.tournament_sl.match_end", dictionary);
-            Debug.Log((object) "action.tournament.match_end");
+            Debug.Log("action.tournament.match_end");
         }
         CGameFSM.Instance.noConnectionObj.gameObject.SetActive(false);
         CGameFSM.Instance.photonNetworkManager.rejoinRoom = false;
@@ -312,7 +312,7 @@ public class CResultScreenPage : RI_UIPage
         // is ready. Otherwise a non-interactable look-alike is shown in its place.
         if (CGameFSM.Instance.DataManager.checkForRewardedAd("ludo_double_reward"))
         {
-            Debug.Log((object) "Watch Ad Button Interactable True");
+            Debug.Log("Watch Ad Button Interactable True");
             this.m_watchAdButton.interactable = true;
             this.m_nonInteractableWatchAd.gameObject.SetActive(false);
             this.m_TextWatchAd.gameObject.SetActive(true);
@@ -334,7 +334,7 @@ public class CResultScreenPage : RI_UIPage
         // previous match would carry into the share text, the ad reward and the analytics.
         this.currentMatchReward = 0;
         CGameFSM.Instance.m_matchData.matchEndTime = DateTime.UtcNow.ToString();
-        string matchJson = JsonUtility.ToJson((object) CGameFSM.Instance.m_matchData);
+        string matchJson = JsonUtility.ToJson(CGameFSM.Instance.m_matchData);
         if (CGameFSM.Instance.CurrentGameMode == CGameFSM.EGameMode.TOURNAMENT)
         {
             // In tournaments only first place counts as a win: playerWinList[0] == 0 means the
@@ -1021,7 +1021,7 @@ public class CResultScreenPage : RI_UIPage
         DateTime matchEnd = DateTime.Parse(CGameFSM.Instance.m_matchData.matchEndTime);
         TimeSpan timeSpan = matchEnd.Subtract(matchStart);
         // The duration is truncated to whole seconds. For example, 95.7 seconds is logged as 95.
-        Debug.Log((object) ("@@@@@@@@@@@@@ Match Time In secs " + (object) (int) timeSpan.TotalSeconds));
+        Debug.Log("@@@@@@@@@@@@@ Match Time In secs " + (object) (int) timeSpan.TotalSeconds);
         if (CGameFSM.Instance.playerWon)
         {
             this.m_ResultState.text = ScriptLocalization.YouWonText;
@@ -1032,31 +1032,31 @@ public class CResultScreenPage : RI_UIPage
             if (CGameFSM.Instance.CurrentGameMode == CGameFSM.EGameMode.COMPUTER)
             {
                 Dictionary<string, object> dictionary = new Dictionary<string, object>();
-                dictionary.Add("level", (object) (CGameFSM.Instance.DataManager.m_userProfile.m_Level + 1));
-                dictionary.Add("context", (object) GameSettings.m_NoOfPlayer);
-                dictionary.Add("tier4", (object) CGameFSM.Instance.reRollUsedCounter);
+                dictionary.Add("level", CGameFSM.Instance.DataManager.m_userProfile.m_Level + 1);
+                dictionary.Add("context", GameSettings.m_NoOfPlayer);
+                dictionary.Add("tier4", CGameFSM.Instance.reRollUsedCounter);
                 // The message fields are joined with "|", and their order differs between modes.
                 // Computer mode uses seconds|coins|rerolls|reward; for example "95|1200|3|0".
-                dictionary.Add("message", (object) (((int) timeSpan.TotalSeconds).ToString() + "|" + CGameFSM.Instance.DataManager.m_userProfile.m_Coins.ToString() + "|" + CGameFSM.Instance.DataManager.m_userProfile.m_noOfReroll.ToString() + "|" + this.currentMatchReward.ToString()));
+                dictionary.Add("message", ((int) timeSpan.TotalSeconds).ToString() + "|" + CGameFSM.Instance.DataManager.m_userProfile.m_Coins.ToString() + "|" + CGameFSM.Instance.DataManager.m_userProfile.m_noOfReroll.ToString() + "|" + this.currentMatchReward.ToString());
                 if (!CGameFSM.Instance.speedLudoIsOn)
                 {
-                    dictionary.Add("tier2", (object) CGameFSM.Instance.DataManager.m_userProfile.m_ComputerMatchs_CL_Win);
-                    dictionary.Add("tier3", (object) (CGameFSM.Instance.DataManager.m_userProfile.m_ComputerMatchs_CL - CGameFSM.Instance.DataManager.m_userProfile.m_ComputerMatchs_CL_Win));
+                    dictionary.Add("tier2", CGameFSM.Instance.DataManager.m_userProfile.m_ComputerMatchs_CL_Win);
+                    dictionary.Add("tier3", CGameFSM.Instance.DataManager.m_userProfile.m_ComputerMatchs_CL - CGameFSM.Instance.DataManager.m_userProfile.m_ComputerMatchs_CL_Win);
                     CGameFSM.Instance.DataManager.LogSwrveAction("action.comp_cl.win", dictionary);
                 }
                 else
                 {
-                    dictionary.Add("tier2", (object) CGameFSM.Instance.DataManager.m_userProfile.m_ComputerMatchs_SL_Win);
-                    dictionary.Add("tier3", (object) (CGameFSM.Instance.DataManager.m_userProfile.m_ComputerMatchs_SL - CGameFSM.Instance.DataManager.m_userProfile.m_ComputerMatchs_SL_Win));
+                    dictionary.Add("tier2", CGameFSM.Instance.DataManager.m_userProfile.m_ComputerMatchs_SL_Win);
+                    dictionary.Add("tier3", CGameFSM.Instance.DataManager.m_userProfile.m_ComputerMatchs_SL - CGameFSM.Instance.DataManager.m_userProfile.m_ComputerMatchs_SL_Win);
                     CGameFSM.Instance.DataManager.LogSwrveAction("action.comp_sl.win", dictionary);
                 }
             }
             else if (CGameFSM.Instance.CurrentGameMode == CGameFSM.EGameMode.LOCAL_PLAYER)
             {
                 Dictionary<string, object> dictionary = new Dictionary<string, object>();
-                dictionary.Add("level", (object) (CGameFSM.Instance.DataManager.m_userProfile.m_Level + 1));
-                dictionary.Add("context", (object) GameSettings.m_NoOfPlayer);
-                dictionary.Add("tier2", (object) ((int) timeSpan.TotalSeconds).ToString());
+                dictionary.Add("level", CGameFSM.Instance.DataManager.m_userProfile.m_Level + 1);
+                dictionary.Add("context", GameSettings.m_NoOfPlayer);
+                dictionary.Add("tier2", ((int) timeSpan.TotalSeconds).ToString());
                 if (!CGameFSM.Instance.speedLudoIsOn)
                     CGameFSM.Instance.DataManager.LogSwrveAction("action.lomu_cl.win", dictionary);
                 else
@@ -1065,69 +1065,69 @@ public class CResultScreenPage : RI_UIPage
             else if (CGameFSM.Instance.CurrentGameMode == CGameFSM.EGameMode.MULTI_PLAYER)
             {
                 Dictionary<string, object> dictionary = new Dictionary<string, object>();
-                dictionary.Add("level", (object) (CGameFSM.Instance.DataManager.m_userProfile.m_Level + 1));
-                dictionary.Add("context", (object) GameSettings.m_NoOfPlayer);
-                dictionary.Add("tier4", (object) GameSettings.bidRoomData.RoomBidAmount);
+                dictionary.Add("level", CGameFSM.Instance.DataManager.m_userProfile.m_Level + 1);
+                dictionary.Add("context", GameSettings.m_NoOfPlayer);
+                dictionary.Add("tier4", GameSettings.bidRoomData.RoomBidAmount);
                 // Online modes use seconds|coins|reward|rerolls left|rerolls used this match; for
                 // example "95|1200|180|3|1". Keep this order, because consumers split on position.
-                dictionary.Add("message", (object) (((int) timeSpan.TotalSeconds).ToString() + "|" + CGameFSM.Instance.DataManager.m_userProfile.m_Coins.ToString() + "|" + this.currentMatchReward.ToString() + "|" + CGameFSM.Instance.DataManager.m_userProfile.m_noOfReroll.ToString() + "|" + CGameFSM.Instance.reRollUsedCounter.ToString()));
+                dictionary.Add("message", ((int) timeSpan.TotalSeconds).ToString() + "|" + CGameFSM.Instance.DataManager.m_userProfile.m_Coins.ToString() + "|" + this.currentMatchReward.ToString() + "|" + CGameFSM.Instance.DataManager.m_userProfile.m_noOfReroll.ToString() + "|" + CGameFSM.Instance.reRollUsedCounter.ToString());
                 if (!CGameFSM.Instance.speedLudoIsOn)
                 {
-                    dictionary.Add("tier2", (object) CGameFSM.Instance.DataManager.m_userProfile.m_MultiPlayerMatchs_CL_Win);
-                    dictionary.Add("tier3", (object) (CGameFSM.Instance.DataManager.m_userProfile.m_MultiPlayerMatchs_CL - CGameFSM.Instance.DataManager.m_userProfile.m_MultiPlayerMatchs_CL_Win));
+                    dictionary.Add("tier2", CGameFSM.Instance.DataManager.m_userProfile.m_MultiPlayerMatchs_CL_Win);
+                    dictionary.Add("tier3", CGameFSM.Instance.DataManager.m_userProfile.m_MultiPlayerMatchs_CL - CGameFSM.Instance.DataManager.m_userProfile.m_MultiPlayerMatchs_CL_Win);
                     CGameFSM.Instance.DataManager.LogSwrveAction("action.onmu_cl.win", dictionary);
                 }
                 else
                 {
-                    dictionary.Add("tier2", (object) CGameFSM.Instance.DataManager.m_userProfile.m_MultiPlayerMatchs_SL_Win);
-                    dictionary.Add("tier3", (object) (CGameFSM.Instance.DataManager.m_userProfile.m_MultiPlayerMatchs_SL - CGameFSM.Instance.DataManager.m_userProfile.m_MultiPlayerMatchs_SL_Win));
+                    dictionary.Add("tier2", CGameFSM.Instance.DataManager.m_userProfile.m_MultiPlayerMatchs_SL_Win);
+                    dictionary.Add("tier3", CGameFSM.Instance.DataManager.m_userProfile.m_MultiPlayerMatchs_SL - CGameFSM.Instance.DataManager.m_userProfile.m_MultiPlayerMatchs_SL_Win);
                     CGameFSM.Instance.DataManager.LogSwrveAction("action.onmu_sl.win", dictionary);
-                    Utils.logObject((object) dictionary);
+                    Utils.logObject(dictionary);
                 }
             }
             else if (CGameFSM.Instance.CurrentGameMode == CGameFSM.EGameMode.TOURNAMENT)
             {
                 Dictionary<string, object> dictionary = new Dictionary<string, object>();
-                dictionary.Add("level", (object) (CGameFSM.Instance.DataManager.m_userProfile.m_Level + 1));
-                dictionary.Add("context", (object) GameSettings.m_NoOfPlayer);
-                dictionary.Add("tier4", (object) GameSettings.tournamentData.BaseValue);
+                dictionary.Add("level", CGameFSM.Instance.DataManager.m_userProfile.m_Level + 1);
+                dictionary.Add("context", GameSettings.m_NoOfPlayer);
+                dictionary.Add("tier4", GameSettings.tournamentData.BaseValue);
                 // Tournaments put gems where the other modes put coins.
-                dictionary.Add("message", (object) (((int) timeSpan.TotalSeconds).ToString() + "|" + CGameFSM.Instance.DataManager.m_userProfile.m_Gems.ToString() + "|" + this.currentMatchReward.ToString() + "|" + CGameFSM.Instance.DataManager.m_userProfile.m_noOfReroll.ToString() + "|" + CGameFSM.Instance.reRollUsedCounter.ToString()));
+                dictionary.Add("message", ((int) timeSpan.TotalSeconds).ToString() + "|" + CGameFSM.Instance.DataManager.m_userProfile.m_Gems.ToString() + "|" + this.currentMatchReward.ToString() + "|" + CGameFSM.Instance.DataManager.m_userProfile.m_noOfReroll.ToString() + "|" + CGameFSM.Instance.reRollUsedCounter.ToString());
                 if (!CGameFSM.Instance.speedLudoIsOn)
                 {
-                    dictionary.Add("tier2", (object) CGameFSM.Instance.DataManager.m_userProfile.m_currentTournamentMatches_Win);
-                    dictionary.Add("tier3", (object) (CGameFSM.Instance.DataManager.m_userProfile.m_currentTournamentMatches - CGameFSM.Instance.DataManager.m_userProfile.m_currentTournamentMatches_Win));
+                    dictionary.Add("tier2", CGameFSM.Instance.DataManager.m_userProfile.m_currentTournamentMatches_Win);
+                    dictionary.Add("tier3", CGameFSM.Instance.DataManager.m_userProfile.m_currentTournamentMatches - CGameFSM.Instance.DataManager.m_userProfile.m_currentTournamentMatches_Win);
                     CGameFSM.Instance.DataManager.LogSwrveAction("action.tournament_cl.win", dictionary);
                 }
                 else
                 {
-                    dictionary.Add("tier2", (object) CGameFSM.Instance.DataManager.m_userProfile.m_currentTournamentMatches_Win);
-                    dictionary.Add("tier3", (object) (CGameFSM.Instance.DataManager.m_userProfile.m_currentTournamentMatches - CGameFSM.Instance.DataManager.m_userProfile.m_currentTournamentMatches_Win));
+                    dictionary.Add("tier2", CGameFSM.Instance.DataManager.m_userProfile.m_currentTournamentMatches_Win);
+                    dictionary.Add("tier3", CGameFSM.Instance.DataManager.m_userProfile.m_currentTournamentMatches - CGameFSM.Instance.DataManager.m_userProfile.m_currentTournamentMatches_Win);
                     CGameFSM.Instance.DataManager.LogSwrveAction("action.tournament_sl.win", dictionary);
-                    Utils.logObject((object) dictionary);
+                    Utils.logObject(dictionary);
                 }
             }
             else if (CGameFSM.Instance.CurrentGameMode == CGameFSM.EGameMode.PLAY_WITH_FRIEND)
             {
                 Dictionary<string, object> dictionary = new Dictionary<string, object>();
-                dictionary.Add("level", (object) (CGameFSM.Instance.DataManager.m_userProfile.m_Level + 1));
-                dictionary.Add("context", (object) GameSettings.m_NoOfPlayer);
-                dictionary.Add("tier4", (object) GameSettings.bidRoomData.RoomBidAmount);
-                dictionary.Add("message", (object) (((int) timeSpan.TotalSeconds).ToString() + "|" + CGameFSM.Instance.DataManager.m_userProfile.m_Coins.ToString() + "|" + this.currentMatchReward.ToString() + "|" + CGameFSM.Instance.DataManager.m_userProfile.m_noOfReroll.ToString() + "|" + CGameFSM.Instance.reRollUsedCounter.ToString()));
+                dictionary.Add("level", CGameFSM.Instance.DataManager.m_userProfile.m_Level + 1);
+                dictionary.Add("context", GameSettings.m_NoOfPlayer);
+                dictionary.Add("tier4", GameSettings.bidRoomData.RoomBidAmount);
+                dictionary.Add("message", ((int) timeSpan.TotalSeconds).ToString() + "|" + CGameFSM.Instance.DataManager.m_userProfile.m_Coins.ToString() + "|" + this.currentMatchReward.ToString() + "|" + CGameFSM.Instance.DataManager.m_userProfile.m_noOfReroll.ToString() + "|" + CGameFSM.Instance.reRollUsedCounter.ToString());
                 // Play-with-friend also sends the duration separately as tier1.
-                dictionary.Add("tier1", (object) ((int) timeSpan.TotalSeconds).ToString());
+                dictionary.Add("tier1", ((int) timeSpan.TotalSeconds).ToString());
                 if (!CGameFSM.Instance.speedLudoIsOn)
                 {
-                    dictionary.Add("tier2", (object) CGameFSM.Instance.DataManager.m_userProfile.m_PlayWithFriendsMatchs_CL_Win);
-                    dictionary.Add("tier3", (object) (CGameFSM.Instance.DataManager.m_userProfile.m_PlayWithFriendsMatchs_CL - CGameFSM.Instance.DataManager.m_userProfile.m_PlayWithFriendsMatchs_CL_Win));
+                    dictionary.Add("tier2", CGameFSM.Instance.DataManager.m_userProfile.m_PlayWithFriendsMatchs_CL_Win);
+                    dictionary.Add("tier3", CGameFSM.Instance.DataManager.m_userProfile.m_PlayWithFriendsMatchs_CL - CGameFSM.Instance.DataManager.m_userProfile.m_PlayWithFriendsMatchs_CL_Win);
                     CGameFSM.Instance.DataManager.LogSwrveAction("action.pwif_cl.win", dictionary);
                 }
                 else
                 {
-                    dictionary.Add("tier2", (object) CGameFSM.Instance.DataManager.m_userProfile.m_PlayWithFriendsMatchs_SL_Win);
-                    dictionary.Add("tier3", (object) (CGameFSM.Instance.DataManager.m_userProfile.m_PlayWithFriendsMatchs_SL - CGameFSM.Instance.DataManager.m_userProfile.m_PlayWithFriendsMatchs_SL_Win));
+                    dictionary.Add("tier2", CGameFSM.Instance.DataManager.m_userProfile.m_PlayWithFriendsMatchs_SL_Win);
+                    dictionary.Add("tier3", CGameFSM.Instance.DataManager.m_userProfile.m_PlayWithFriendsMatchs_SL - CGameFSM.Instance.DataManager.m_userProfile.m_PlayWithFriendsMatchs_SL_Win);
                     CGameFSM.Instance.DataManager.LogSwrveAction("action.pwif_sl.win", dictionary);
-                    Utils.logObject((object) dictionary);
+                    Utils.logObject(dictionary);
                 }
             }
         }
@@ -1139,31 +1139,31 @@ public class CResultScreenPage : RI_UIPage
             if (CGameFSM.Instance.CurrentGameMode == CGameFSM.EGameMode.COMPUTER)
             {
                 Dictionary<string, object> dictionary = new Dictionary<string, object>();
-                dictionary.Add("level", (object) (CGameFSM.Instance.DataManager.m_userProfile.m_Level + 1));
-                dictionary.Add("context", (object) GameSettings.m_NoOfPlayer);
-                dictionary.Add("tier4", (object) CGameFSM.Instance.reRollUsedCounter);
-                dictionary.Add("message", (object) (((int) timeSpan.TotalSeconds).ToString() + "|" + CGameFSM.Instance.DataManager.m_userProfile.m_Coins.ToString() + "|" + CGameFSM.Instance.DataManager.m_userProfile.m_noOfReroll.ToString() + "|" + this.currentMatchReward.ToString()));
+                dictionary.Add("level", CGameFSM.Instance.DataManager.m_userProfile.m_Level + 1);
+                dictionary.Add("context", GameSettings.m_NoOfPlayer);
+                dictionary.Add("tier4", CGameFSM.Instance.reRollUsedCounter);
+                dictionary.Add("message", ((int) timeSpan.TotalSeconds).ToString() + "|" + CGameFSM.Instance.DataManager.m_userProfile.m_Coins.ToString() + "|" + CGameFSM.Instance.DataManager.m_userProfile.m_noOfReroll.ToString() + "|" + this.currentMatchReward.ToString());
                 if (!CGameFSM.Instance.speedLudoIsOn)
                 {
-                    dictionary.Add("tier2", (object) CGameFSM.Instance.DataManager.m_userProfile.m_ComputerMatchs_CL_Win);
-                    dictionary.Add("tier3", (object) (CGameFSM.Instance.DataManager.m_userProfile.m_ComputerMatchs_CL - CGameFSM.Instance.DataManager.m_userProfile.m_ComputerMatchs_CL_Win));
+                    dictionary.Add("tier2", CGameFSM.Instance.DataManager.m_userProfile.m_ComputerMatchs_CL_Win);
+                    dictionary.Add("tier3", CGameFSM.Instance.DataManager.m_userProfile.m_ComputerMatchs_CL - CGameFSM.Instance.DataManager.m_userProfile.m_ComputerMatchs_CL_Win);
                     CGameFSM.Instance.DataManager.LogSwrveAction("action.comp_cl.lost", dictionary);
                 }
                 else
                 {
-                    dictionary.Add("tier2", (object) CGameFSM.Instance.DataManager.m_userProfile.m_ComputerMatchs_SL_Win);
-                    dictionary.Add("tier3", (object) (CGameFSM.Instance.DataManager.m_userProfile.m_ComputerMatchs_SL - CGameFSM.Instance.DataManager.m_userProfile.m_ComputerMatchs_SL_Win));
+                    dictionary.Add("tier2", CGameFSM.Instance.DataManager.m_userProfile.m_ComputerMatchs_SL_Win);
+                    dictionary.Add("tier3", CGameFSM.Instance.DataManager.m_userProfile.m_ComputerMatchs_SL - CGameFSM.Instance.DataManager.m_userProfile.m_ComputerMatchs_SL_Win);
                     CGameFSM.Instance.DataManager.LogSwrveAction("action.comp_sl.lost", dictionary);
                 }
             }
             else if (CGameFSM.Instance.CurrentGameMode == CGameFSM.EGameMode.LOCAL_PLAYER)
             {
                 Dictionary<string, object> dictionary = new Dictionary<string, object>();
-                dictionary.Add("level", (object) (CGameFSM.Instance.DataManager.m_userProfile.m_Level + 1));
-                dictionary.Add("context", (object) GameSettings.m_NoOfPlayer);
+                dictionary.Add("level", CGameFSM.Instance.DataManager.m_userProfile.m_Level + 1);
+                dictionary.Add("context", GameSettings.m_NoOfPlayer);
                 // The local-player loss event sends the duration as tier1, while the win event
                 // sends it as tier2.
-                dictionary.Add("tier1", (object) ((int) timeSpan.TotalSeconds).ToString());
+                dictionary.Add("tier1", ((int) timeSpan.TotalSeconds).ToString());
                 if (!CGameFSM.Instance.speedLudoIsOn)
                     CGameFSM.Instance.DataManager.LogSwrveAction("action.lomu_cl.lost", dictionary);
                 else
@@ -1172,20 +1172,20 @@ public class CResultScreenPage : RI_UIPage
             else if (CGameFSM.Instance.CurrentGameMode == CGameFSM.EGameMode.MULTI_PLAYER)
             {
                 Dictionary<string, object> dictionary = new Dictionary<string, object>();
-                dictionary.Add("level", (object) (CGameFSM.Instance.DataManager.m_userProfile.m_Level + 1));
-                dictionary.Add("context", (object) GameSettings.m_NoOfPlayer);
-                dictionary.Add("tier4", (object) GameSettings.bidRoomData.RoomBidAmount);
+                dictionary.Add("level", CGameFSM.Instance.DataManager.m_userProfile.m_Level + 1);
+                dictionary.Add("context", GameSettings.m_NoOfPlayer);
+                dictionary.Add("tier4", GameSettings.bidRoomData.RoomBidAmount);
                 if (!CGameFSM.Instance.speedLudoIsOn)
                 {
-                    dictionary.Add("tier2", (object) CGameFSM.Instance.DataManager.m_userProfile.m_MultiPlayerMatchs_CL_Win);
-                    dictionary.Add("tier3", (object) (CGameFSM.Instance.DataManager.m_userProfile.m_MultiPlayerMatchs_CL - CGameFSM.Instance.DataManager.m_userProfile.m_MultiPlayerMatchs_CL_Win));
+                    dictionary.Add("tier2", CGameFSM.Instance.DataManager.m_userProfile.m_MultiPlayerMatchs_CL_Win);
+                    dictionary.Add("tier3", CGameFSM.Instance.DataManager.m_userProfile.m_MultiPlayerMatchs_CL - CGameFSM.Instance.DataManager.m_userProfile.m_MultiPlayerMatchs_CL_Win);
                 }
                 else
                 {
-                    dictionary.Add("tier2", (object) CGameFSM.Instance.DataManager.m_userProfile.m_MultiPlayerMatchs_SL_Win);
-                    dictionary.Add("tier3", (object) (CGameFSM.Instance.DataManager.m_userProfile.m_MultiPlayerMatchs_SL - CGameFSM.Instance.DataManager.m_userProfile.m_MultiPlayerMatchs_SL_Win));
+                    dictionary.Add("tier2", CGameFSM.Instance.DataManager.m_userProfile.m_MultiPlayerMatchs_SL_Win);
+                    dictionary.Add("tier3", CGameFSM.Instance.DataManager.m_userProfile.m_MultiPlayerMatchs_SL - CGameFSM.Instance.DataManager.m_userProfile.m_MultiPlayerMatchs_SL_Win);
                 }
-                dictionary.Add("message", (object) (((int) timeSpan.TotalSeconds).ToString() + "|" + CGameFSM.Instance.DataManager.m_userProfile.m_Coins.ToString() + "|" + this.currentMatchReward.ToString() + "|" + CGameFSM.Instance.DataManager.m_userProfile.m_noOfReroll.ToString() + "|" + CGameFSM.Instance.reRollUsedCounter.ToString()));
+                dictionary.Add("message", ((int) timeSpan.TotalSeconds).ToString() + "|" + CGameFSM.Instance.DataManager.m_userProfile.m_Coins.ToString() + "|" + this.currentMatchReward.ToString() + "|" + CGameFSM.Instance.DataManager.m_userProfile.m_noOfReroll.ToString() + "|" + CGameFSM.Instance.reRollUsedCounter.ToString());
                 if (!CGameFSM.Instance.speedLudoIsOn)
                     CGameFSM.Instance.DataManager.LogSwrveAction("action.onmu_cl.lost", dictionary);
                 else
@@ -1194,20 +1194,20 @@ public class CResultScreenPage : RI_UIPage
             else if (CGameFSM.Instance.CurrentGameMode == CGameFSM.EGameMode.TOURNAMENT)
             {
                 Dictionary<string, object> dictionary = new Dictionary<string, object>();
-                dictionary.Add("level", (object) (CGameFSM.Instance.DataManager.m_userProfile.m_Level + 1));
-                dictionary.Add("context", (object) GameSettings.m_NoOfPlayer);
-                dictionary.Add("tier4", (object) GameSettings.tournamentData.BaseValue);
+                dictionary.Add("level", CGameFSM.Instance.DataManager.m_userProfile.m_Level + 1);
+                dictionary.Add("context", GameSettings.m_NoOfPlayer);
+                dictionary.Add("tier4", GameSettings.tournamentData.BaseValue);
                 if (!CGameFSM.Instance.speedLudoIsOn)
                 {
-                    dictionary.Add("tier2", (object) CGameFSM.Instance.DataManager.m_userProfile.m_currentTournamentMatches_Win);
-                    dictionary.Add("tier3", (object) (CGameFSM.Instance.DataManager.m_userProfile.m_currentTournamentMatches - CGameFSM.Instance.DataManager.m_userProfile.m_currentTournamentMatches_Win));
+                    dictionary.Add("tier2", CGameFSM.Instance.DataManager.m_userProfile.m_currentTournamentMatches_Win);
+                    dictionary.Add("tier3", CGameFSM.Instance.DataManager.m_userProfile.m_currentTournamentMatches - CGameFSM.Instance.DataManager.m_userProfile.m_currentTournamentMatches_Win);
                 }
                 else
                 {
-                    dictionary.Add("tier2", (object) CGameFSM.Instance.DataManager.m_userProfile.m_currentTournamentMatches_Win);
-                    dictionary.Add("tier3", (object) (CGameFSM.Instance.DataManager.m_userProfile.m_currentTournamentMatches - CGameFSM.Instance.DataManager.m_userProfile.m_currentTournamentMatches_Win));
+                    dictionary.Add("tier2", CGameFSM.Instance.DataManager.m_userProfile.m_currentTournamentMatches_Win);
+                    dictionary.Add("tier3", CGameFSM.Instance.DataManager.m_userProfile.m_currentTournamentMatches - CGameFSM.Instance.DataManager.m_userProfile.m_currentTournamentMatches_Win);
                 }
-                dictionary.Add("message", (object) (((int) timeSpan.TotalSeconds).ToString() + "|" + CGameFSM.Instance.DataManager.m_userProfile.m_Gems.ToString() + "|" + this.currentMatchReward.ToString() + "|" + CGameFSM.Instance.DataManager.m_userProfile.m_noOfReroll.ToString() + "|" + CGameFSM.Instance.reRollUsedCounter.ToString()));
+                dictionary.Add("message", ((int) timeSpan.TotalSeconds).ToString() + "|" + CGameFSM.Instance.DataManager.m_userProfile.m_Gems.ToString() + "|" + this.currentMatchReward.ToString() + "|" + CGameFSM.Instance.DataManager.m_userProfile.m_noOfReroll.ToString() + "|" + CGameFSM.Instance.reRollUsedCounter.ToString());
                 if (!CGameFSM.Instance.speedLudoIsOn)
                     CGameFSM.Instance.DataManager.LogSwrveAction("action.tournament_cl.lost", dictionary);
                 else
@@ -1216,29 +1216,29 @@ public class CResultScreenPage : RI_UIPage
             else if (CGameFSM.Instance.CurrentGameMode == CGameFSM.EGameMode.PLAY_WITH_FRIEND)
             {
                 Dictionary<string, object> dictionary = new Dictionary<string, object>();
-                dictionary.Add("level", (object) (CGameFSM.Instance.DataManager.m_userProfile.m_Level + 1));
-                dictionary.Add("context", (object) GameSettings.m_NoOfPlayer);
-                dictionary.Add("tier4", (object) GameSettings.bidRoomData.RoomBidAmount);
+                dictionary.Add("level", CGameFSM.Instance.DataManager.m_userProfile.m_Level + 1);
+                dictionary.Add("context", GameSettings.m_NoOfPlayer);
+                dictionary.Add("tier4", GameSettings.bidRoomData.RoomBidAmount);
                 if (!CGameFSM.Instance.speedLudoIsOn)
                 {
-                    dictionary.Add("tier2", (object) CGameFSM.Instance.DataManager.m_userProfile.m_PlayWithFriendsMatchs_CL_Win);
-                    dictionary.Add("tier3", (object) (CGameFSM.Instance.DataManager.m_userProfile.m_PlayWithFriendsMatchs_CL - CGameFSM.Instance.DataManager.m_userProfile.m_PlayWithFriendsMatchs_CL_Win));
+                    dictionary.Add("tier2", CGameFSM.Instance.DataManager.m_userProfile.m_PlayWithFriendsMatchs_CL_Win);
+                    dictionary.Add("tier3", CGameFSM.Instance.DataManager.m_userProfile.m_PlayWithFriendsMatchs_CL - CGameFSM.Instance.DataManager.m_userProfile.m_PlayWithFriendsMatchs_CL_Win);
                 }
                 else
                 {
-                    dictionary.Add("tier2", (object) CGameFSM.Instance.DataManager.m_userProfile.m_PlayWithFriendsMatchs_SL_Win);
-                    dictionary.Add("tier3", (object) (CGameFSM.Instance.DataManager.m_userProfile.m_PlayWithFriendsMatchs_SL - CGameFSM.Instance.DataManager.m_userProfile.m_PlayWithFriendsMatchs_SL_Win));
+                    dictionary.Add("tier2", CGameFSM.Instance.DataManager.m_userProfile.m_PlayWithFriendsMatchs_SL_Win);
+                    dictionary.Add("tier3", CGameFSM.Instance.DataManager.m_userProfile.m_PlayWithFriendsMatchs_SL - CGameFSM.Instance.DataManager.m_userProfile.m_PlayWithFriendsMatchs_SL_Win);
                 }
-                dictionary.Add("message", (object) (((int) timeSpan.TotalSeconds).ToString() + "|" + CGameFSM.Instance.DataManager.m_userProfile.m_Coins.ToString() + "|" + this.currentMatchReward.ToString() + "|" + CGameFSM.Instance.DataManager.m_userProfile.m_noOfReroll.ToString() + "|" + CGameFSM.Instance.reRollUsedCounter.ToString()));
+                dictionary.Add("message", ((int) timeSpan.TotalSeconds).ToString() + "|" + CGameFSM.Instance.DataManager.m_userProfile.m_Coins.ToString() + "|" + this.currentMatchReward.ToString() + "|" + CGameFSM.Instance.DataManager.m_userProfile.m_noOfReroll.ToString() + "|" + CGameFSM.Instance.reRollUsedCounter.ToString());
                 if (!CGameFSM.Instance.speedLudoIsOn)
                 {
                     CGameFSM.Instance.DataManager.LogSwrveAction("action.pwif_cl.lost", dictionary);
-                    Utils.logObject((object) dictionary);
+                    Utils.logObject(dictionary);
                 }
                 else
                 {
                     CGameFSM.Instance.DataManager.LogSwrveAction("action.pwif_sl.lost", dictionary);
-                    Utils.logObject((object) dictionary);
+                    Utils.logObject(dictionary);
                 }
             }
         }
@@ -1249,10 +1249,10 @@ public class CResultScreenPage : RI_UIPage
         {
             Dictionary<string, object> dictionary = new Dictionary<string, object>();
             dictionary.Clear();
-            dictionary.Add("level", (object) (CGameFSM.Instance.DataManager.m_userProfile.m_Level + 1));
-            dictionary.Add("context", (object) GameSettings.m_NoOfPlayer);
-            dictionary.Add("tier2", (object) CGameFSM.Instance.DataManager.m_userProfile.m_Coins);
-            dictionary.Add("tier4", (object) GameSettings.bidRoomData.RoomBidAmount);
+            dictionary.Add("level", CGameFSM.Instance.DataManager.m_userProfile.m_Level + 1);
+            dictionary.Add("context", GameSettings.m_NoOfPlayer);
+            dictionary.Add("tier2", CGameFSM.Instance.DataManager.m_userProfile.m_Coins);
+            dictionary.Add("tier4", GameSettings.bidRoomData.RoomBidAmount);
             // In two-player games the ranks are filled here before logging. The winner gets 1 and,
             // if the local player lost, the local player gets 2.
             if (GameSettings.m_NoOfPlayer == GameSettings.NoOfPlayer.TwoPlayer)
@@ -1268,52 +1268,52 @@ public class CResultScreenPage : RI_UIPage
                 }
                 // Each player entry has the form name_rank_rerollsUsed, for example "Asha_1_2". A
                 // rank of -1 means the player left, and the entry becomes name_left_rerolls.
-                string firstPlayerInfo = CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].name + "_" + (object) CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].winRank + "_" + (object) CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].m_reRollUsed;
+                string firstPlayerInfo = CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].name + "_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].winRank + "_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].m_reRollUsed;
                 if (CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].winRank == -1)
-                    firstPlayerInfo = CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].name + "_left_" + (object) CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].m_reRollUsed;
-                string secondPlayerInfo = CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].name + "_" + (object) CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].winRank + "_" + (object) CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].m_reRollUsed;
+                    firstPlayerInfo = CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].name + "_left_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].m_reRollUsed;
+                string secondPlayerInfo = CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].name + "_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].winRank + "_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].m_reRollUsed;
                 // In two-player online games the opponent is marked with a "bot_" prefix when
                 // exactly one bot is in the match. In bigger games each seat's own isBotOn flag
                 // decides the prefix.
                 if (CGameFSM.Instance.numberOfBots == 1)
-                    secondPlayerInfo = "bot_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].name + "_" + (object) CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].winRank + "_" + (object) CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].m_reRollUsed;
+                    secondPlayerInfo = "bot_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].name + "_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].winRank + "_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].m_reRollUsed;
                 if (CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].winRank == -1)
                 {
-                    secondPlayerInfo = CGameFSM.Instance.numberOfBots != 1 ? CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].name + "_left_" + (object) CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].m_reRollUsed : "bot_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].name + "_left_" + (object) CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].m_reRollUsed;
+                    secondPlayerInfo = CGameFSM.Instance.numberOfBots != 1 ? CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].name + "_left_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].m_reRollUsed : "bot_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].name + "_left_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].m_reRollUsed;
                 }
                 // Message layout: bid|matchId|player entries|seconds|local emoji count|local chat
                 // count|bot count. Emoji and chat counts are only reported for the local player.
-                dictionary.Add("message", (object) (GameSettings.bidRoomData.RoomBidAmount.ToString() + "|" + (object) CGameFSM.Instance.matchId + "|" + firstPlayerInfo + "|" + secondPlayerInfo + "|" + ((int) timeSpan.TotalSeconds).ToString() + "|" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].m_emojiUsedCounter.ToString() + "|" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].m_chatUsedCounter.ToString() + "|" + CGameFSM.Instance.numberOfBots.ToString()));
+                dictionary.Add("message", GameSettings.bidRoomData.RoomBidAmount.ToString() + "|" + (object) CGameFSM.Instance.matchId + "|" + firstPlayerInfo + "|" + secondPlayerInfo + "|" + ((int) timeSpan.TotalSeconds).ToString() + "|" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].m_emojiUsedCounter.ToString() + "|" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].m_chatUsedCounter.ToString() + "|" + CGameFSM.Instance.numberOfBots.ToString());
             }
             else
             {
                 // Games larger than two players always log four entries. This relies on
                 // m_lstOfPlayers holding at least four players.
-                string firstPlayerInfo = CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].name + "_" + (object) CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].winRank + "_" + (object) CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].m_reRollUsed;
+                string firstPlayerInfo = CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].name + "_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].winRank + "_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].m_reRollUsed;
                 if (CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].winRank == -1)
-                    firstPlayerInfo = CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].name + "_left_" + (object) CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].m_reRollUsed;
-                string secondPlayerInfo = CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].name + "_" + (object) CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].winRank + "_" + (object) CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].m_reRollUsed;
+                    firstPlayerInfo = CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].name + "_left_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].m_reRollUsed;
+                string secondPlayerInfo = CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].name + "_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].winRank + "_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].m_reRollUsed;
                 if (CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].isBotOn)
-                    secondPlayerInfo = "bot_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].name + "_" + (object) CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].winRank + "_" + (object) CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].m_reRollUsed;
+                    secondPlayerInfo = "bot_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].name + "_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].winRank + "_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].m_reRollUsed;
                 if (CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].winRank == -1)
                 {
-                    secondPlayerInfo = !CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].isBotOn ? CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].name + "_left_" + (object) CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].m_reRollUsed : "bot_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].name + "_left_" + (object) CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].m_reRollUsed;
+                    secondPlayerInfo = !CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].isBotOn ? CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].name + "_left_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].m_reRollUsed : "bot_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].name + "_left_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].m_reRollUsed;
                 }
-                string thirdPlayerInfo = CGameFSM.Instance.InGameFSM.m_lstOfPlayers[2].name + "_" + (object) CGameFSM.Instance.InGameFSM.m_lstOfPlayers[2].winRank + "_" + (object) CGameFSM.Instance.InGameFSM.m_lstOfPlayers[2].m_reRollUsed;
+                string thirdPlayerInfo = CGameFSM.Instance.InGameFSM.m_lstOfPlayers[2].name + "_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[2].winRank + "_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[2].m_reRollUsed;
                 if (CGameFSM.Instance.InGameFSM.m_lstOfPlayers[2].isBotOn)
-                    thirdPlayerInfo = "bot_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[2].name + "_" + (object) CGameFSM.Instance.InGameFSM.m_lstOfPlayers[2].winRank + "_" + (object) CGameFSM.Instance.InGameFSM.m_lstOfPlayers[2].m_reRollUsed;
+                    thirdPlayerInfo = "bot_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[2].name + "_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[2].winRank + "_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[2].m_reRollUsed;
                 if (CGameFSM.Instance.InGameFSM.m_lstOfPlayers[2].winRank == -1)
                 {
-                    thirdPlayerInfo = !CGameFSM.Instance.InGameFSM.m_lstOfPlayers[2].isBotOn ? CGameFSM.Instance.InGameFSM.m_lstOfPlayers[2].name + "_left_" + (object) CGameFSM.Instance.InGameFSM.m_lstOfPlayers[2].m_reRollUsed : "bot_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[2].name + "_left_" + (object) CGameFSM.Instance.InGameFSM.m_lstOfPlayers[2].m_reRollUsed;
+                    thirdPlayerInfo = !CGameFSM.Instance.InGameFSM.m_lstOfPlayers[2].isBotOn ? CGameFSM.Instance.InGameFSM.m_lstOfPlayers[2].name + "_left_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[2].m_reRollUsed : "bot_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[2].name + "_left_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[2].m_reRollUsed;
                 }
-                string fourthPlayerInfo = CGameFSM.Instance.InGameFSM.m_lstOfPlayers[3].name + "_" + (object) CGameFSM.Instance.InGameFSM.m_lstOfPlayers[3].winRank + "_" + (object) CGameFSM.Instance.InGameFSM.m_lstOfPlayers[3].m_reRollUsed;
+                string fourthPlayerInfo = CGameFSM.Instance.InGameFSM.m_lstOfPlayers[3].name + "_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[3].winRank + "_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[3].m_reRollUsed;
                 if (CGameFSM.Instance.InGameFSM.m_lstOfPlayers[3].isBotOn)
-                    fourthPlayerInfo = "bot_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[3].name + "_" + (object) CGameFSM.Instance.InGameFSM.m_lstOfPlayers[3].winRank + "_" + (object) CGameFSM.Instance.InGameFSM.m_lstOfPlayers[3].m_reRollUsed;
+                    fourthPlayerInfo = "bot_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[3].name + "_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[3].winRank + "_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[3].m_reRollUsed;
                 if (CGameFSM.Instance.InGameFSM.m_lstOfPlayers[3].winRank == -1)
                 {
-                    fourthPlayerInfo = !CGameFSM.Instance.InGameFSM.m_lstOfPlayers[3].isBotOn ? CGameFSM.Instance.InGameFSM.m_lstOfPlayers[3].name + "_left_" + (object) CGameFSM.Instance.InGameFSM.m_lstOfPlayers[3].m_reRollUsed : "bot_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[3].name + "_left_" + (object) CGameFSM.Instance.InGameFSM.m_lstOfPlayers[3].m_reRollUsed;
+                    fourthPlayerInfo = !CGameFSM.Instance.InGameFSM.m_lstOfPlayers[3].isBotOn ? CGameFSM.Instance.InGameFSM.m_lstOfPlayers[3].name + "_left_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[3].m_reRollUsed : "bot_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[3].name + "_left_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[3].m_reRollUsed;
                 }
-                dictionary.Add("message", (object) (GameSettings.bidRoomData.RoomBidAmount.ToString() + "|" + (object) CGameFSM.Instance.matchId + "|" + firstPlayerInfo + "|" + secondPlayerInfo + "|" + thirdPlayerInfo + "|" + fourthPlayerInfo + "|" + ((int) timeSpan.TotalSeconds).ToString() + "|" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].m_emojiUsedCounter.ToString() + "|" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].m_chatUsedCounter.ToString() + "|" + CGameFSM.Instance.numberOfBots.ToString()));
+                dictionary.Add("message", GameSettings.bidRoomData.RoomBidAmount.ToString() + "|" + (object) CGameFSM.Instance.matchId + "|" + firstPlayerInfo + "|" + secondPlayerInfo + "|" + thirdPlayerInfo + "|" + fourthPlayerInfo + "|" + ((int) timeSpan.TotalSeconds).ToString() + "|" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].m_emojiUsedCounter.ToString() + "|" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].m_chatUsedCounter.ToString() + "|" + CGameFSM.Instance.numberOfBots.ToString());
             }
             if (!CGameFSM.Instance.speedLudoIsOn)
             {
@@ -1321,7 +1321,7 @@ public class CResultScreenPage : RI_UIPage
             }
             else
             {
-                Utils.logObject((object) dictionary);
+                Utils.logObject(dictionary);
                 CGameFSM.Instance.DataManager.LogSwrveAction("action.onmu_sl.data", dictionary);
             }
         }
@@ -1329,10 +1329,10 @@ public class CResultScreenPage : RI_UIPage
         {
             Dictionary<string, object> dictionary = new Dictionary<string, object>();
             dictionary.Clear();
-            dictionary.Add("level", (object) (CGameFSM.Instance.DataManager.m_userProfile.m_Level + 1));
-            dictionary.Add("context", (object) GameSettings.m_NoOfPlayer);
-            dictionary.Add("tier2", (object) CGameFSM.Instance.DataManager.m_userProfile.m_Gems);
-            dictionary.Add("tier4", (object) GameSettings.tournamentData.BaseValue);
+            dictionary.Add("level", CGameFSM.Instance.DataManager.m_userProfile.m_Level + 1);
+            dictionary.Add("context", GameSettings.m_NoOfPlayer);
+            dictionary.Add("tier2", CGameFSM.Instance.DataManager.m_userProfile.m_Gems);
+            dictionary.Add("tier4", GameSettings.tournamentData.BaseValue);
             if (GameSettings.m_NoOfPlayer == GameSettings.NoOfPlayer.TwoPlayer)
             {
                 if (CGameFSM.Instance.playerWinList[0] == 0)
@@ -1344,31 +1344,31 @@ public class CResultScreenPage : RI_UIPage
                     CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].winRank = 1;
                     CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].winRank = 2;
                 }
-                string firstPlayerInfo = CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].name + "_" + (object) CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].winRank + "_" + (object) CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].m_reRollUsed;
+                string firstPlayerInfo = CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].name + "_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].winRank + "_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].m_reRollUsed;
                 if (CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].winRank == -1)
-                    firstPlayerInfo = CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].name + "_left_" + (object) CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].m_reRollUsed;
-                string secondPlayerInfo = CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].name + "_" + (object) CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].winRank + "_" + (object) CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].m_reRollUsed;
+                    firstPlayerInfo = CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].name + "_left_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].m_reRollUsed;
+                string secondPlayerInfo = CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].name + "_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].winRank + "_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].m_reRollUsed;
                 if (CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].winRank == -1)
-                    secondPlayerInfo = CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].name + "_left_" + (object) CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].m_reRollUsed;
+                    secondPlayerInfo = CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].name + "_left_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].m_reRollUsed;
                 // Tournament messages carry no bot flags and no bot count, and start with the
                 // tournament base value instead of a bid.
-                dictionary.Add("message", (object) (GameSettings.tournamentData.BaseValue.ToString() + "|" + (object) CGameFSM.Instance.matchId + "|" + firstPlayerInfo + "|" + secondPlayerInfo + "|" + ((int) timeSpan.TotalSeconds).ToString() + "|" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].m_emojiUsedCounter.ToString() + "|" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].m_chatUsedCounter.ToString()));
+                dictionary.Add("message", GameSettings.tournamentData.BaseValue.ToString() + "|" + (object) CGameFSM.Instance.matchId + "|" + firstPlayerInfo + "|" + secondPlayerInfo + "|" + ((int) timeSpan.TotalSeconds).ToString() + "|" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].m_emojiUsedCounter.ToString() + "|" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].m_chatUsedCounter.ToString());
             }
             else
             {
-                string firstPlayerInfo = CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].name + "_" + (object) CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].winRank + "_" + (object) CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].m_reRollUsed;
+                string firstPlayerInfo = CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].name + "_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].winRank + "_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].m_reRollUsed;
                 if (CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].winRank == -1)
-                    firstPlayerInfo = CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].name + "_left_" + (object) CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].m_reRollUsed;
-                string secondPlayerInfo = CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].name + "_" + (object) CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].winRank + "_" + (object) CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].m_reRollUsed;
+                    firstPlayerInfo = CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].name + "_left_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].m_reRollUsed;
+                string secondPlayerInfo = CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].name + "_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].winRank + "_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].m_reRollUsed;
                 if (CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].winRank == -1)
-                    secondPlayerInfo = CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].name + "_left_" + (object) CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].m_reRollUsed;
-                string thirdPlayerInfo = CGameFSM.Instance.InGameFSM.m_lstOfPlayers[2].name + "_" + (object) CGameFSM.Instance.InGameFSM.m_lstOfPlayers[2].winRank + "_" + (object) CGameFSM.Instance.InGameFSM.m_lstOfPlayers[2].m_reRollUsed;
+                    secondPlayerInfo = CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].name + "_left_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].m_reRollUsed;
+                string thirdPlayerInfo = CGameFSM.Instance.InGameFSM.m_lstOfPlayers[2].name + "_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[2].winRank + "_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[2].m_reRollUsed;
                 if (CGameFSM.Instance.InGameFSM.m_lstOfPlayers[2].winRank == -1)
-                    thirdPlayerInfo = CGameFSM.Instance.InGameFSM.m_lstOfPlayers[2].name + "_left_" + (object) CGameFSM.Instance.InGameFSM.m_lstOfPlayers[2].m_reRollUsed;
-                string fourthPlayerInfo = CGameFSM.Instance.InGameFSM.m_lstOfPlayers[3].name + "_" + (object) CGameFSM.Instance.InGameFSM.m_lstOfPlayers[3].winRank + "_" + (object) CGameFSM.Instance.InGameFSM.m_lstOfPlayers[3].m_reRollUsed;
+                    thirdPlayerInfo = CGameFSM.Instance.InGameFSM.m_lstOfPlayers[2].name + "_left_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[2].m_reRollUsed;
+                string fourthPlayerInfo = CGameFSM.Instance.InGameFSM.m_lstOfPlayers[3].name + "_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[3].winRank + "_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[3].m_reRollUsed;
                 if (CGameFSM.Instance.InGameFSM.m_lstOfPlayers[3].winRank == -1)
-                    fourthPlayerInfo = CGameFSM.Instance.InGameFSM.m_lstOfPlayers[3].name + "_left_" + (object) CGameFSM.Instance.InGameFSM.m_lstOfPlayers[3].m_reRollUsed;
-                dictionary.Add("message", (object) (GameSettings.tournamentData.BaseValue.ToString() + "|" + (object) CGameFSM.Instance.matchId + "|" + firstPlayerInfo + "|" + secondPlayerInfo + "|" + thirdPlayerInfo + "|" + fourthPlayerInfo + "|" + ((int) timeSpan.TotalSeconds).ToString() + "|" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].m_emojiUsedCounter.ToString() + "|" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].m_chatUsedCounter.ToString()));
+                    fourthPlayerInfo = CGameFSM.Instance.InGameFSM.m_lstOfPlayers[3].name + "_left_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[3].m_reRollUsed;
+                dictionary.Add("message", GameSettings.tournamentData.BaseValue.ToString() + "|" + (object) CGameFSM.Instance.matchId + "|" + firstPlayerInfo + "|" + secondPlayerInfo + "|" + thirdPlayerInfo + "|" + fourthPlayerInfo + "|" + ((int) timeSpan.TotalSeconds).ToString() + "|" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].m_emojiUsedCounter.ToString() + "|" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].m_chatUsedCounter.ToString());
             }
             if (!CGameFSM.Instance.speedLudoIsOn)
             {
@@ -1376,7 +1376,7 @@ public class CResultScreenPage : RI_UIPage
             }
             else
             {
-                Utils.logObject((object) dictionary);
+                Utils.logObject(dictionary);
                 CGameFSM.Instance.DataManager.LogSwrveAction("action.tournament_sl.data", dictionary);
             }
         }
@@ -1387,50 +1387,50 @@ public class CResultScreenPage : RI_UIPage
                 return;
             Dictionary<string, object> dictionary = new Dictionary<string, object>();
             dictionary.Clear();
-            dictionary.Add("level", (object) (CGameFSM.Instance.DataManager.m_userProfile.m_Level + 1));
-            dictionary.Add("context", (object) GameSettings.m_NoOfPlayer);
-            dictionary.Add("tier2", (object) CGameFSM.Instance.DataManager.m_userProfile.m_Coins);
-            dictionary.Add("tier4", (object) GameSettings.bidRoomData.RoomBidAmount);
+            dictionary.Add("level", CGameFSM.Instance.DataManager.m_userProfile.m_Level + 1);
+            dictionary.Add("context", GameSettings.m_NoOfPlayer);
+            dictionary.Add("tier2", CGameFSM.Instance.DataManager.m_userProfile.m_Coins);
+            dictionary.Add("tier4", GameSettings.bidRoomData.RoomBidAmount);
             // Play-with-friend logs exactly as many entries as there are seats, and never sets
             // winRank here.
             if (GameSettings.m_NoOfPlayer == GameSettings.NoOfPlayer.TwoPlayer)
             {
-                string firstPlayerInfo = CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].name + "_" + (object) CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].winRank + "_" + (object) CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].m_reRollUsed;
+                string firstPlayerInfo = CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].name + "_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].winRank + "_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].m_reRollUsed;
                 if (CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].winRank == -1)
-                    firstPlayerInfo = CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].name + "_left_" + (object) CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].m_reRollUsed;
-                string secondPlayerInfo = CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].name + "_" + (object) CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].winRank + "_" + (object) CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].m_reRollUsed;
+                    firstPlayerInfo = CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].name + "_left_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].m_reRollUsed;
+                string secondPlayerInfo = CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].name + "_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].winRank + "_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].m_reRollUsed;
                 if (CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].winRank == -1)
-                    secondPlayerInfo = CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].name + "_left_" + (object) CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].m_reRollUsed;
-                dictionary.Add("message", (object) (GameSettings.bidRoomData.RoomBidAmount.ToString() + "|" + (object) CGameFSM.Instance.matchId + "|" + firstPlayerInfo + "|" + secondPlayerInfo + "|" + ((int) timeSpan.TotalSeconds).ToString() + "|" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].m_emojiUsedCounter.ToString() + "|" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].m_chatUsedCounter.ToString()));
+                    secondPlayerInfo = CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].name + "_left_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].m_reRollUsed;
+                dictionary.Add("message", GameSettings.bidRoomData.RoomBidAmount.ToString() + "|" + (object) CGameFSM.Instance.matchId + "|" + firstPlayerInfo + "|" + secondPlayerInfo + "|" + ((int) timeSpan.TotalSeconds).ToString() + "|" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].m_emojiUsedCounter.ToString() + "|" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].m_chatUsedCounter.ToString());
             }
             else if (GameSettings.m_NoOfPlayer == GameSettings.NoOfPlayer.ThreePlayer)
             {
-                string firstPlayerInfo = CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].name + "_" + (object) CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].winRank + "_" + (object) CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].m_reRollUsed;
+                string firstPlayerInfo = CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].name + "_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].winRank + "_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].m_reRollUsed;
                 if (CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].winRank == -1)
-                    firstPlayerInfo = CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].name + "_left_" + (object) CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].m_reRollUsed;
-                string secondPlayerInfo = CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].name + "_" + (object) CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].winRank + "_" + (object) CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].m_reRollUsed;
+                    firstPlayerInfo = CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].name + "_left_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].m_reRollUsed;
+                string secondPlayerInfo = CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].name + "_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].winRank + "_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].m_reRollUsed;
                 if (CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].winRank == -1)
-                    secondPlayerInfo = CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].name + "_left_" + (object) CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].m_reRollUsed;
-                string thirdPlayerInfo = CGameFSM.Instance.InGameFSM.m_lstOfPlayers[2].name + "_" + (object) CGameFSM.Instance.InGameFSM.m_lstOfPlayers[2].winRank + "_" + (object) CGameFSM.Instance.InGameFSM.m_lstOfPlayers[2].m_reRollUsed;
+                    secondPlayerInfo = CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].name + "_left_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].m_reRollUsed;
+                string thirdPlayerInfo = CGameFSM.Instance.InGameFSM.m_lstOfPlayers[2].name + "_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[2].winRank + "_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[2].m_reRollUsed;
                 if (CGameFSM.Instance.InGameFSM.m_lstOfPlayers[2].winRank == -1)
-                    thirdPlayerInfo = CGameFSM.Instance.InGameFSM.m_lstOfPlayers[2].name + "_left_" + (object) CGameFSM.Instance.InGameFSM.m_lstOfPlayers[2].m_reRollUsed;
-                dictionary.Add("message", (object) (GameSettings.bidRoomData.RoomBidAmount.ToString() + "|" + (object) CGameFSM.Instance.matchId + "|" + firstPlayerInfo + "|" + secondPlayerInfo + "|" + thirdPlayerInfo + "|" + ((int) timeSpan.TotalSeconds).ToString() + "|" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].m_emojiUsedCounter.ToString() + "|" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].m_chatUsedCounter.ToString()));
+                    thirdPlayerInfo = CGameFSM.Instance.InGameFSM.m_lstOfPlayers[2].name + "_left_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[2].m_reRollUsed;
+                dictionary.Add("message", GameSettings.bidRoomData.RoomBidAmount.ToString() + "|" + (object) CGameFSM.Instance.matchId + "|" + firstPlayerInfo + "|" + secondPlayerInfo + "|" + thirdPlayerInfo + "|" + ((int) timeSpan.TotalSeconds).ToString() + "|" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].m_emojiUsedCounter.ToString() + "|" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].m_chatUsedCounter.ToString());
             }
             else
             {
-                string firstPlayerInfo = CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].name + "_" + (object) CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].winRank + "_" + (object) CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].m_reRollUsed;
+                string firstPlayerInfo = CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].name + "_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].winRank + "_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].m_reRollUsed;
                 if (CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].winRank == -1)
-                    firstPlayerInfo = CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].name + "_left_" + (object) CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].m_reRollUsed;
-                string secondPlayerInfo = CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].name + "_" + (object) CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].winRank + "_" + (object) CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].m_reRollUsed;
+                    firstPlayerInfo = CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].name + "_left_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].m_reRollUsed;
+                string secondPlayerInfo = CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].name + "_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].winRank + "_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].m_reRollUsed;
                 if (CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].winRank == -1)
-                    secondPlayerInfo = CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].name + "_left_" + (object) CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].m_reRollUsed;
-                string thirdPlayerInfo = CGameFSM.Instance.InGameFSM.m_lstOfPlayers[2].name + "_" + (object) CGameFSM.Instance.InGameFSM.m_lstOfPlayers[2].winRank + "_" + (object) CGameFSM.Instance.InGameFSM.m_lstOfPlayers[2].m_reRollUsed;
+                    secondPlayerInfo = CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].name + "_left_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[1].m_reRollUsed;
+                string thirdPlayerInfo = CGameFSM.Instance.InGameFSM.m_lstOfPlayers[2].name + "_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[2].winRank + "_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[2].m_reRollUsed;
                 if (CGameFSM.Instance.InGameFSM.m_lstOfPlayers[2].winRank == -1)
-                    thirdPlayerInfo = CGameFSM.Instance.InGameFSM.m_lstOfPlayers[2].name + "_left_" + (object) CGameFSM.Instance.InGameFSM.m_lstOfPlayers[2].m_reRollUsed;
-                string fourthPlayerInfo = CGameFSM.Instance.InGameFSM.m_lstOfPlayers[3].name + "_" + (object) CGameFSM.Instance.InGameFSM.m_lstOfPlayers[3].winRank + "_" + (object) CGameFSM.Instance.InGameFSM.m_lstOfPlayers[3].m_reRollUsed;
+                    thirdPlayerInfo = CGameFSM.Instance.InGameFSM.m_lstOfPlayers[2].name + "_left_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[2].m_reRollUsed;
+                string fourthPlayerInfo = CGameFSM.Instance.InGameFSM.m_lstOfPlayers[3].name + "_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[3].winRank + "_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[3].m_reRollUsed;
                 if (CGameFSM.Instance.InGameFSM.m_lstOfPlayers[3].winRank == -1)
-                    fourthPlayerInfo = CGameFSM.Instance.InGameFSM.m_lstOfPlayers[3].name + "_left_" + (object) CGameFSM.Instance.InGameFSM.m_lstOfPlayers[3].m_reRollUsed;
-                dictionary.Add("message", (object) (GameSettings.bidRoomData.RoomBidAmount.ToString() + "|" + (object) CGameFSM.Instance.matchId + "|" + firstPlayerInfo + "|" + secondPlayerInfo + "|" + thirdPlayerInfo + "|" + fourthPlayerInfo + "|" + ((int) timeSpan.TotalSeconds).ToString() + "|" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].m_emojiUsedCounter.ToString() + "|" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].m_chatUsedCounter.ToString()));
+                    fourthPlayerInfo = CGameFSM.Instance.InGameFSM.m_lstOfPlayers[3].name + "_left_" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[3].m_reRollUsed;
+                dictionary.Add("message", GameSettings.bidRoomData.RoomBidAmount.ToString() + "|" + (object) CGameFSM.Instance.matchId + "|" + firstPlayerInfo + "|" + secondPlayerInfo + "|" + thirdPlayerInfo + "|" + fourthPlayerInfo + "|" + ((int) timeSpan.TotalSeconds).ToString() + "|" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].m_emojiUsedCounter.ToString() + "|" + CGameFSM.Instance.InGameFSM.m_lstOfPlayers[0].m_chatUsedCounter.ToString());
             }
             if (!CGameFSM.Instance.speedLudoIsOn)
                 CGameFSM.Instance.DataManager.LogSwrveAction("action.pwif_cl.data", dictionary);
@@ -1764,7 +1764,7 @@ public class CResultScreenPage : RI_UIPage
         // The end time stamped here is overwritten again in Init. The JSON built here is not sent
         // anywhere from this method.
         CGameFSM.Instance.m_matchData.matchEndTime = DateTime.UtcNow.ToString();
-        string json = JsonUtility.ToJson((object) CGameFSM.Instance.m_matchData);
+        string json = JsonUtility.ToJson(CGameFSM.Instance.m_matchData);
     }
 
     /// <summary>
@@ -1784,9 +1784,9 @@ public class CResultScreenPage : RI_UIPage
             // is only logged and never retried.
             yield return www.Send();
             if (www.isError)
-                Debug.Log((object) www.error);
+                Debug.Log(www.error);
             else
-                Debug.Log((object) "Form upload complete!");
+                Debug.Log("Form upload complete!");
         }
     }
 
@@ -1796,10 +1796,10 @@ public class CResultScreenPage : RI_UIPage
         // Online modes share the coin amount won, which may be 0. Offline modes share the XP
         // gained instead. The two conditions never overlap, so at most one link is shared.
         if (CGameFSM.Instance.CurrentGameMode == CGameFSM.EGameMode.MULTI_PLAYER || CGameFSM.Instance.CurrentGameMode == CGameFSM.EGameMode.PLAY_WITH_FRIEND || CGameFSM.Instance.CurrentGameMode == CGameFSM.EGameMode.TOURNAMENT)
-            CGameFSM.Instance.DataManager.shareLink(ScriptLocalization.TitleText, ScriptLocalization.WonText + " " + (object) this.currentMatchReward + " " + ScriptLocalization.CoinInLudoText + " https://play.google.com/store/apps/details?id=com.brivilia.ludochampion&hl=en");
+            CGameFSM.Instance.DataManager.shareLink(ScriptLocalization.TitleText, ScriptLocalization.WonText + " " + this.currentMatchReward + " " + ScriptLocalization.CoinInLudoText + " https://play.google.com/store/apps/details?id=com.brivilia.ludochampion&hl=en");
         if (CGameFSM.Instance.CurrentGameMode != CGameFSM.EGameMode.COMPUTER && CGameFSM.Instance.CurrentGameMode != CGameFSM.EGameMode.LOCAL_PLAYER)
             return;
-        CGameFSM.Instance.DataManager.shareLink(ScriptLocalization.TitleText, ScriptLocalization.WonText + " " + (object) GameSettings.CurrentMatchXP + " " + ScriptLocalization.XPInLudoText + " https://play.google.com/store/apps/details?id=com.brivilia.ludochampion&hl=en");
+        CGameFSM.Instance.DataManager.shareLink(ScriptLocalization.TitleText, ScriptLocalization.WonText + " " + GameSettings.CurrentMatchXP + " " + ScriptLocalization.XPInLudoText + " https://play.google.com/store/apps/details?id=com.brivilia.ludochampion&hl=en");
     }
 
     public void OnClickWatchAd()
