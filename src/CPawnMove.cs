@@ -518,7 +518,7 @@ public class CPawnMove : CInGameState {
                     if (!statusMatchCondition)
                     {
                         // A special case. If exactly one pawn is caged and the other three cannot
-                        // use the roll (index + dice >= 56), the caged pawn is brought out. The
+                        // use the roll (index + dice > 56), the caged pawn is brought out. The
                         // test sits inside the loop, so it fires when the counts are reached. Any
                         // later call is stopped because PawnIndexClicked has cleared selectPawn.
                         int homeCounter = 0;
@@ -532,7 +532,7 @@ public class CPawnMove : CInGameState {
                                 homeCounter++;
                                 homePawn = pawn;
                             }
-                            if (pawn.currentTileIndex + diceNo >= 56)
+                            if (pawn.currentTileIndex + diceNo > 56)
                             {
                                 CantCount++;
                             }

@@ -73,6 +73,24 @@ public class RulesTests
 		Assert.Equal(14, human.m_lstOfPawn[1].currentTileIndex);
 	}
 
+	/// <summary>A six with one pawn caged and one that can step exactly into the centre: both are offered, neither moves by itself.</summary>
+	[Fact]
+	public void ExactMoveIntoTheCentreIsOfferedBesideTheCagedPawn()
+	{
+		Hand hand = Start(out GameScene scene);
+		CPlayer human = Seat(0);
+		Flow.Put(human.m_lstOfPawn[1], 50);
+		Flow.Put(human.m_lstOfPawn[2], 56);
+		Flow.Put(human.m_lstOfPawn[3], 56);
+		Flow.Roll(hand, 6);
+		hand.Wait(1f);
+
+		Assert.Equal(-1, human.m_lstOfPawn[0].currentTileIndex);
+		Assert.Equal(50, human.m_lstOfPawn[1].currentTileIndex);
+		Assert.Equal(CPawn.PawnStatus.Select, human.m_lstOfPawn[0].m_PawnStatus);
+		Assert.Equal(CPawn.PawnStatus.Select, human.m_lstOfPawn[1].m_PawnStatus);
+	}
+
 	/// <summary>
 	/// The human's pawn lands on the computer's: on a normal square the computer's pawn goes back to
 	/// its base and the human rolls again; on a safe square both stay and the turn passes.
