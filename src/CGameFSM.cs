@@ -2283,7 +2283,7 @@ public class CGameFSM : CFSM
 						if (playerIdLifeDot == 0) {
 							photonNetworkManager.LeaveRoom ();
 						}
-						SetPlayerDisconnected (Instance.InGameFSM.m_lstOfPlayers [playerIdLifeDot].photonId);
+						SetPlayerDisconnected (Instance.InGameFSM.m_lstOfPlayers [playerIdLifeDot].exactPhotonId);
 					}
 				}
 			});	

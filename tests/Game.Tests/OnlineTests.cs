@@ -166,6 +166,40 @@ public class OnlineTests
 	}
 
 	/// <summary>
+	/// Job 27 with a friend whose Photon id (3: a player before them joined and left) is not their
+	/// seat's number (2): their idle seat is removed after five dots too, and this side wins.
+	/// </summary>
+	[Fact]
+	public void IdleFriendIsRemovedAfterFiveDotsWhateverTheirPhotonId()
+	{
+		Hand hand = Online.ToFriendsMenu(out GameScene scene);
+		hand.Do("CPlayWithFriendMenuPage.OnCreateClick");
+		hand.Wait(2f);
+		string code = PhotonNetwork.room.Name;
+		Dictionary<string, string> props = new Dictionary<string, string> { { "name", "s:Friend" }, { "picid", "s:1" }, { "xp", "i:0" }, { "coins", "i:500" } };
+		Online.Peer(new PhotonMessage { Op = "connect" }, new PhotonMessage { Op = "join", Room = code, PlayerProps = props }, new PhotonMessage { Op = "leave" });
+		PhotonRooms.Peer peer = Online.Peer(new PhotonMessage { Op = "connect" }, new PhotonMessage { Op = "join", Room = code, PlayerProps = props });
+		CCreateMenuPage create = scene.Page<CCreateMenuPage>(RI_UIPage.EUIPageId.CREATEROOM_PAGE);
+		Assert.True(Flow.WaitFor(hand, () => create.playButtonObj.GetComponent<UnityEngine.UI.Button>().interactable, 10f), "the friend never came");
+		hand.Do("CCreateMenuPage.OnPlayButtonClicked");
+		Assert.True(Flow.WaitFor(hand, () => scene.Fsm.CurrentState is CGamePlayState && CInGameFSM.InGameFSM.m_lstOfPlayers.Count == 2, 30f), "no match");
+		CPlayer friend = CInGameFSM.InGameFSM.m_lstOfPlayers[1];
+		Assert.Equal(3, friend.exactPhotonId);
+		Assert.Equal(2, friend.photonId);
+
+		// This side plays its turns; the friend's device asks the master for each forced move when its turn times out.
+		Assert.True(Flow.WaitFor(hand, () =>
+		{
+			if (Flow.MayTapDice()) hand.Tap("dice");
+			if (Flow.MayTapPawn() >= 0) hand.Tap("pawn " + Flow.MayTapPawn());
+			if (scene.Fsm.waitingOtherPlayerRequest) Online.Send(peer, new PhotonMessage { Op = "move", Move = PhotonMessage.Encode("ReqMas~") });
+			return scene.Fsm.CurrentState is CResultState;
+		}, 400f), "the friend's seat never removed: dots " + scene.Fsm.numberOfRedDots[1] + " " + scene.Fsm.CurrentState + " " + CInGameFSM.InGameFSM.m_currentInGameState.m_stateEvent);
+		Assert.Equal(5, scene.Fsm.numberOfRedDots[1]);
+		Assert.Equal(0, scene.Fsm.playerWinList[0]);
+	}
+
+	/// <summary>
 	/// Job 31 online: the HUD's back button opens the exit screen; Yes tells the others ("Dis~"),
 	/// posts the match record (result 3) to the match-data server, goes to the main menu (nobody has
 	/// finished yet) and leaves the room.
@@ -444,11 +478,17 @@ public static class Online
 		});
 	}
 
-	/// <summary>Another player on the in-process server: a peer sending these operations (their answers dropped).</summary>
-	public static void Peer(params PhotonMessage[] operations)
+	/// <summary>Another player on the in-process server: a peer sending these operations (their answers dropped); returned to send more.</summary>
+	public static PhotonRooms.Peer Peer(params PhotonMessage[] operations)
+	{
+		PhotonRooms.Peer peer = new PhotonRooms.Peer { Send = m => { } };
+		Send(peer, operations);
+		return peer;
+	}
+
+	public static void Send(PhotonRooms.Peer peer, params PhotonMessage[] operations)
 	{
 		PhotonRooms server = (PhotonRooms)typeof(Room).Assembly.GetType("PhotonClient").GetField("server", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
-		PhotonRooms.Peer peer = new PhotonRooms.Peer { Send = m => { } };
 		foreach (PhotonMessage m in operations) server.Handle(peer, m, Time.realtimeSinceStartup);
 	}
 
