@@ -548,11 +548,10 @@ public class CDice : MonoBehaviour
         if (GameSettings.pauseGame)
         {
 
-            // Pausing cuts the animation short and disables the collider so no new click is taken.
-            // The collider is turned back on once the pause ends.
+            // Pausing holds the roll and disables the collider so no new click is taken. The roll
+            // goes on and the collider is turned back on once the pause ends.
             if (m_DiceStatus == DiceStatus.Animating)
             {
-                StopAnimatedDice();
                 if (GetComponent<BoxCollider>().enabled == true)
                     GetComponent<BoxCollider>().enabled = false;
                 return;

@@ -194,6 +194,16 @@ public class OfflineVariantTests
 		Assert.Equal(0, ig.CurrentPlayer.myId);
 		hand.Wait(1f);
 		Assert.Equal(1, ig.CurrentPlayer.myId);
+
+		// A pause while the dice rolls holds the roll; back lets it finish and the move or next turn follow.
+		CDice dice = ig.CurrentPlayer.m_lstOfdice[0];
+		hand.Tap("dice");
+		hand.Do("CInGameHUDPage.OnPauseClick");
+		hand.Wait(3f);
+		Assert.Equal(CDice.DiceStatus.Animating, dice.m_DiceStatus);
+		Assert.Equal(CInGameState.StateEvents.RollDice, ig.m_currentInGameState.m_stateEvent);
+		hand.Do("CPauseMenuPage.OnBackClick");
+		Assert.True(Flow.WaitFor(hand, () => ig.m_currentInGameState.m_stateEvent != CInGameState.StateEvents.RollDice || ig.CurrentPlayer.myId != 1, 3f), "the roll never ended");
 	}
 
 	// ---------------------------------------------------------------- rules
