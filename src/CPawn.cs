@@ -104,8 +104,8 @@ public class CPawn : MonoBehaviour
 	}
 
 	/// <summary>
-	/// This is the mirrored form of KillPawn. -1 means go straight home. Only the OnPrevReach
-	/// callback is used, so repeated calls keep stepping back through the local path.
+	/// This is the mirrored form of KillPawn. -1 means go straight home. Otherwise each step back
+	/// ends in OnPrevReachSync, which calls back here with the pawn's new index.
 	/// </summary>
 	public void KillPawnSync(int a_diceNumber)
 	{
@@ -125,7 +125,7 @@ public class CPawn : MonoBehaviour
 			position = CurrentTile.PrevTile.transform.position;
 			position.z =  zvalue;
 
-			iTween.MoveTo(this.gameObject, iTween.Hash("position", position, "time", this.killmovetime, "easeType", iTween.EaseType.easeInOutCubic, "oncomplete", "OnPrevReach", "oncompletetarget", this.gameObject));	
+			iTween.MoveTo(this.gameObject, iTween.Hash("position", position, "time", this.killmovetime, "easeType", iTween.EaseType.easeInOutCubic, "oncomplete", "OnPrevReachSync", "oncompletetarget", this.gameObject));	
 		}
 	}
 
