@@ -217,12 +217,13 @@ public class CDailyBonusMenuPage : RI_UIPage
             }
 
 
-            // Only coins (1) and rerolls (2) get a RewardType; for gems the previous RewardType
-            // value stays in prefs.
+            // Coins (1), rerolls (2) and gems (3) each get their RewardType.
             if(tempbonus.BonusType.Equals("0"))
                 CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("RewardType", 1);
             else if(tempbonus.BonusType.Equals("1"))
                 CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("RewardType", 2);
+            else if(tempbonus.BonusType.Equals("2"))
+                CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("RewardType", 3);
 
             CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("RewardAmount", int.Parse(tempbonus.BonusAmount));
             CGameFSM.Instance.DataManager.displayAd("ludo_double_reward_daily_bonus");

@@ -323,8 +323,7 @@ public class CHourlyBonusMenuPage : RI_UIPage
             SerializedSave.Save("PlayerProfile", CGameFSM.Instance.DataManager.m_userProfile);
             CGameFSM.Instance.DataManager.UploadUserProfile();
 
-            // RewardType is set only for coins (1) and rerolls (2); for gems the value left from
-            // an earlier claim stays in place.
+            // RewardType is set for coins (1), rerolls (2) and gems (3).
             if (Name.BonusType.Equals("0"))
             {
                 ObscuredPrefs.SetInt("RewardType", 1);
@@ -332,6 +331,10 @@ public class CHourlyBonusMenuPage : RI_UIPage
             else if (Name.BonusType.Equals("1"))
             {
                 ObscuredPrefs.SetInt("RewardType", 2);
+            }
+            else if (Name.BonusType.Equals("2"))
+            {
+                ObscuredPrefs.SetInt("RewardType", 3);
             }
             ObscuredPrefs.SetInt("RewardAmount", int.Parse(Name.BonusAmount));
             CGameFSM.Instance.DataManager.displayAd("ludo_double_reward");

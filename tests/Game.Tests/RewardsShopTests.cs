@@ -85,7 +85,7 @@ public class RewardsShopTests
 	/// <summary>
 	/// Job 35: the watch-ad buttons. For a person no ad fills: the daily and hourly bonus are given once,
 	/// the menu and tournament ads give nothing. A test-made ad doubles the bonus, gives the menu's 100
-	/// coins (data/AdSpotData.json) and the tournament's gem.
+	/// coins (data/AdSpotData.json) and the tournament's gem; it doubles the daily and hourly bonus's gems too.
 	/// </summary>
 	[Theory]
 	[InlineData("daily", false, 100)]
@@ -96,23 +96,29 @@ public class RewardsShopTests
 	[InlineData("menu", true, 100)]
 	[InlineData("gems", false, 0)]
 	[InlineData("gems", true, 1)]
+	[InlineData("daily gems", true, 4)]
+	[InlineData("hourly gems", true, 100)]
 	public void WatchAdButtonsRewardOnlyWhenAnAdIsWatched(string button, bool fill, int gain)
 	{
 		Flow.NewDataPath();
+		if (button == "daily gems")
+			SerializedSave.Save<CDaliyBonusData>("DailyBonusData", new CDaliyBonusData { BonusDay = 5, LastBonusGivenTime = DateTime.UtcNow.AddDays(-1).ToString() });
 		Hand hand = Flow.Launch(out GameScene scene);
 		CPlayerProfile profile = scene.Fsm.DataManager.m_userProfile;
-		if (button != "daily") hand.Do("CDailyBonusMenuPage.CloseDBPage");
-		if (button == "hourly") { hand.Do("CMainMenuPage.OnHouBonusClick"); hand.Wait(1f); }
+		if (!button.StartsWith("daily")) hand.Do("CDailyBonusMenuPage.CloseDBPage");
+		if (button == "hourly gems") scene.Fsm.DataManager.bonusdata.ListOfHourlyBonus[0].BonusType = "2"; // the server's configuration says 50 gems
+		if (button.StartsWith("hourly")) { hand.Do("CMainMenuPage.OnHouBonusClick"); hand.Wait(1f); }
 		if (button == "gems") { ObscuredPrefs.SetInt("ShowTermsandCond", 1); hand.Do("CMainMenuPage.OnWeekTourClick"); hand.Wait(1f); }
-		int before = button == "gems" ? profile.m_Gems : profile.m_Coins;
+		bool gems = button.EndsWith("gems");
+		int before = gems ? profile.m_Gems : profile.m_Coins;
 
 		AudienceNetwork.RewardedVideoAd.FillForTest = fill;
-		hand.Do(button == "daily" ? "CDailyBonusMenuPage.OnClickWatchAd"
-			: button == "hourly" ? "CHourlyBonusMenuPage.OnClickWatchAd"
+		hand.Do(button.StartsWith("daily") ? "CDailyBonusMenuPage.OnClickWatchAd"
+			: button.StartsWith("hourly") ? "CHourlyBonusMenuPage.OnClickWatchAd"
 			: button == "menu" ? "CMainMenuPage.watchAdEarnCoinsClicked"
 			: "CWeekTourMenuPage.OnWatchAdClick");
 		hand.Wait(1f);
-		Assert.Equal(before + gain, button == "gems" ? profile.m_Gems : profile.m_Coins);
+		Assert.Equal(before + gain, gems ? profile.m_Gems : profile.m_Coins);
 	}
 
 	/// <summary>Job 16: a server reward for this player (coins, gems) is credited once; another player's is not.</summary>
