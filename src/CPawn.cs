@@ -1054,14 +1054,14 @@ public class CPawn : MonoBehaviour
 			if(TileIndexToReach >= currentTileIndex)
 			{		
 				CTile t_Tile = CurrentTile;
-				CTile t_NewTile = CurrentTile.NextTile.GetComponent<CTile>();
+				CTile t_NewTile = CurrentTile;
 
 				for(int j = currentTileIndex; j < TileIndexToReach; j++)
 				{
 					t_Tile = t_NewTile;
-					// Each pass reads CurrentTile.NextTile, which never changes inside the loop.
-					// So any forward distance lands on the tile right after CurrentTile.
-					t_NewTile = CurrentTile.NextTile.GetComponent<CTile>();
+					// Each pass steps one tile on from the last, into the home stretch after index
+					// 50, as MovePawn does.
+					t_NewTile = (j == 50 ? t_Tile.TurnTile : t_Tile.NextTile).GetComponent<CTile>();
 					i++;
 				}
 				this.gameObject.SetActive(true);
@@ -1073,14 +1073,13 @@ public class CPawn : MonoBehaviour
 			else
 			{
 				CTile t_Tile = CurrentTile;
-				CTile t_NewTile = CurrentTile.PrevTile.GetComponent<CTile>();
+				CTile t_NewTile = CurrentTile;
 
-				// When the target is below currentTileIndex this condition is false at once. So
-				// the backward branch always lands on CurrentTile.PrevTile.
-				for(int j = currentTileIndex ; j < TileIndexToReach; j++)
+				// Each pass steps one tile back from the last.
+				for(int j = currentTileIndex ; j > TileIndexToReach; j--)
 				{
 					t_Tile = t_NewTile;
-					t_NewTile = CurrentTile.PrevTile.GetComponent<CTile>();
+					t_NewTile = t_Tile.PrevTile.GetComponent<CTile>();
 					i--;
 				}
 
