@@ -194,7 +194,7 @@ public class OnlineTests
 			if (Flow.MayTapPawn() >= 0) hand.Tap("pawn " + Flow.MayTapPawn());
 			if (scene.Fsm.waitingOtherPlayerRequest) Online.Send(peer, new PhotonMessage { Op = "move", Move = PhotonMessage.Encode("ReqMas~") });
 			return scene.Fsm.CurrentState is CResultState;
-		}, 400f), "the friend's seat never removed: dots " + scene.Fsm.numberOfRedDots[1] + " " + scene.Fsm.CurrentState + " " + CInGameFSM.InGameFSM.m_currentInGameState.m_stateEvent);
+		}, 400f), "the friend's seat never removed");
 		Assert.Equal(5, scene.Fsm.numberOfRedDots[1]);
 		Assert.Equal(0, scene.Fsm.playerWinList[0]);
 	}
