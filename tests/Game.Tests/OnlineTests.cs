@@ -191,7 +191,8 @@ public class OnlineTests
 		Assert.True(Flow.WaitFor(hand, () =>
 		{
 			if (Flow.MayTapDice()) hand.Tap("dice");
-			if (Flow.MayTapPawn() >= 0) hand.Tap("pawn " + Flow.MayTapPawn());
+			int pawn = Flow.MayTapPawn();
+			if (pawn >= 0) hand.Tap("pawn " + pawn);
 			if (scene.Fsm.waitingOtherPlayerRequest) Online.Send(peer, new PhotonMessage { Op = "move", Move = PhotonMessage.Encode("ReqMas~") });
 			return scene.Fsm.CurrentState is CResultState;
 		}, 400f), "the friend's seat never removed");
